@@ -1,0 +1,15 @@
+namespace BG.SAFT.Schema.XSD
+{
+    /// <summary>
+    ///Type of TaxTableTaxTableEntryTaxCodeDetailsCountry.
+    ///</summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [global::System.SerializableAttribute()]
+    [global::System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="mf:nra:dgti:dxxxx:declaration:v1")]
+    public enum TaxTableTaxTableEntryTaxCodeDetailsCountry
+    {
+        
+        /// <summary>БГ</summary>
+        BG,
+    }
+}
