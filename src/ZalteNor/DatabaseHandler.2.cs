@@ -3,8 +3,6 @@ using ExcelDataReader;
 using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
-using static ZalteNor.StaticHandler;
-using static ZalteNor.Validation;
 using System.Security.Cryptography;
 
 namespace ZalteNor

@@ -9,7 +9,6 @@ namespace ZalteNor
     public partial class DatabaseHandler
     {
         #region Variables
-        private static string dbFile;
         /// <summary>
         /// Built from the static dbFile when the instance is constructed. Changing dbFile
         /// afterwards does not affect instances that already exist.
@@ -110,7 +109,7 @@ namespace ZalteNor
             // or no address.
             if (tbl.Rows.Count > 0 && tbl.Rows[0]["CompanyStructure"] != DBNull.Value)
             {
-                var compStr = (BG.SAFT.Schema.XSD.CompanyStructure)tbl.Rows[0]["CompanyStructure"];
+                var compStr = new XmlToAF().loadXmlCompanyStructure(System.Xml.Linq.XDocument.Parse(tbl.Rows[0]["CompanyStructure"].ToString()).Root);
                 if (compStr != null)
                 {
                     if (compStr.Address != null)
@@ -190,12 +189,11 @@ namespace ZalteNor
         }
 
         /// <summary>
-        /// The id argument is matched against FirmID. Only row 0 has its xml cell replaced with the
-        /// decoded text; any further rows keep their stored form.
+        /// The id argument is the DataXML row id (from getOldPeriods).
         /// </summary>
         public DataTable getDataByID(int id)
         {
-            string qry = $"SELECT xml FROM DataXML WHERE FirmID = {id} ";
+            string qry = $"SELECT xml FROM DataXML WHERE id = {id} ";
             var tbl = query(qry);
             var xml = "";
 
@@ -300,12 +298,9 @@ namespace ZalteNor
             return val;
         }
 
-        /// <summary>
-        /// "03" is returned when the mechanism has no entry in NomPaymentMethod.
-        /// </summary>
         public string getPaymentMethodFromMechanism(string payMechanism)
         {
-            var output = "03";
+            var output = "";
             DataTable tbl = query("SELECT PaymentMethod FROM NomPaymentMethod WHERE PaymentMechanism = @p0", payMechanism);
             if (tbl.Rows.Count > 0)
             {

@@ -7,9 +7,9 @@ using ExcelDataReader.Core.NumberFormat;
 using System.IO;
 using ZalteNor.interfaces;
 using ZalteNor.auxl;
+using ZalteNor.args;
 using System.Drawing.Imaging;
 using Newtonsoft.Json;
-using ZalteNor.DialogForms;
 using BG.SAFT.Schema.XSD;
 using System.Xml.Linq;
 
@@ -576,7 +576,7 @@ namespace ZalteNor
                 // own dialog. Each call adds another subscription, so this should run once per
                 // session.
                 AutoUpdaterDotNET.AutoUpdater.CheckForUpdateEvent += zAutoUpdaterOnCheckForUpdateEvent;
-                AutoUpdaterDotNET.AutoUpdater.Start("https://updates.example/downloads/saft/AutoUpdater.xml");
+                AutoUpdaterDotNET.AutoUpdater.Start(System.Configuration.ConfigurationManager.AppSettings["UpdateFeedUrl"] ?? "https://updates.example/downloads/saft/AutoUpdater.xml");
             }
         }
     }

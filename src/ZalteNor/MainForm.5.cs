@@ -9,10 +9,7 @@ using System.Net.Http;
 
 using ZalteNor.auxl;
 using ZalteNor.noms;
-using ZalteNor.ctrl;
-using ZalteNor.forms;
 using BG.SAFT.Schema.XSD;
-using ZalteNor.valid;
 using ExcelDataReader;
 using System.Xml.XPath;
 using Newtonsoft.Json;

@@ -208,15 +208,9 @@ namespace ZalteNor {
                             gridSalesInvLineRow.Cells["SalesInvLineAccountID"].Value = il.AccountID;
                             if (il.Analysis != null) {
                                 if (il.Analysis.Length > 0) {
-                                    // Only the first analysis entry is shown in the row.
-                                    gridSalesInvLineRow.Cells["SalesInvLineAnalysisType"].Value = il.Analysis[0].AnalysisType;
-                                    gridSalesInvLineRow.Cells["SalesInvLineAnalysisID"].Value = il.Analysis[0].AnalysisID;
-                                    if (il.Analysis[0].AnalysisAmount != null) {
-                                        gridSalesInvLineRow.Cells["SalesInvLineAnalysisAmount"].Value = il.Analysis[0].AnalysisAmount.Amount;
-                                        gridSalesInvLineRow.Cells["SalesInvLineAnalysisCurrencyCode"].Value = il.Analysis[0].AnalysisAmount.CurrencyCode;
-                                        gridSalesInvLineRow.Cells["SalesInvLineAnalysisCurrencyAmount"].Value = il.Analysis[0].AnalysisAmount.CurrencyAmount;
-                                        if (il.Analysis[0].AnalysisAmount.ExchangeRateSpecified) gridSalesInvLineRow.Cells["SalesInvLineAnalysisExchangeRate"].Value = il.Analysis[0].AnalysisAmount.ExchangeRate;
-                                    }
+                                    // Only the first analysis entry's type is shown in the row.
+                                    gridSalesInvLineRow.Cells["SalesInvLineAnalysis"].Value = il.Analysis[0].AnalysisType;
+                                    gridSalesInvLineRow.Cells["SalesInvLineAnalysis"].Tag = il.Analysis;
                                 }
                             }
                             if (il.OrderReferences != null) {
@@ -549,7 +543,7 @@ namespace ZalteNor {
                 db = new DatabaseHandler();
                 showStatus("");
             }
-            new auxl.Firms(this).ShowDialog();
+            new auxl.FirmSelection(this).ShowDialog();
             // After the dialog, products and the saved panel layout are loaded only when a company
             // is selected.
             if (FirmID > 0) {

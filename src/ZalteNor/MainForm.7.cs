@@ -508,9 +508,9 @@ namespace ZalteNor
                             break;
                         case ItemsChoiceType.SortCode:
                             driverSetup.Cells["BankAccountSortCode"].Value = banksItem.Items[i].ToString();
-                            // The whole bank account structure is kept in the sort code cell's
-                            // Tag, next to the shown value.
-                            driverSetup.Cells["BankAccountSortCode"].Tag = banksItem;
+                            // The sort code structure is kept in the cell's Tag, next to the
+                            // shown value.
+                            driverSetup.Cells["BankAccountSortCode"].Tag = banksItem.Items[i];
                             break;
                     }
                 }
@@ -820,7 +820,7 @@ namespace ZalteNor
                     // themselves.
                     dr["ProductTax"] = vProd.Tax.Length;
                     if (_tax.Count > 0)
-                        gridProducts.Rows[dt.Rows.Count].Cells["ProductTax"].Tag = _tax.ToArray();
+                        gridProducts.Rows[dt.Rows.Count - 1].Cells["ProductTax"].Tag = _tax.ToArray();
                 }
             }
         }
@@ -830,6 +830,18 @@ namespace ZalteNor
         /// </summary>
         private void populateMovementTypeTable(MasterFilesOnDemand mf)
         {
+            if (mf == null) return;
+            if (mf.MovementTypeTable == null) return;
+
+            gridMovementTypeTable.AllowUserToAddRows = true;
+            gridMovementTypeTable.RowCount = 1;
+
+            foreach (MovementTypeTableMovementTypeTableEntry vMt in mf.MovementTypeTable)
+            {
+                DataGridViewRow driverSetup = gridMovementTypeTable.Rows[gridMovementTypeTable.Rows.Add()];
+                driverSetup.Cells["MovementTypeTableCode"].Value = vMt.MovementType;
+                driverSetup.Cells["MovementTypeTableDescription"].Value = vMt.Description;
+            }
         }
 
         /// <summary>
@@ -837,6 +849,33 @@ namespace ZalteNor
         /// </summary>
         private void populatePhysicalStock(MasterFilesOnDemand mf)
         {
+            if (mf == null) return;
+            if (mf.PhysicalStock == null) return;
+
+            gridPhysicalStock.AllowUserToAddRows = true;
+            gridPhysicalStock.RowCount = 1;
+
+            foreach (PhysicalStockPhysicalStockEntry vPs in mf.PhysicalStock)
+            {
+                DataGridViewRow driverSetup = gridPhysicalStock.Rows[gridPhysicalStock.Rows.Add()];
+                driverSetup.Cells["PhysicalStockWarehouseID"].Value = vPs.WarehouseID;
+                driverSetup.Cells["PhysicalStockLocationID"].Value = vPs.LocationID;
+                driverSetup.Cells["PhysicalStockProductCode"].Value = vPs.ProductCode;
+                driverSetup.Cells["PhysicalStockStockAccountNo"].Value = vPs.StockAccountNo;
+                driverSetup.Cells["PhysicalStockProductType"].Value = vPs.ProductType;
+                driverSetup.Cells["PhysicalStockProductStatus"].Value = vPs.ProductStatus;
+                driverSetup.Cells["PhysicalStockStockAccountCommodityCode"].Value = vPs.StockAccountCommodityCode;
+                driverSetup.Cells["PhysicalStockOwnerID"].Value = vPs.OwnerID;
+                driverSetup.Cells["PhysicalStockUOMPhysicalStock"].Value = vPs.UOMPhysicalStock;
+                driverSetup.Cells["PhysicalStockUOMToUOMBaseConversionFactor"].Value = vPs.UOMToUOMBaseConversionFactor;
+                driverSetup.Cells["PhysicalStockUnitPriceBegin"].Value = vPs.UnitPriceBegin;
+                driverSetup.Cells["PhysicalStockUnitPriceEnd"].Value = vPs.UnitPriceEnd;
+                driverSetup.Cells["PhysicalStockOpeningStockQuantity"].Value = vPs.OpeningStockQuantity;
+                driverSetup.Cells["PhysicalStockOpeningStockValue"].Value = vPs.OpeningStockValue;
+                driverSetup.Cells["PhysicalStockClosingStockQuantity"].Value = vPs.ClosingStockQuantity;
+                driverSetup.Cells["PhysicalStockClosingStockValue"].Value = vPs.ClosingStockValue;
+                driverSetup.Cells["PhysicalStockStockCharacteristics"].Tag = vPs.StockCharacteristics;
+            }
         }
 
         /// <summary>

@@ -1,13 +1,9 @@
 using ZalteNor.interfaces;
-using ZalteNor.types;
-using ZalteNor.utils;
-using ZalteNor.types.language;
 using BG.SAFT.Schema.XSD;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ZalteNor.dialogs;
 
 namespace ZalteNor
 {   
@@ -412,6 +408,7 @@ namespace ZalteNor
                             row.Cells["StockMovementDocumentReference"].Value = t.DocumentReference.DocumentType;
                             row.Cells["StockMovementDocumentReference"].Tag = t.DocumentReference;
                         }
+                        row.Cells["StockMovementLine"].Tag = t.StockMovementLine;
                     }
                     if (gridMovementOfGoods.Rows.Count > 0)
                     {
@@ -463,6 +460,71 @@ namespace ZalteNor
 
             return null;
         }
+        /// <summary>
+        /// Sales, purchases and payments are each written only when their grid holds a kept row.
+        /// As in setGeneralLedgerEntries, the counts and totals come from the summary labels.
+        /// </summary>
+        private SourceDocumentsMonthly setSourceDocumentsMonthly()
+        {
+            SourceDocumentsMonthly sdm = new SourceDocumentsMonthly();
+            InvoiceStructure[] sales = getSalesInvoiceStructure();
+            if (sales != null)
+                sdm.SalesInvoices = new SalesInvoices { NumberOfEntries = getLabelValue(lblNumberOfSales), TotalDebit = getLabelAmount(lblTotalDebitSales), TotalCredit = getLabelAmount(lblTotalCreditSales), Invoice = sales };
+            InvoiceStructure[] purchases = getPurchasesInvoiceStructure();
+            if (purchases != null)
+                sdm.PurchaseInvoices = new PurchaseInvoices { NumberOfEntries = getLabelValue(lblNumberOfPurchases), TotalDebit = getLabelAmount(lblTotalDebitPurchases), TotalCredit = getLabelAmount(lblTotalCreditPurchases), Invoice = purchases };
+            PaymentsPayment[] payments = getPaymentsPayment();
+            if (payments != null)
+                sdm.Payments = new Payments { NumberOfEntries = getLabelValue(lblNumberOfPayments), TotalDebit = getLabelAmount(lblTotalDebitPayments), TotalCredit = getLabelAmount(lblTotalCreditPayments), Payment = payments };
+            return sdm;
+        }
+
+        /// <summary>
+        /// The reverse of populateControlsSourceDocumentsOnDemand: one stock movement per kept row
+        /// of gridMovementOfGoods, with the totals taken from the labels.
+        /// </summary>
+        private SourceDocumentsOnDemand setSourceDocumentsOnDemand()
+        {
+            List<MovementOfGoodsStockMovement> list = new List<MovementOfGoodsStockMovement>();
+            for (int i = 0; i < gridMovementOfGoods.Rows.Count; i++)
+            {
+                if (Util.isGridRowEmpty(gridMovementOfGoods, i)) continue;
+                DataGridViewRow row = gridMovementOfGoods.Rows[i];
+                MovementOfGoodsStockMovement t = new MovementOfGoodsStockMovement();
+                t.MovementReference = row.Cells["StockMovementReference"].Value?.ToString();
+                DateTime.TryParse(Convert.ToString(row.Cells["StockMovementDate"].Value), out t.MovementDate);
+                t.MovementPostingDateSpecified = DateTime.TryParse(Convert.ToString(row.Cells["StockMovementPostingDate"].Value), out t.MovementPostingDate);
+                t.MovementPostingTimeSpecified = DateTime.TryParse(Convert.ToString(row.Cells["StockMovementPostingTime"].Value), out t.MovementPostingTime);
+                t.TaxPointDateSpecified = DateTime.TryParse(Convert.ToString(row.Cells["StockMovementTaxPointDate"].Value), out t.TaxPointDate);
+                t.MovementType = row.Cells["StockMovementType"].Value?.ToString();
+                t.SourceID = row.Cells["StockMovementSourceID"].Value?.ToString();
+                t.SystemID = row.Cells["StockMovementSystemID"].Value?.ToString();
+                t.DocumentReference = (MovementOfGoodsStockMovementDocumentReference)row.Cells["StockMovementDocumentReference"].Tag;
+                t.StockMovementLine = (MovementOfGoodsStockMovementStockMovementLine[])row.Cells["StockMovementLine"].Tag;
+                list.Add(t);
+            }
+            SourceDocumentsOnDemand sdo = new SourceDocumentsOnDemand();
+            if (list.Any())
+                sdo.MovementOfGoods = new MovementOfGoods { NumberOfMovementLines = getLabelValue(lblNumberOfMovementOfGoods), TotalQuantityReceived = getLabelAmount(lblTotalQuantityReceivedMovementOfGoods), TotalQuantityIssued = getLabelAmount(lblTotalQuantityIssuedMovementOfGoods), StockMovement = list.ToArray() };
+            return sdo;
+        }
+
+        /// <summary>
+        /// The text after the label's colon, as setGeneralLedgerEntries reads it.
+        /// </summary>
+        private static string getLabelValue(Label lbl)
+        {
+            string[] tmpVal = lbl.Text.Split(':');
+            return tmpVal.Length > 1 ? tmpVal[1].Trim() : null;
+        }
+
+        private static decimal getLabelAmount(Label lbl)
+        {
+            decimal tmpD;
+            decimal.TryParse(getLabelValue(lbl), out tmpD);
+            return tmpD;
+        }
+
         /// <summary>
         /// Entries are changed in place. A null TaxType or TaxCode becomes an empty string, and a
         /// missing TaxAmount becomes a zero amount, so each entry carries all three. A null array

@@ -1,4 +1,3 @@
-using ZalteNor.Logic;
 using BG.SAFT.Schema.XSD;
 using System;
 using System.Collections.Generic;
@@ -6,11 +5,7 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Xml.Serialization;
 using ZalteNor.interfaces;
-using BG.SAFT.Schema.Validate;
-using ZalteNor.Forms;
-using ZalteNor.Forms.Datafix;
-using ZalteNor.Classes.Enums;
-using static ZalteNor.Logic.Util;
+using static ZalteNor.Util;
 
 namespace ZalteNor
 {

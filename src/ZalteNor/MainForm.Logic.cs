@@ -11,14 +11,10 @@ using System.Data.SQLite;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using BG.SAFT.SAFT.Schema.XSD;
 using BG.SAFT.Schema.XSD;
-using BG.SAFT.Vies.Fault;
 using ZalteNor.interfaces;
 using ZalteNor.auxl;
 using ZalteNor.noms;
-using ZalteNor.reports;
-using ZalteNor.forms;
 
 namespace ZalteNor
 {

@@ -14,12 +14,10 @@ using System.Diagnostics;
 
 using System.Data.SQLite;
 using ExcelDataReader;
-using ZalteNor.formularDialogs;
 using ZalteNor.interfaces;
 using BG.SAFT.Schema.XSD;
 using ZalteNor.Properties;
 
-using BG.SAFT;
 using System.Xml.XPath;
 using System.CodeDom;
 using System.Security.Policy;

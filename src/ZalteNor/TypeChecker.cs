@@ -201,7 +201,7 @@ namespace ZalteNor
                 // The date is parsed with a fixed en-US culture so the result does not depend on
                 // the machine's regional settings.
                 if (DateTime.TryParseExact(val,
-                                            "yyyy-mm-dd",
+                                            "yyyy-MM-dd",
                                             new System.Globalization.CultureInfo("en-US"),
                                             DateTimeStyles.None, out DateTime val1))
                     return true;
@@ -925,7 +925,7 @@ namespace ZalteNor
                         case ItemsChoiceType1.SelectionStartDate:
                         case ItemsChoiceType1.SelectionEndDate:
                             if (!isDateTime("Отчетният период в Критериите(SelectionCriteria.SelectionStartDate-EndDate)",
-                                              out mes, s.Items[i].ToString()))
+                                              out mes, s.Items[i] is DateTime d ? d.ToString("yyyy-MM-dd") : s.Items[i].ToString()))
                                 errList.Add(mes);
                             break;
                     }

@@ -552,14 +552,15 @@ namespace ZalteNor {
                 }
             }
             else {
-                // Files that are not monthly use only the selection start and end dates.
+                // Files that are not monthly use only the selection start and end dates (DateTime
+                // items, or "yyyy-MM-dd" text).
                 for (int i = 0; i < af.Header.SelectionCriteria.ItemsElementName.Length; i++)
                     switch (af.Header.SelectionCriteria.ItemsElementName[i]) {
                         case ItemsChoiceType1.SelectionStartDate:
-                            if (DateTime.TryParseExact(af.Header.SelectionCriteria.Items[i].ToString(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out dt_start)) strPeriod = dt_start.ToString("dd.MM.yyyy");
+                            if (DateTime.TryParseExact(string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd}", af.Header.SelectionCriteria.Items[i]), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out dt_start)) strPeriod = dt_start.ToString("dd.MM.yyyy");
                             break;
                         case ItemsChoiceType1.SelectionEndDate:
-                            if (DateTime.TryParseExact(af.Header.SelectionCriteria.Items[i].ToString(), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out dt_end)) strPeriod += dt_end.ToString("dd.MM.yyyy");
+                            if (DateTime.TryParseExact(string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd}", af.Header.SelectionCriteria.Items[i]), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out dt_end)) strPeriod += dt_end.ToString("dd.MM.yyyy");
                             break;
                     }
 

@@ -1374,10 +1374,10 @@ namespace ZalteNor.auxl
                                 dgvr.Cells["AccountName"].Value = element.Items[i].ToString();
                                 break;
                             case ItemsChoiceType.SortCode:
-                                // A SortCode item is a CompanyStructure. The cell shows its Item
+                                // A SortCode item is a SortCodeStructure. The cell shows its Item
                                 // and keeps the object in Tag.
-                                dgvr.Cells["SortCode"].Value = ((CompanyStructure)(element.Items[i])).Item;
-                                dgvr.Cells["SortCode"].Tag = (CompanyStructure)(element.Items[i]);
+                                dgvr.Cells["SortCode"].Value = ((SortCodeStructure)(element.Items[i])).Item;
+                                dgvr.Cells["SortCode"].Tag = (SortCodeStructure)(element.Items[i]);
                                 break;
                         }
                     }
@@ -1428,7 +1428,7 @@ namespace ZalteNor.auxl
                         x = grid.Rows[i].Cells["SortCode"].Tag;
                         if (x != null)
                         {
-                            itemsList.Add((CompanyStructure)x);
+                            itemsList.Add((SortCodeStructure)x);
                             itemsElementNameList.Add(ItemsChoiceType.SortCode);
                         }
 
@@ -2610,7 +2610,8 @@ namespace ZalteNor.auxl
                 int rowIdx = grid.Rows.Add();
                 DataGridViewRow dgvr = grid.Rows[rowIdx];
 
-                dgvr.Cells["CreditNote"].Value = iilr.CreditNote;
+                dgvr.Cells["CreditNote"].Value = iilr.CreditNote?.Reference;
+                dgvr.Cells["CreditNote"].Tag = iilr.CreditNote;
             }
         }
         /// <summary>
@@ -2953,12 +2954,50 @@ namespace ZalteNor.auxl
                     dgvr.Cells["TaxInformationTotals"].Value = pppt.TaxInformationTotals[0].TaxType;
                     dgvr.Cells["TaxInformationTotals"].Tag = pppt.TaxInformationTotals;
                 }
-                dgvr.Cells["NetTotal"].Value = pppt.NetTotal;
+                if(pppt.NetTotalSpecified)
+                    dgvr.Cells["NetTotal"].Value = pppt.NetTotal;
                 dgvr.Cells["GrossTotal"].Value = pppt.GrossTotal;
             }
         }
+        /// <summary>
+        /// Needs the gross total on row 0; the net total is optional and flagged as specified only
+        /// when it parses. The cell shows both totals, for example "100.00 -&gt; 120.00".
+        /// </summary>
         private void returnPaymentsPaymentPaymentDocumentTotals()
-        { }
+        {
+            if (grid.Rows[0].Cells["GrossTotal"].Value != null)
+            {
+                PaymentsPaymentPaymentDocumentTotals pppt = new PaymentsPaymentPaymentDocumentTotals();
+                if (grid.Rows[0].Cells["TaxInformationTotals"].Tag != null)
+                    pppt.TaxInformationTotals = (TaxInformationStructure[])grid.Rows[0].Cells["TaxInformationTotals"].Tag;
+                pppt.NetTotalSpecified = false;
+                object x = grid.Rows[0].Cells["NetTotal"].Value;
+                if (x != null)
+                {
+                    decimal d;
+                    if (decimal.TryParse(x.ToString(), out d))
+                    {
+                        pppt.NetTotal = d;
+                        pppt.NetTotalSpecified = true;
+                    }
+                }
+
+                x = grid.Rows[0].Cells["GrossTotal"].Value;
+                decimal g;
+                if (decimal.TryParse(x.ToString(), out g))
+                {
+                    pppt.GrossTotal = g;
+                }
+
+                cell.Value = string.Format("{0} -> {1}", pppt.NetTotal.ToString("0.00"), pppt.GrossTotal.ToString("0.00"));
+                cell.Tag = pppt;
+            }
+            else
+            {
+                cell.Tag = null;
+                cell.Value = null;
+            }
+        }
 
         /// <summary>
         /// The column order must match the indexes 3, 9 and 10 used in gridCellContentClick.

@@ -294,7 +294,7 @@ namespace ZalteNor.auxl
             dgvPurchases.AllowUserToDeleteRows = false;
             // Runs only after columns, visibility and rows are all in place. Moving it above
             // AddRange or RowCount would hand it a grid that is not yet complete.
-            ZalteNor.auxl.Util.xlsSetColNamesToGrid(dgvPurchases);
+            ZalteNor.Util.xlsSetColNamesToGrid(dgvPurchases);
         }
 
         /// <summary>
@@ -639,7 +639,7 @@ namespace ZalteNor.auxl
             dgvSales.RowCount = 2; //default both to start from count 2
             dgvSales.AllowUserToAddRows = false;
             dgvSales.AllowUserToDeleteRows = false;
-            ZalteNor.auxl.Util.xlsSetColNamesToGrid(dgvSales);
+            ZalteNor.Util.xlsSetColNamesToGrid(dgvSales);
         }
     }
 }

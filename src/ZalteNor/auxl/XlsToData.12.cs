@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ExcelDataReader;
 using System.Diagnostics;
 using System.Net.Http;
+using ZalteNor.args;
 
 namespace ZalteNor.auxl
 {
@@ -182,7 +183,7 @@ namespace ZalteNor.auxl
                             {
                                 using (HttpClient client = new HttpClient())
                                 {
-                                    client.BaseAddress = new Uri("https://portal.registryagency.bg");
+                                    client.BaseAddress = new Uri(System.Configuration.ConfigurationManager.AppSettings["RegistryAgencyUrl"] ?? "https://portal.registryagency.bg");
                                     client.DefaultRequestHeaders.Add("User-Agent", "Anything");
                                     client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
                                     HttpResponseMessage response = client.GetAsync($@"CR/api/Deeds/" + sEIK).Result;
@@ -304,7 +305,7 @@ namespace ZalteNor.auxl
             {
                 Stopwatch stopWatch = new Stopwatch();
                 stopWatch.Start();
-                string url = @"https://portal.registryagency.bg/CR/api/Deeds/";
+                string url = (System.Configuration.ConfigurationManager.AppSettings["RegistryAgencyUrl"] ?? "https://portal.registryagency.bg") + "/CR/api/Deeds/";
                 string process = string.Empty;
                 try
                 {

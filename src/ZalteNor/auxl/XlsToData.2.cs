@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using ZalteNor.args;
 
 namespace ZalteNor.auxl
 {

@@ -1,4 +1,3 @@
-using ZalteNor.forms;
 using BG.SAFT.Schema.XSD;
 using ExcelDataReader;
 using System;

@@ -1,4 +1,4 @@
-using ZalteNor.BG.SAFT.Schema.XSD;
+using BG.SAFT.Schema.XSD;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -10,25 +10,11 @@ namespace ZalteNor.auxl
 {
     public partial class XlsToData : Form
     {
-        DataSet allSheets = null;
-        Dictionary<string, SortedSet<string>> dictTaxes = null;
-        DataGridView dgvPurchasesData;
-        DataGridView dgvPurchases;
-        TextBox txtStartRowPurchases;
-        ComboBox cmbSheetsPurchases;
-        CheckBox chkPurchasesAccNapIsClient;
-        MainForm mf;
-
         /// <summary>
         /// When true, tax codes missing from the database are not kept on the line and the defaults
         /// are used instead. They are still recorded in listWrongTaxesPurchases either way.
         /// </summary>
         bool bResetWrongTaxes = false;
-        /// <summary>
-        /// Unknown tax codes as "code -&gt; invoice number". This method only adds to it and never
-        /// clears it, so entries persist across repeated loads.
-        /// </summary>
-        List<String> listWrongTaxesPurchases;
 
         /// <summary>
         /// Fills dgvPurchasesData from the selected sheet using the column mapping in row 0 of
@@ -626,7 +612,7 @@ namespace ZalteNor.auxl
 
 
                                             invoiceLine.TaxInformation = listTaxInformation.ToArray();
-                                            dgvCurrRow.Cells["PurchasesLines"].Tag = invoiceLine.TaxInformation;
+                                            dgvCurrRow.Cells["PurchasesLines"].Tag = listInvoiceLines.ToArray();
                                             dgvCurrRow.Cells["PurchasesLines"].Value = listInvoiceLines.Count;
                                         break;
                                         case 32: //"PurchasesLines",

@@ -594,8 +594,8 @@ namespace ZalteNor.auxl
                                     }
 
                                     invoiceStructureInvoiceLine.TaxInformation = taxInformationStructureList.ToArray();
-                                    rowData.Cells["SalesLines"].Tag = invoiceStructureInvoiceLine.TaxInformation;
-                                    rowData.Cells["SalesLines"].Value = invoiceStructureInvoiceLine.TaxInformation.Count();
+                                    rowData.Cells["SalesLines"].Tag = isil.ToArray();
+                                    rowData.Cells["SalesLines"].Value = isil.Count;
                                     break;
                                 case 32:
                                     if (isil == null)

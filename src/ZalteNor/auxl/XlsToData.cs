@@ -772,7 +772,6 @@ namespace ZalteNor.auxl
 		bool bResetWrongTARIK = false;
 		List<string> listWrongTARIK = new List<string>();
 		
-		bool bResetWrongTaxes = false;
 		List<string> listWrongTaxes = new List<string>();
 		List<string> listWrongTaxesTransactions = new List<string>();
 		List<string> listWrongTaxesSales = new List<string>();

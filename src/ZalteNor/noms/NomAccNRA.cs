@@ -1136,6 +1136,7 @@ namespace ZalteNor.noms
 			this.dgv.BackgroundColor = System.Drawing.SystemColors.Window;
 			this.dgv.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.dgv.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+			this.dgv.ContextMenuStrip = this.cnxmPopup;
 			this.dgv.Location = new System.Drawing.Point(0, 28);
 			this.dgv.Name = "dgv";
 			this.dgv.Size = new System.Drawing.Size(434, 184);

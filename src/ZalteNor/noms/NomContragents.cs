@@ -337,8 +337,7 @@ namespace ZalteNor.noms
         }
         
         /// <summary>
-        /// Adds only partners that isRecordExists does not find. It reads the grid's DataSource,
-        /// not its Rows, and that DataSource must be a List&lt;ContragentsExt&gt;.
+        /// Adds only partners that isRecordExists does not find, reading the grid's rows.
         /// </summary>
         private void TsmiInsertIfNotExistsToDBClick(object sender, EventArgs e)
         {
@@ -353,12 +352,11 @@ namespace ZalteNor.noms
             
             using (new WaitCursor())
             {
-                var ctgs = dgv.DataSource as List<ContragentsExt>;
-                var cs = new List<Contragents>();
+                DataTable dt = new Contragents().exportEmptyTable();
                 
-                foreach (var ct in ctgs)
+                foreach (DataGridViewRow ct in dgv.Rows)
                 {
-                    var c = ct.export();
+                    var c = Util.fillStruct(ct);
                     
                     if (typeToID)
                     {
@@ -367,15 +365,9 @@ namespace ZalteNor.noms
                         if (rn.Equals(c.RegistrationNumber)) log.Add(rn);
                     }
                     
-                    cs.Add(c);
+                    dt.Rows.Add(c.fillRow(dt.NewRow()));
                 }
 
-                // The converted list is bound to a separate grid so Util.getDataTableFromGrid can
-                // turn it into a DataTable.
-                var dgv2 = new DataGridView();
-                dgv2.DataSource = cs;
-                
-                var dt = Util.getDataTableFromGrid(dgv2);
                 insertAllVerify(dt);
                 setNav();
             }

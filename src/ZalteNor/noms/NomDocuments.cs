@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using ZalteNor.auxl;
 using ZalteNor.interfaces;
 using ZalteNor.model;
-using static ZalteNor.auxl.Util;
+using static ZalteNor.Util;
 
 namespace ZalteNor.noms {
     public partial class NomDocuments : Form, IExcelProps {
@@ -178,7 +178,7 @@ namespace ZalteNor.noms {
                 // The table is emptied before the grid rows are inserted. If insertAll stops on an
                 // error, the old rows are already gone.
                 deleteAll();
-                insertAll(ZalteNor.auxl.Util.getDataTableFromGrid(dgv));
+                insertAll(ZalteNor.Util.getDataTableFromGrid(dgv));
             }
         }
 
@@ -187,7 +187,7 @@ namespace ZalteNor.noms {
             Application.DoEvents();
 
             using (new WaitCursor()) {
-                insertAllVerify(ZalteNor.auxl.Util.getDataTableFromGrid(dgv));
+                insertAllVerify(ZalteNor.Util.getDataTableFromGrid(dgv));
             }
 
 

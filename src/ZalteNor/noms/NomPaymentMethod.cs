@@ -500,7 +500,7 @@ namespace ZalteNor.noms
 			list.Add("SELECT COUNT(*) FROM NomPaymentMethod");
 
 			bool byMechanism = false;
-			if (lineArray.ItemArray.Count() == 3)
+			if (lineArray.ItemArray.Count() > 3)
 			{
 				list.Add(" WHERE PaymentMechanism = @mechanism");
 				byMechanism = true;
@@ -783,6 +783,7 @@ namespace ZalteNor.noms
 			this.txtFind.Name = "txtFind";
 			this.txtFind.Size = new System.Drawing.Size(359, 20);
 			this.txtFind.TabIndex = 12;
+			this.txtFind.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TxtFindKeyDown);
 			// 
 			// btnFind
 			// 

@@ -13,6 +13,7 @@ using ZalteNor.auxl;
 using ZalteNor.model;
 using BG.SAFT.Schema.XSD;
 using ExcelDataReader;
+using Products = ZalteNor.model.Products;
 
 namespace ZalteNor.noms {
 
@@ -545,7 +546,7 @@ namespace ZalteNor.noms {
                     string sql = "INSERT INTO NomProducts(FirmID, ProductCode, GoodsServicesID, ProductGroup, Description, ProductCommodityCode, ProductNumberCode, ValuationMethod, UOMBase, UOMStandard, UOMToUOMBaseConversionFactor, Tax) VALUES";
 
                     string tax = "";
-                    if (dgv.Rows[i].Cells["Tax"].Tag != null) tax = ((ProductsProductTax[])dgv.Rows[i].Cells["Tax"].Tag)[0].TaxCode;
+                    if (i < dgv.Rows.Count && dgv.Rows[i].Cells["Tax"].Tag != null) tax = ((ProductsProductTax[])dgv.Rows[i].Cells["Tax"].Tag)[0].TaxCode;
                     sql += string.Format("({0}, '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '{10}', '{11}')",
                                             firmID,
                                             dt.Rows[i]["ProductCode"].ToString().Replace("'", ""),
@@ -700,7 +701,7 @@ namespace ZalteNor.noms {
                         }
 
                         taxCell.Tag = taxArr.ToArray();
-                        taxCell.Value = taxArr.Count;
+                        taxCell.Value = taxArr.Count.ToString();
                     }
                 }
             }

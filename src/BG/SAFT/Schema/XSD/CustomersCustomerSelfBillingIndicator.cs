@@ -15,6 +15,6 @@ namespace BG.SAFT.Schema.XSD
         N,
         
         /// <summary>Да</summary>
-        v,
+        Y,
     }
 }

@@ -9,6 +9,12 @@ namespace BG.SAFT.Schema.XSD
     public enum ItemsChoiceType1
     {
         
+        /// <summary>Period</summary>
+        Period,
+        
+        /// <summary>PeriodCount</summary>
+        PeriodCount,
+        
         /// <summary>PeriodEnd</summary>
         PeriodEnd,
         

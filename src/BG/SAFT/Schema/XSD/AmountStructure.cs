@@ -1,0 +1,20 @@
+namespace BG.SAFT.Schema.XSD {
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="mf:nra:dgti:dxxxx:declaration:v1")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.Serializable()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class AmountStructure {
+        
+        public decimal Amount;
+        
+        public string CurrencyCode;
+        
+        public decimal CurrencyAmount;
+        
+        public decimal ExchangeRate;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool ExchangeRateSpecified;
+    }
+}

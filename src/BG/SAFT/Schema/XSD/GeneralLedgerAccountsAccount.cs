@@ -1,0 +1,43 @@
+namespace BG.SAFT.Schema.XSD {
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="mf:nra:dgti:dxxxx:declaration:v1")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.Serializable()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class GeneralLedgerAccountsAccount {
+        
+        public string AccountID;
+        
+        public string AccountDescription;
+        
+        public string TaxpayerAccountID;
+        
+        public string GroupingCategory;
+        
+        public string GroupingCode;
+        
+        public GeneralLedgerAccountsAccountAccountType AccountType;
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="date")]
+        public System.DateTime AccountCreationDate;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool AccountCreationDateSpecified;
+        
+        [System.Xml.Serialization.XmlElementAttribute("OpeningCreditBalance", typeof(decimal))]
+        [System.Xml.Serialization.XmlElementAttribute("OpeningDebitBalance", typeof(decimal))]
+        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
+        public decimal Item;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public ItemChoiceType2 ItemElementName;
+        
+        [System.Xml.Serialization.XmlElementAttribute("ClosingCreditBalance", typeof(decimal))]
+        [System.Xml.Serialization.XmlElementAttribute("ClosingDebitBalance", typeof(decimal))]
+        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("Item1ElementName")]
+        public decimal Item1;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public Item1ChoiceType Item1ElementName;
+    }
+}
