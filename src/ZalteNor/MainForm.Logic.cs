@@ -750,9 +750,9 @@ namespace ZalteNor
                                 // and 6 for the caption, so column order matters here.
                                 object v = gridJournalsTrans.Rows[gridJournalsTrans.CurrentCell.RowIndex].Cells[0].Value;
                                 if (v != null) trSource = v.ToString();
-                                v = gridJournalsTrans.Rows[gridJournalsTrans.CurrentCell.RowIndex].Cells[3].Value.ToString();
+                                v = gridJournalsTrans.Rows[gridJournalsTrans.CurrentCell.RowIndex].Cells[3].Value;
                                 if (v != null) trString = v.ToString();
-                                v = gridJournalsTrans.Rows[gridJournalsTrans.CurrentCell.RowIndex].Cells[6].Value.ToString();
+                                v = gridJournalsTrans.Rows[gridJournalsTrans.CurrentCell.RowIndex].Cells[6].Value;
                                 if (v != null) trDate = v.ToString();
                                 groupBoxJournalsTransLine.Text = String.Format("Редове на трансакция {0} от {1} - {2}", trSource, trString, trDate);
                                 // The same column 1 then column 0 step as for the transactions

@@ -10,14 +10,6 @@ namespace ZalteNor.Tests
 {
     public class DataTests
     {
-        // The program fixes dbFile once per process; point it at this test's folder, as a fresh start would.
-        static DatabaseHandler NewDb()
-        {
-            typeof(DatabaseHandler).GetField("dbFile", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, Directory.GetCurrentDirectory() + "\\as.db");
-            return new DatabaseHandler();
-        }
-
         static int Count(DatabaseHandler db, string table) =>
             int.Parse(db.query($"SELECT COUNT(*) AS cnt FROM {table}").Rows[0]["cnt"].ToString());
 
@@ -39,7 +31,7 @@ namespace ZalteNor.Tests
         {
             using (new TempWorkDir())
             {
-                var db = NewDb();
+                var db = new DatabaseHandler();
                 foreach (var t in new[] { "Log", "Firms", "DataXML", "CurrentData", "NomAccNRA", "NomAccClient", "NomContragents", "NomProducts",
                                           "NomTaxes", "NomUom", "NomDocuments", "NomCurrency", "NomPaymentMethod", "Settings", "NomTARIC" })
                     Assert.True(db.tableExists(t), t);
@@ -59,7 +51,7 @@ namespace ZalteNor.Tests
         {
             using (new TempWorkDir())
             {
-                var db = NewDb();
+                var db = new DatabaseHandler();
                 db.setSetting(1, 2, "d", "old");
                 db.setSetting(1, 2, "d", "new");
                 Assert.Equal("new", db.getOneSetting(2, 1));
@@ -95,7 +87,7 @@ namespace ZalteNor.Tests
         {
             using (new TempWorkDir())
             {
-                var db = NewDb();
+                var db = new DatabaseHandler();
                 Assert.Throws<InvalidOperationException>(() => db.insertLicense(new List<string> { "Firm/123" }));
                 Assert.False(db.isFirmExists("Firm/123"));
                 Assert.Equal(-1, db.getFirmID("Firm", "123"));

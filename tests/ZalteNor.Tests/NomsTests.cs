@@ -30,8 +30,6 @@ namespace ZalteNor.Tests
                 }
             };
             closer.Start();
-            // The program fixes dbFile once per process; point it at this test's folder, as a fresh start would.
-            typeof(DatabaseHandler).GetField("dbFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Directory.GetCurrentDirectory() + "\\as.db");
             new DatabaseHandler();
         }
 

@@ -103,8 +103,7 @@ namespace ZalteNor.Tests
         static (MainForm mf, XlsToData x) Open(TempWorkDir dir, params int[] settingsOn)
         {
             var mf = new MainForm { FirmID = 1, FirmName = "Тест", FirmRegNumber = "200000000", FileType = "Monthly", Period = "2026-12" };
-            // The program fixes dbFile once per process: point it at this test's folder, then create the handler as the firms menu does.
-            typeof(DatabaseHandler).GetField("dbFile", Any).SetValue(null, dir.Path + "\\as.db");
+            // The handler as the firms menu creates it.
             typeof(MainForm).GetField("db", Any).SetValue(mf, new DatabaseHandler());
             Get<CheckBox>(mf, "chkHideOptional").Checked = false;
             foreach (int n in settingsOn) mf.getDbHandler().setSetting(1, n, "test", "true");
