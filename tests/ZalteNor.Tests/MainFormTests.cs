@@ -213,6 +213,44 @@ namespace ZalteNor.Tests
         }
 
         [Fact]
+        public void ContextMenuInsertsAMovementALineAndATax()
+        {
+            using (new TempWorkDir())
+            {
+                var f = Firm("d", "01.01.2024 - 31.01.2024");
+                // The insert dialog gets one typed row (column, value, ...) and OK, as a user would give it.
+                void Insert(string grid, params string[] cells)
+                {
+                    using (var t = new Timer { Interval = 100 })
+                    {
+                        t.Tick += (s, e) =>
+                        {
+                            foreach (var d in Application.OpenForms.OfType<auxl.GridInsertForm>().Where(d => d.Modal).ToList())
+                            {
+                                var dg = Get<DataGridView>(d, "grid");
+                                var row = dg.Rows[dg.Rows[0].IsNewRow ? dg.Rows.Add() : 0];
+                                for (int i = 0; i < cells.Length; i += 2) row.Cells[cells[i]].Value = cells[i + 1];
+                                d.GetType().GetMethod("BtnOKClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, new object[] { null, EventArgs.Empty });
+                            }
+                        };
+                        t.Start();
+                        // The grid the menu was opened on (a right-click on it sets this in Mono's ContextMenuStrip).
+                        var menu = Get<ContextMenuStrip>(f, "contextMenu");
+                        typeof(ContextMenuStrip).GetField("source_control", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(menu, Get<DataGridView>(f, grid));
+                        menu.Items[0].PerformClick();
+                    }
+                }
+                Insert("gridMovementOfGoods", "StockMovementReference", "M1");
+                Assert.Equal("M1", Row(f, "gridMovementOfGoods").Cells["StockMovementReference"].Value);
+                Insert("gridMovementOfGoodsLine", "StockMovementLineProductCode", "P1");
+                Assert.Equal("P1", Row(f, "gridMovementOfGoodsLine").Cells["StockMovementLineProductCode"].Value);
+                Get<DataGridView>(f, "gridMovementOfGoodsLine").CurrentCell = Row(f, "gridMovementOfGoodsLine").Cells[0];
+                Insert("gridMovementOfGoodsLineTaxes", "TaxType", "100010", "TaxCode", "110010", "TaxAmount", "20");
+                Assert.Equal("110010", ((TaxInformationStructure[])Row(f, "gridMovementOfGoodsLine").Cells["StockMovementLineTaxInformation"].Tag)[0].TaxCode);
+            }
+        }
+
+        [Fact]
         public void SaveWithoutAChosenFirmIsRefused()
         {
             var f = new MainForm();
