@@ -782,7 +782,9 @@ namespace ZalteNor
             if (mf == null) return;
             if (mf.Products == null) return;
 
-            gridProducts.AllowUserToAddRows = true;
+            // The new-row placeholder comes back after the fill: with it in place, Mono's grid shows
+            // rows added to the bound table one row late.
+            gridProducts.AllowUserToAddRows = false;
             // The table behind the grid is cleared, so products from the file replace the ones
             // loaded from the database for this firm.
             DataTable dt = (DataTable)gridProducts.DataSource; //Таблицата с пълен профил на номенклатурите
@@ -823,6 +825,7 @@ namespace ZalteNor
                         gridProducts.Rows[dt.Rows.Count - 1].Cells["ProductTax"].Tag = _tax.ToArray();
                 }
             }
+            gridProducts.AllowUserToAddRows = true;
         }
 
         /// <summary>

@@ -94,7 +94,8 @@ namespace ZalteNor.Tests
 
         static DataGridViewRow Row(MainForm f, string grid) => Get<DataGridView>(f, grid).Rows[0];
 
-        /// <summary>The file's parts after the header. Products are left out: Mono's DataGridView shows rows added to a bound table one late.</summary>
+        /// <summary>The file's parts after the header. Products are compared apart: the products grid is bound to a
+        /// table, whose empty cells the exporter writes as empty elements.</summary>
         static IEnumerable<string> Items(string xml)
         {
             var root = XDocument.Parse(xml).Root;
@@ -144,10 +145,11 @@ namespace ZalteNor.Tests
                 Assert.Equal("2", Row(f, "gridPurchases").Cells["PurchasesInvoiceNo"].Value);
                 Assert.Equal("PM1", Row(f, "gridPayments").Cells["PaymentsRefNo"].Value);
                 Assert.Equal("J1", Row(f, "gridJournals").Cells["JournalsJournalID"].Value);
-                Assert.Equal("P1", ((System.Data.DataTable)Get<DataGridView>(f, "gridProducts").DataSource).Rows[0]["ProductCode"]);
+                Assert.Equal("P1", Row(f, "gridProducts").Cells["ProductCode"].Value);
                 Assert.IsType<SortCodeStructure>(Row(f, "gridBankAccount").Cells["BankAccountSortCode"].Tag);
                 var af = (AuditFile)Call(f, "populateAF");
                 Assert.Equal(Items(Monthly), Items(af.ToString()));
+                Assert.Equal(new[] { "P1", "P2" }, af.Items.OfType<MasterFilesMonthly>().Single().Products.Select(p => p.ProductCode));
             }
         }
 
