@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 using ZalteNor.model;
@@ -89,28 +89,10 @@ namespace ZalteNor.Tests
                     string.Concat(r.Select((v, j) => $"<c r=\"{Util.xlsNumToColName(j + 1)}{i + 1}\" t=\"inlineStr\"><is><t>{v}</t></is></c>")) + "</row>")) + "</sheetData></worksheet>",
             };
             string path = Path.Combine(dir.Path, "import.xlsx");
-            using (var w = new BinaryWriter(File.Create(path)))
-            using (var central = new BinaryWriter(new MemoryStream()))
-            {
+            using (var zip = new ZipArchive(File.Create(path), ZipArchiveMode.Create))
                 foreach (var part in parts)
-                {
-                    byte[] name = Encoding.UTF8.GetBytes(part.Key), data = Encoding.UTF8.GetBytes(part.Value);
-                    uint crc = 0xFFFFFFFF, offset = (uint)w.BaseStream.Position;
-                    foreach (byte b in data)
-                    {
-                        crc ^= b;
-                        for (int bit = 0; bit < 8; bit++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
-                    }
-                    crc = ~crc;
-                    w.Write(0x04034b50); w.Write(20); w.Write((short)0); w.Write(0); w.Write(crc); w.Write(data.Length); w.Write(data.Length);
-                    w.Write((short)name.Length); w.Write((short)0); w.Write(name); w.Write(data);
-                    central.Write(0x02014b50); central.Write(0x00140014); central.Write(0); central.Write(0); central.Write(crc); central.Write(data.Length); central.Write(data.Length);
-                    central.Write((short)name.Length); central.Write(0); central.Write(0); central.Write(0); central.Write(offset); central.Write(name);
-                }
-                long start = w.BaseStream.Position, size = central.BaseStream.Length;
-                w.Write(((MemoryStream)central.BaseStream).ToArray());
-                w.Write(0x06054b50); w.Write(0); w.Write((short)parts.Count); w.Write((short)parts.Count); w.Write((int)size); w.Write((int)start); w.Write((short)0);
-            }
+                    using (var w = new StreamWriter(zip.CreateEntry(part.Key).Open()))
+                        w.Write(part.Value);
             shown(new ExcelProperties((interfaces.IExcelProps)window, path, get<DataGridView>(window, "dgv").Columns, "test")).AcceptButton.PerformClick();
         }
 
@@ -226,6 +208,18 @@ namespace ZalteNor.Tests
             Assert.Equal("Sofia|BG80BNBG96611020345678|2024-12-31", stored.Address[0].City + "|" + stored.BankAccount[0].Items[0] + "|" + stored.RelatedPartyEndDate);
             Assert.Equal(2, grid.Rows.Count);     // reloaded from the database
             Assert.DoesNotContain("Грешка", boxes);
+        }
+
+        [Fact]
+        public void ContragentsImportWithOptionalColumnsHiddenKeepsEachFieldInItsColumn()
+        {
+            var window = shown(new NomContragents(5, true));
+            // One sheet column for each visible grid column: no contacts, tax or bank registrations, no dates.
+            import(window, new[] { "ИД", "Име" },
+                           new[] { "BG222", "Supplier Ltd", "Supplier Latin", "Sofia;BG", "Y", "I2", "N", "Y" });
+            DataGridViewRow row = get<DataGridView>(window, "dgv").Rows[0];
+            Assert.Equal(new object[] { "BG222", "Y", "I2" }, new[] { "RegistrationNumber", "RelatedParty", "ID2" }.Select(c => row.Cells[c].Value));
+            Assert.Null(row.Cells["Contact"].Tag);
         }
 
         [Fact]

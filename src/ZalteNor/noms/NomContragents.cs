@@ -919,9 +919,9 @@ namespace ZalteNor.noms
                     // DataRow.
                     clmNum = Util.xlsColNameToNum(retArr[j]) - 1;
 
-                    // A mapped column beyond the row's width is skipped, and that field stays
+                    // A column without a letter, or one beyond the row's width, is skipped, and that field stays
                     // empty.
-                    if (row.ItemArray.Count() > clmNum)
+                    if (clmNum >= 0 && row.ItemArray.Count() > clmNum)
                     {
                         // A row with a blank registration number is removed from the grid and not
                         // read further.
@@ -1155,7 +1155,13 @@ namespace ZalteNor.noms
 
             if (productSheet != null && startRow > 0)
             {
-                processSheet(productSheet, retArr, startRow);
+                // retArr holds a letter for each visible column; processSheet reads them by the
+                // position of their column, so hidden columns get no letter.
+                string[] colArr = new string[dgv.Columns.Count - 1];
+                int no = 0;
+                for (int i = 1; i < dgv.Columns.Count; i++)
+                    if (dgv.Columns[i].Visible && no < retArr.Length) colArr[i - 1] = retArr[no++];
+                processSheet(productSheet, colArr, startRow);
             }
         }
         
