@@ -9,6 +9,7 @@ using System.Xml.Linq;
 using System.Xml.Schema;
 using BG.SAFT.Schema.XSD;
 using Xunit;
+using static ZalteNor.Tests.Priv;
 
 namespace ZalteNor.Tests
 {
@@ -52,8 +53,6 @@ namespace ZalteNor.Tests
 <SourceDocumentsOnDemand><MovementOfGoods><NumberOfMovementLines>1</NumberOfMovementLines><TotalQuantityReceived>1</TotalQuantityReceived><TotalQuantityIssued>0</TotalQuantityIssued><StockMovement><MovementReference>M1</MovementReference><MovementDate>2024-01-15</MovementDate><MovementType>10</MovementType>
 <DocumentReference><DocumentType>01</DocumentType><DocumentNumber>1</DocumentNumber></DocumentReference><StockMovementLine><LineNumber>1</LineNumber><AccountID>304</AccountID><ProductCode>P1</ProductCode><Quantity>1</Quantity><UnitOfMeasure>PCE</UnitOfMeasure><UOMToUOMPhysicalStockConversionFactor>1</UOMToUOMPhysicalStockConversionFactor><BookValue>5</BookValue></StockMovementLine></StockMovement></MovementOfGoods></SourceDocumentsOnDemand></AuditFile>";
 
-        static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        static object Call(MainForm f, string name, params object[] args) => typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, args);
 
         /// <summary>Runs a, closing every dialog that opens meanwhile; returns their titles.</summary>
         static List<string> Dialogs(Action a)

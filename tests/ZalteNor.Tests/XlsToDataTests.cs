@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using BG.SAFT.Schema.XSD;
 using Xunit;
 using ZalteNor.auxl;
+using static ZalteNor.Tests.Priv;
 
 namespace ZalteNor.Tests
 {
@@ -20,8 +21,6 @@ namespace ZalteNor.Tests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
-        static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
         static DataGridView Grid(object o, string name) => Get<DataGridView>(o, name);
         static object Cell(DataGridView g, int row, string col) => g.Rows[row].Cells[col].Value;
         static int DataRows(DataGridView g) => g.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
