@@ -12,6 +12,7 @@ fi
 
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 cd tests/ZalteNor.Tests/bin/Debug
+rm -f results.xml # a run that crashes must not report an earlier run's results
 MONO_IOMAP=all timeout 3000 xvfb-run -a -s "-screen 0 1400x900x24" \
   mono "$runner" ZalteNor.Tests.dll -noappdomain -xml results.xml
 rc=$?

@@ -334,8 +334,11 @@ namespace ZalteNor
                             prod.ValuationMethod = val.ToString();
                             hasValue = true;
                         }
-                        val = gridProducts.Rows[i].Cells["ProductTax"].Value;
-                        if (val != null)
+                        // The tax editor and a loaded file keep the taxes in the cell's Tag; the cell shows their count.
+                        val = gridProducts.Rows[i].Cells["ProductTax"].Tag ?? gridProducts.Rows[i].Cells["ProductTax"].Value;
+                        if (val is BG.SAFT.Schema.XSD.ProductsProductTax[])
+                            prod.Tax = (BG.SAFT.Schema.XSD.ProductsProductTax[])val;
+                        else if (val != null)
                         {
                             List<BG.SAFT.Schema.XSD.ProductsProductTax> productTaxList = new List<BG.SAFT.Schema.XSD.ProductsProductTax>();
                             // The cell format is "TaxType;TaxCode" entries separated by '|'. For

@@ -441,6 +441,15 @@ namespace ZalteNor
             this.lblNumberOfPayments.Text = "Брой записи:";
             this.lblTotalDebitPayments.Text = "Сума Дебит:";
             this.lblTotalCreditPayments.Text = "Сума Кредит:";
+
+            this.gridMovementTypeTable.Rows.Clear();
+            this.gridPhysicalStock.Rows.Clear();
+            this.gridMovementOfGoods.Rows.Clear();
+            this.gridMovementOfGoodsLine.Rows.Clear();
+            this.gridMovementOfGoodsLineTaxes.Rows.Clear();
+            this.lblNumberOfMovementOfGoods.Text = "Брой записи:";
+            this.lblTotalQuantityReceivedMovementOfGoods.Text = "Получено количество:";
+            this.lblTotalQuantityIssuedMovementOfGoods.Text = "Издадено количество:";
         }
 
         /// <summary>
@@ -678,6 +687,8 @@ namespace ZalteNor
                     sourceDocumentsOnDemand.MovementOfGoods = movementOfGoods;
 
                     populateControlsSourceDocumentsOnDemand(sourceDocumentsOnDemand); // gridMovementOfGoods is populated
+                    // The count is the movements now in the grid, as the save reads it from the label.
+                    lblNumberOfMovementOfGoods.Text = "Брой записи: " + Enumerable.Range(0, gridMovementOfGoods.Rows.Count).Count(i => !Util.isGridRowEmpty(gridMovementOfGoods, i));
                 }
             }
         }

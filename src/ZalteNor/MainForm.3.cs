@@ -573,8 +573,8 @@ namespace ZalteNor
                 AutoUpdaterDotNET.AutoUpdater.ShowSkipButton = false;
                 AutoUpdaterDotNET.AutoUpdater.ShowRemindLaterButton = false;
                 // With this event subscribed, the handler above takes the place of the library's
-                // own dialog. Each call adds another subscription, so this should run once per
-                // session.
+                // own dialog. It is subscribed once, however often the check runs.
+                AutoUpdaterDotNET.AutoUpdater.CheckForUpdateEvent -= zAutoUpdaterOnCheckForUpdateEvent;
                 AutoUpdaterDotNET.AutoUpdater.CheckForUpdateEvent += zAutoUpdaterOnCheckForUpdateEvent;
                 AutoUpdaterDotNET.AutoUpdater.Start(System.Configuration.ConfigurationManager.AppSettings["UpdateFeedUrl"] ?? "https://updates.example/downloads/saft/AutoUpdater.xml");
             }

@@ -22,7 +22,7 @@ namespace ZalteNor
         /// </summary>
         private void tsmiLoadXMLClick(object sender, EventArgs e)
         {
-            // This marks a file load in progress. It is lowered at the end of the method.
+            // This marks a file load in progress. It is lowered at the end of the method and on a cancel.
             loadFromXML = true;
             bool _cancelled = false;
             using (OpenFileDialog ofDialog = new OpenFileDialog())
@@ -37,7 +37,11 @@ namespace ZalteNor
                 _cancelled = !ofDialog.ShowDialog().Equals(DialogResult.OK);
                 XmlFile = ofDialog.FileName;
             }
-            if (_cancelled || XmlFile.Equals("")) return;
+            if (_cancelled || XmlFile.Equals(""))
+            {
+                loadFromXML = false;
+                return;
+            }
 
             // Pending messages are processed so the closed dialog is repainted before the long
             // load starts.
@@ -300,6 +304,9 @@ namespace ZalteNor
                 {
                     populateMovementTypeTable((BG.SAFT.Schema.XSD.MasterFilesOnDemand)vAF);
                     populatePhysicalStock((BG.SAFT.Schema.XSD.MasterFilesOnDemand)vAF);
+                    // Units and products read only these two lists of the master files.
+                    populateUOM(new MasterFilesMonthly { UOMTable = ((MasterFilesOnDemand)vAF).UOMTable });
+                    populateProducts(new MasterFilesMonthly { Products = ((MasterFilesOnDemand)vAF).Products });
                 }
 
                 if (vAF is GeneralLedgerEntries)
@@ -507,9 +514,9 @@ namespace ZalteNor
                             driverSetup.Cells["BankAccountAccountNumber"].Value = banksItem.Items[i].ToString();
                             break;
                         case ItemsChoiceType.SortCode:
-                            driverSetup.Cells["BankAccountSortCode"].Value = banksItem.Items[i].ToString();
-                            // The sort code structure is kept in the cell's Tag, next to the
-                            // shown value.
+                            driverSetup.Cells["BankAccountSortCode"].Value = ((SortCodeStructure)banksItem.Items[i]).Item;
+                            // The sort code structure is kept in the cell's Tag; the cell shows its
+                            // name, as the sort-code editor does.
                             driverSetup.Cells["BankAccountSortCode"].Tag = banksItem.Items[i];
                             break;
                     }

@@ -741,11 +741,10 @@ namespace ZalteNor
                                 List<object> items2 = new List<object>();
                                 types.Add(ItemsChoiceType1.SelectionStartDate);
                                 items2.Add(dt);
-                                // The end date is parsed by DateTime.TryParse under the current
-                                // culture, not by fixed positions like the start date. If that
-                                // parse fails, neither array is assigned and no selection dates
-                                // are written.
-                                if (DateTime.TryParse(p0[1], out dt))
+                                // The end date is parsed as dd.MM.yyyy whatever the culture. If
+                                // that parse fails, neither array is assigned and no selection
+                                // dates are written.
+                                if (DateTime.TryParseExact(p0[1], "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
                                 {
                                     types.Add(ItemsChoiceType1.SelectionEndDate);
                                     items2.Add(dt);

@@ -23,15 +23,17 @@ namespace ZalteNor.Tests
             return mf;
         }
 
-        /// <summary>Runs open, which shows a modal window, and act on that window once it is up; act must close it.</summary>
+        /// <summary>Runs open, which shows a modal window, and act on that window once it is up; act must close it.
+        /// Windows already open (such as the editor a child editor is opened from) are passed over.</summary>
         public static void Modal(Action open, Action<Form> act)
         {
             Exception err = null;
+            var before = Application.OpenForms.Cast<Form>().ToList();
             using (var t = new Timer { Interval = 10 })
             {
                 t.Tick += (s, e) =>
                 {
-                    var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                    var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && !before.Contains(x));
                     if (f == null) return;
                     t.Stop();
                     try { act(f); } catch (Exception x) { err = x; f.Close(); }

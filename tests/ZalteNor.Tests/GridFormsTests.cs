@@ -28,6 +28,22 @@ namespace ZalteNor.Tests
             return cell;
         }
 
+        /// <summary>Clicks the button cell (row, col) of an open editor's grid, lets edit fill the child editor that opens and presses its OK.</summary>
+        static void Child(DataGridView g, int row, int col, Action<DataGridView> edit) =>
+            Priv.Modal(() => Priv.Call(g, "OnCellContentClick", new DataGridViewCellEventArgs(col, row)),
+                c => { edit(Priv.Get<DataGridView>(c, "grid")); Priv.Call(c, "BtnOKClick", null, EventArgs.Empty); });
+
+        /// <summary>Shows the insert dialog set up by set from a main window with the optional columns shown, lets edit fill it, presses OK and returns its result.</summary>
+        static object Insert(Action<GridInsertForm> set, Action<DataGridView> edit)
+        {
+            var mf = new MainForm { FirmID = 1 };
+            Priv.Get<CheckBox>(mf, "chkHideOptional").Checked = false;
+            var f = new GridInsertForm("Въвеждане", mf);
+            set(f);
+            Priv.Modal(() => f.ShowDialog(), _ => { edit(Priv.Get<DataGridView>(f, "grid")); Priv.Call(f, "BtnOKClick", null, EventArgs.Empty); });
+            return f.getProcessedStructure();
+        }
+
         [Fact]
         public void AddressArray_EditedCityComesBackInTheTag()
         {
@@ -84,16 +100,131 @@ namespace ZalteNor.Tests
         }
 
         [Fact]
-        public void FirmsMenu_OpensFirmSelection_WhichListsNoUnlicensedFirm()
+        public void FirmsMenu_OpensFirmSelection_WhichListsNoUnlicensedFirm_AndRefusesOKWithoutOne()
         {
             using (new TempWorkDir())
             {
                 var mf = Priv.Main();
                 Form shown = null;
-                Priv.Modal(() => Priv.Call(mf, "tsmiFirmsClick", null, EventArgs.Empty), f => { shown = f; Assert.Equal(0, Priv.Get<DataGridView>(f, "grid").Rows.Count); f.Close(); });
+                string refused = null;
+                Priv.Modal(() => Priv.Call(mf, "tsmiFirmsClick", null, EventArgs.Empty), f =>
+                {
+                    shown = f;
+                    Assert.Equal(0, Priv.Get<DataGridView>(f, "grid").Rows.Count);
+                    Priv.Modal(() => Priv.Call(f, "BtnOKClick", null, EventArgs.Empty), m => { refused = m.Text; m.Close(); });
+                    f.Close();
+                });
+                Assert.Equal("Грешка", refused);
                 Assert.IsType<FirmSelection>(shown);
                 Assert.Equal(1, mf.FirmID);
             }
+        }
+
+        [Fact]
+        public void Amounts_AreShownWithTwoDecimals_InTheTaxAnalysisAndTransactionLineEditors()
+        {
+            var tax = new TaxInformationStructure { TaxType = "100010", TaxCode = "110010", TaxBase = 100, TaxBaseSpecified = true, TaxAmount = new AmountStructure { Amount = 20, CurrencyCode = "BGN", CurrencyAmount = 20 } };
+            var t = (TaxInformationStructure[])Edit(new[] { tax }, f => f.setTaxInformationStructure(), g => { g.Rows[0].Cells["TaxBase"].Value = "12.5"; Assert.Equal("12.50", g.Rows[0].Cells["TaxBase"].Value); }).Tag;
+            Assert.Equal(12.5m, Assert.Single(t).TaxBase);
+
+            var analysis = new AnalysisStructure { AnalysisType = "A1", AnalysisID = "X", AnalysisAmount = new AmountStructure { Amount = 5 } };
+            Edit(new[] { analysis }, f => f.setAnalysisStructure(), g => { g.Rows[0].Cells["AnalysisAmount"].Value = "7"; Assert.Equal("7.00", g.Rows[0].Cells["AnalysisAmount"].Value); });
+
+            var line = new GeneralLedgerEntriesJournalTransactionTransactionLine { RecordID = "1", AccountID = "411", ItemElementName = ItemChoiceType5.DebitAmount, Item = new AmountStructure { Amount = 100 } };
+            Edit(new[] { line }, f => f.setTransactionLines("T1", "2026-12-01", "Продажба"), g => { g.Rows[0].Cells["DebitAmount"].Value = "150"; Assert.Equal("150.00", g.Rows[0].Cells["DebitAmount"].Value); });
+        }
+
+        [Fact]
+        public void Dates_EnteredForARelatedPartyAndAnOrder_AreMarkedAsSet()
+        {
+            var c = (CompanyStructure)Edit(new CompanyStructure { RegistrationNumber = "C1", Item = "Клиент" }, f => f.setCompanyStructure(), g =>
+            {
+                g.Rows[0].Cells["RelatedPartyStartDate"].Value = "2026-01-01";
+                g.Rows[0].Cells["RelatedPartyEndDate"].Value = "2026-12-31";
+            }).Tag;
+            Assert.Equal((true, true, new DateTime(2026, 12, 31)), (c.RelatedPartyStartDateSpecified, c.RelatedPartyEndDateSpecified, c.RelatedPartyEndDate));
+
+            var o = (InvoiceStructureInvoiceLineOrderReferences[])Edit(null, f => f.setInvoiceStructureInvoiceLineOrderReferencesArr(), g =>
+            {
+                var r = g.Rows[g.Rows.Add()];
+                r.Cells["OriginatingON"].Value = "P-1";
+                r.Cells["OrderDate"].Value = "2026-11-30";
+            }).Tag;
+            Assert.True(Assert.Single(o).OrderDateSpecified);
+        }
+
+        [Fact]
+        public void CompanyBankAccount_GetsItsSortCodeFromTheSortCodeEditor()
+        {
+            var b = (BankAccountStructure[])Edit(null, f => f.setBankAccountStructureArr(), g =>
+            {
+                int r = g.Rows.Add();
+                g.Rows[r].Cells["IBANNumber"].Value = "BG80BNBG96611020345678";
+                Child(g, r, 3, s => { var sr = s.Rows[s.Rows.Add()]; sr.Cells["RegistrationNumber"].Value = "831919536"; sr.Cells["Name"].Value = "Банка"; });
+            }).Tag;
+            var sc = Assert.Single(Assert.Single(b).Items.OfType<SortCodeStructure>());
+            Assert.Equal(("831919536", "Банка"), (sc.RegistrationNumber, sc.Item));
+        }
+
+        [Fact]
+        public void PaymentLine_WithoutATaxPointDate_StaysWithoutOne()
+        {
+            var pl = new PaymentsPaymentPaymentLine { LineNumber = "1", AccountID = "411", DebitCreditIndicator = PaymentsPaymentPaymentLineDebitCreditIndicator.D, PaymentLineAmount = new AmountStructure { Amount = 10 } };
+            var back = (PaymentsPaymentPaymentLine[])Edit(new[] { pl }, f => f.setPaymentsPaymentPaymentLineArr(), g => { }).Tag;
+            Assert.False(Assert.Single(back).TaxPointDateSpecified);
+        }
+
+        [Fact]
+        public void ProductTaxEditor_OnAProductWithoutTax_AddsNoTax()
+        {
+            var host = new DataGridView();
+            host.Columns.Add("c", "c");
+            var cell = host.Rows[host.Rows.Add()].Cells[0];
+            cell.Value = DBNull.Value; // an empty cell of the bound products grid
+            Assert.Null(Edit(null, f => f.setTaxTypeCode(), g => { }, null, cell).Tag);
+        }
+
+        [Fact]
+        public void InsertedMovementLine_GetsItsShippingPointsFromTheirEditor()
+        {
+            var lines = (MovementOfGoodsStockMovementStockMovementLine[])Insert(f => f.setMovementOfGoodsStockMovementLine(), g =>
+            {
+                int r = g.Rows.Add();
+                g.Rows[r].Cells["StockMovementLineProductCode"].Value = "P1";
+                Child(g, r, 5, s => s.Rows[s.Rows.Add()].Cells["WarehouseID"].Value = "W1");
+                Child(g, r, 6, s => s.Rows[s.Rows.Add()].Cells["WarehouseID"].Value = "W2");
+            });
+            var l = Assert.Single(lines);
+            Assert.Equal(("W1", "W2"), (l.ShipTo?.WarehouseID, l.ShipFrom?.WarehouseID));
+        }
+
+        [Fact]
+        public void InsertedTax_KeepsTheCurrencyAndRateOfItsAmountEditor()
+        {
+            var taxes = (TaxInformationStructure[])Insert(f => f.setTaxes(), g =>
+            {
+                int r = g.Rows.Add();
+                g.Rows[r].Cells["TaxType"].Value = "100010";
+                g.Rows[r].Cells["TaxCode"].Value = "110010";
+                Child(g, r, 5, a =>
+                {
+                    var ar = a.Rows[a.Rows.Add()];
+                    ar.Cells["Amount"].Value = "20";
+                    ar.Cells["CurrencyCode"].Value = "BGN";
+                    ar.Cells["CurrencyAmount"].Value = "20";
+                    ar.Cells["ExchangeRate"].Value = "1.95583";
+                });
+            });
+            var amount = Assert.Single(taxes).TaxAmount;
+            Assert.Equal((20m, "BGN", true, 1.95583m), (amount.Amount, amount.CurrencyCode, amount.ExchangeRateSpecified, amount.ExchangeRate));
+        }
+
+        [Fact]
+        public void LineReferences_CreditNoteAddedInANewLineComesBack()
+        {
+            var r = (InvoiceStructureInvoiceLineReferences)Edit(null, f => f.setInvoiceStructureInvoiceLineReferences(),
+                g => Child(g, 0, 0, c => { var cr = c.Rows[c.Rows.Add()]; cr.Cells["Reference"].Value = "КИ-1"; cr.Cells["Reason"].Value = "отстъпка"; })).Tag;
+            Assert.Equal("КИ-1", r?.CreditNote?.Reference);
         }
 
         [Fact]

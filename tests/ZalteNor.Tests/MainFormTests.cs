@@ -37,7 +37,7 @@ namespace ZalteNor.Tests
 <Customers><Customer><CompanyStructure><RegistrationNumber>C1</RegistrationNumber><Name>Client</Name><Address><City>Sofia</City><Country>BG</Country></Address><RelatedParty>N</RelatedParty></CompanyStructure><CustomerID>C1</CustomerID><AccountID>411</AccountID><OpeningDebitBalance>0</OpeningDebitBalance><ClosingDebitBalance>100.00</ClosingDebitBalance></Customer></Customers>
 <TaxTable><TaxTableEntry><TaxType>100010</TaxType><Description>VAT</Description><TaxCodeDetails><TaxCode>110010</TaxCode><Description>VAT 20</Description><TaxPercentage>20</TaxPercentage><Country>BG</Country></TaxCodeDetails></TaxTableEntry></TaxTable>
 <UOMTable><UOMTableEntry><UnitOfMeasure>PCE</UnitOfMeasure><Description>Piece</Description></UOMTableEntry></UOMTable>
-<Products><Product><ProductCode>P1</ProductCode><GoodsServicesID>01</GoodsServicesID><Description>Item</Description><ProductCommodityCode>0</ProductCommodityCode><UOMBase>PCE</UOMBase><UOMStandard>PCE</UOMStandard><UOMToUOMBaseConversionFactor>1</UOMToUOMBaseConversionFactor></Product><Product><ProductCode>P2</ProductCode><GoodsServicesID>01</GoodsServicesID><Description>Item</Description><ProductCommodityCode>0</ProductCommodityCode><UOMBase>PCE</UOMBase><UOMStandard>PCE</UOMStandard><UOMToUOMBaseConversionFactor>1</UOMToUOMBaseConversionFactor></Product></Products></MasterFilesMonthly>
+<Products><Product><ProductCode>P1</ProductCode><GoodsServicesID>01</GoodsServicesID><Description>Item</Description><ProductCommodityCode>0</ProductCommodityCode><UOMBase>PCE</UOMBase><UOMStandard>PCE</UOMStandard><UOMToUOMBaseConversionFactor>1</UOMToUOMBaseConversionFactor><Tax><TaxType>100010</TaxType><TaxCode>110010</TaxCode></Tax></Product><Product><ProductCode>P2</ProductCode><GoodsServicesID>01</GoodsServicesID><Description>Item</Description><ProductCommodityCode>0</ProductCommodityCode><UOMBase>PCE</UOMBase><UOMStandard>PCE</UOMStandard><UOMToUOMBaseConversionFactor>1</UOMToUOMBaseConversionFactor></Product></Products></MasterFilesMonthly>
 <GeneralLedgerEntries><NumberOfEntries>1</NumberOfEntries><TotalDebit>100.00</TotalDebit><TotalCredit>100.00</TotalCredit><Journal><JournalID>J1</JournalID><Description>Sales</Description><Type>S</Type>
 <Transaction><TransactionID>T1</TransactionID><Period>1</Period><PeriodYear>2024</PeriodYear><TransactionDate>2024-01-10</TransactionDate><TransactionType>N</TransactionType><Description>Sale</Description><SystemEntryDate>2024-01-10</SystemEntryDate><GLPostingDate>2024-01-10</GLPostingDate><CustomerID>C1</CustomerID><SupplierID>C1</SupplierID>
 <TransactionLine><RecordID>1</RecordID><AccountID>411</AccountID><ValueDate>2024-01-10</ValueDate><SourceDocumentID>1</SourceDocumentID><CustomerID>C1</CustomerID><SupplierID>C1</SupplierID><Description>Sale</Description><DebitAmount>" + Amount + @"</DebitAmount></TransactionLine>
@@ -48,7 +48,8 @@ namespace ZalteNor.Tests
 <PurchaseInvoices><NumberOfEntries>1</NumberOfEntries><TotalDebit>100.00</TotalDebit><TotalCredit>0</TotalCredit>" + string.Format(Invoice, "2", "Supplier", string.Format(Line, "D")) + "</PurchaseInvoices></SourceDocumentsMonthly></AuditFile>";
 
         static readonly string OnDemand = $@"<AuditFile xmlns='{Ns}'>" + string.Format(Header, "<SelectionStartDate>2024-01-01</SelectionStartDate><SelectionEndDate>2024-01-31</SelectionEndDate>", "D")
-            + @"<MasterFilesOnDemand><MovementTypeTable><MovementTypeTableEntry><MovementType>10</MovementType><Description>In</Description></MovementTypeTableEntry></MovementTypeTable>
+            + @"<MasterFilesOnDemand><UOMTable><UOMTableEntry><UnitOfMeasure>PCE</UnitOfMeasure><Description>Piece</Description></UOMTableEntry></UOMTable><MovementTypeTable><MovementTypeTableEntry><MovementType>10</MovementType><Description>In</Description></MovementTypeTableEntry></MovementTypeTable>
+<Products><Product><ProductCode>P1</ProductCode><GoodsServicesID>01</GoodsServicesID><Description>Item</Description><ProductCommodityCode>0</ProductCommodityCode><UOMBase>PCE</UOMBase><UOMStandard>PCE</UOMStandard><UOMToUOMBaseConversionFactor>1</UOMToUOMBaseConversionFactor></Product></Products>
 <PhysicalStock><PhysicalStockEntry><WarehouseID>W1</WarehouseID><ProductCode>P1</ProductCode><ProductType>10</ProductType><UOMPhysicalStock>PCE</UOMPhysicalStock><UOMToUOMBaseConversionFactor>1</UOMToUOMBaseConversionFactor><UnitPriceBegin>5</UnitPriceBegin><UnitPriceEnd>5</UnitPriceEnd><OpeningStockQuantity>2</OpeningStockQuantity><OpeningStockValue>10</OpeningStockValue><ClosingStockQuantity>3</ClosingStockQuantity><ClosingStockValue>15</ClosingStockValue></PhysicalStockEntry></PhysicalStock></MasterFilesOnDemand>
 <SourceDocumentsOnDemand><MovementOfGoods><NumberOfMovementLines>1</NumberOfMovementLines><TotalQuantityReceived>1</TotalQuantityReceived><TotalQuantityIssued>0</TotalQuantityIssued><StockMovement><MovementReference>M1</MovementReference><MovementDate>2024-01-15</MovementDate><MovementType>10</MovementType>
 <DocumentReference><DocumentType>01</DocumentType><DocumentNumber>1</DocumentNumber></DocumentReference><StockMovementLine><LineNumber>1</LineNumber><AccountID>304</AccountID><ProductCode>P1</ProductCode><Quantity>1</Quantity><UnitOfMeasure>PCE</UnitOfMeasure><UOMToUOMPhysicalStockConversionFactor>1</UOMToUOMPhysicalStockConversionFactor><BookValue>5</BookValue></StockMovementLine></StockMovement></MovementOfGoods></SourceDocumentsOnDemand></AuditFile>";
@@ -114,7 +115,8 @@ namespace ZalteNor.Tests
             {
                 domain.DoCallBack(Start);
                 Assert.Equal("", domain.GetData("dialogs"));
-                Assert.Contains("актуална", (string)domain.GetData("status")); // the update check ran and found no update
+                // The update check ran at the start and once from the menu, and found no update each time.
+                Assert.Equal(2, ((string)domain.GetData("status")).Split(new[] { "актуална" }, StringSplitOptions.None).Length - 1);
             }
             finally { AppDomain.Unload(domain); }
         }
@@ -126,7 +128,7 @@ namespace ZalteNor.Tests
             try
             {
                 MainForm f = null;
-                var seen = Dialogs(() => { f = new MainForm(); f.Shown += (s, e) => f.BeginInvoke((Action)f.Close); Application.Run(f); });
+                var seen = Dialogs(() => { f = new MainForm(); f.Shown += (s, e) => { Call(f, "tsmiCheckForUpdateClick", null, EventArgs.Empty); f.BeginInvoke((Action)f.Close); }; Application.Run(f); });
                 AppDomain.CurrentDomain.SetData("dialogs", string.Join("|", seen));
                 AppDomain.CurrentDomain.SetData("status", Get<ToolStripStatusLabel>(f, "toolStripStatusLabel1").Text);
             }
@@ -146,9 +148,12 @@ namespace ZalteNor.Tests
                 Assert.Equal("J1", Row(f, "gridJournals").Cells["JournalsJournalID"].Value);
                 Assert.Equal("P1", Row(f, "gridProducts").Cells["ProductCode"].Value);
                 Assert.IsType<SortCodeStructure>(Row(f, "gridBankAccount").Cells["BankAccountSortCode"].Tag);
+                Assert.Equal("Bank", Row(f, "gridBankAccount").Cells["BankAccountSortCode"].Value);
                 var af = (AuditFile)Call(f, "populateAF");
                 Assert.Equal(Items(Monthly), Items(af.ToString()));
-                Assert.Equal(new[] { "P1", "P2" }, af.Items.OfType<MasterFilesMonthly>().Single().Products.Select(p => p.ProductCode));
+                var products = af.Items.OfType<MasterFilesMonthly>().Single().Products;
+                Assert.Equal(new[] { "P1", "P2" }, products.Select(p => p.ProductCode));
+                Assert.Equal(("100010", "110010"), (products[0].Tax.Single().TaxType, products[0].Tax.Single().TaxCode));
             }
         }
 
@@ -162,8 +167,15 @@ namespace ZalteNor.Tests
                 Assert.Equal("W1", Row(f, "gridPhysicalStock").Cells["PhysicalStockWarehouseID"].Value);
                 Assert.Equal("M1", Row(f, "gridMovementOfGoods").Cells["StockMovementReference"].Value);
                 Assert.Equal("P1", Row(f, "gridMovementOfGoodsLine").Cells["StockMovementLineProductCode"].Value);
+                Assert.Equal("PCE", Row(f, "gridUOM").Cells["UomUnitOfMeasure"].Value);
                 var af = (AuditFile)Call(f, "populateAF");
                 Assert.Equal(Items(OnDemand), Items(af.ToString()));
+                Assert.Equal("P1", af.Items.OfType<MasterFilesOnDemand>().Single().Products.Single().ProductCode);
+                Assert.Equal("01.01.2024 - 31.01.2024", Util.formPeriodFromAF(af)); // the period, whatever the culture
+                // A second load, as Load XML does it, shows the file once.
+                Call(f, "initFields");
+                Call(f, "populateControls", Get<AuditFile>(f, "_auditFile"));
+                Assert.Equal(Items(OnDemand), Items(((AuditFile)Call(f, "populateAF")).ToString()));
             }
         }
 
@@ -243,12 +255,22 @@ namespace ZalteNor.Tests
                 }
                 Insert("gridMovementOfGoods", "StockMovementReference", "M1");
                 Assert.Equal("M1", Row(f, "gridMovementOfGoods").Cells["StockMovementReference"].Value);
+                Assert.Equal("Брой записи: 1", Get<Label>(f, "lblNumberOfMovementOfGoods").Text);
                 Insert("gridMovementOfGoodsLine", "StockMovementLineProductCode", "P1");
                 Assert.Equal("P1", Row(f, "gridMovementOfGoodsLine").Cells["StockMovementLineProductCode"].Value);
                 Get<DataGridView>(f, "gridMovementOfGoodsLine").CurrentCell = Row(f, "gridMovementOfGoodsLine").Cells[0];
                 Insert("gridMovementOfGoodsLineTaxes", "TaxType", "100010", "TaxCode", "110010", "TaxAmount", "20");
                 Assert.Equal("110010", ((TaxInformationStructure[])Row(f, "gridMovementOfGoodsLine").Cells["StockMovementLineTaxInformation"].Tag)[0].TaxCode);
             }
+        }
+
+        [Fact]
+        public void CancelledLoadXmlLeavesNoLoadInProgress()
+        {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop)); // Mono's file dialogs need it
+            var f = new MainForm();
+            Dialogs(() => Call(f, "tsmiLoadXMLClick", null, EventArgs.Empty));
+            Assert.False(Get<bool>(f, "loadFromXML"));
         }
 
         [Fact]

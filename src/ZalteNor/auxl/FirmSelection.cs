@@ -134,7 +134,7 @@ namespace ZalteNor.auxl{
             oDateTimePicker.Visible = false;
         }
         private void setFirm(){
-            if(grid.CurrentRow.Index < 0 || grid.CurrentCell.ColumnIndex < 0)
+            if(grid.CurrentRow == null || grid.CurrentRow.Index < 0 || grid.CurrentCell.ColumnIndex < 0)
                 MessageBox.Show("Не е избрана фирма!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             else if(grid.Rows[grid.CurrentRow.Index].Cells["FileType"].Value == null)
                 MessageBox.Show("Не е избран тип на файла!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Hand);

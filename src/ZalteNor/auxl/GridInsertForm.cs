@@ -66,6 +66,14 @@ namespace ZalteNor.auxl {
               gvf.ShowDialog();
             }
             break;
+          case "MovementOfGoodsStockMovementLine":
+            // The indexes 5 and 6 are tied to ShipTo and ShipFrom in setMovementOfGoodsStockMovementLine.
+            if(e.ColumnIndex == 5 || e.ColumnIndex == 6) {
+              GridViewForm gvf = new GridViewForm(mf.HideOptional, grid.Rows[e.RowIndex].Cells[e.ColumnIndex], Util.getCellXY(grid, e.RowIndex, e.ColumnIndex), mf.FirmID);
+              gvf.setShippingPointStructure();
+              gvf.ShowDialog();
+            }
+            break;
           case "Taxes":
             // The index 5 is tied to the position of TaxAmount in setTaxes.
             if(e.ColumnIndex == 5) {
@@ -550,6 +558,9 @@ namespace ZalteNor.auxl {
             a.CurrencyAmount = d;
           }
         }
+        // The amount editor leaves the whole amount, with its currency and rate, in the cell's Tag.
+        if(grid.Rows[i].Cells["TaxAmount"].Tag != null)
+          ti.TaxAmount = (AmountStructure)grid.Rows[i].Cells["TaxAmount"].Tag;
         if(grid.Rows[i].Cells["TaxExemptionReason"].Value != null)
           ti.TaxExemptionReason = grid.Rows[i].Cells["TaxExemptionReason"].Value.ToString();
         if(grid.Rows[i].Cells["TaxDeclarationPeriod"].Value != null)

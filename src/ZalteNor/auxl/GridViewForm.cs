@@ -246,6 +246,15 @@ namespace ZalteNor.auxl
                             gwf.ShowDialog();
                         }
                         break;
+                    case "BankAccountStructureArr":
+                        if (e.ColumnIndex == 3)
+                        {
+                            gwf = new GridViewForm(hideOptional, grid.Rows[e.RowIndex].Cells[e.ColumnIndex],
+                                               Util.getCellXY(grid, e.RowIndex, e.ColumnIndex), firmID);
+                            gwf.setSortCodeStructure();
+                            gwf.ShowDialog();
+                        }
+                        break;
                     case "CompanyStructure":
                         switch(e.ColumnIndex)
                         {
@@ -525,7 +534,7 @@ namespace ZalteNor.auxl
                         if (grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value != null)
                         {
                             if(decimal.TryParse(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(),
-                                out dec))
+                                out dec) && !dec.ToString("0.00").Equals(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value))
                                 grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = dec.ToString("0.00");
                         }
                     }
@@ -546,7 +555,7 @@ namespace ZalteNor.auxl
                         if (grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value != null)
                         {
                             if (decimal.TryParse(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(),
-                                out dec))
+                                out dec) && !dec.ToString("0.00").Equals(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value))
                                 grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = dec.ToString("0.00");
                         }
                     }
@@ -764,7 +773,8 @@ namespace ZalteNor.auxl
             if (RowIndex > -1 && ColumnIndex > -1  && 
                 grid.Rows[RowIndex].Cells[ColumnIndex].Value != null)
             {
-                if (decimal.TryParse(grid.Rows[RowIndex].Cells[ColumnIndex].Value.ToString(), out cellVal))
+                if (decimal.TryParse(grid.Rows[RowIndex].Cells[ColumnIndex].Value.ToString(), out cellVal) &&
+                    !cellVal.ToString("0.00").Equals(grid.Rows[RowIndex].Cells[ColumnIndex].Value))
                     grid.Rows[RowIndex].Cells[ColumnIndex].Value = cellVal.ToString("0.00");
             }
 
@@ -1330,7 +1340,7 @@ namespace ZalteNor.auxl
             DataGridViewTextBoxColumn IBANNumber = new DataGridViewTextBoxColumn();
             DataGridViewTextBoxColumn AccountNumber = new DataGridViewTextBoxColumn();
             DataGridViewTextBoxColumn AccountName = new DataGridViewTextBoxColumn();
-            DataGridViewTextBoxColumn SortCode = new DataGridViewTextBoxColumn();
+            DataGridViewButtonColumn SortCode = new DataGridViewButtonColumn();
             IBANNumber.HeaderText = "IBAN";
             IBANNumber.Name = "IBANNumber";
             AccountNumber.HeaderText = "Платежна с-ка(ако няма IBAN)";
@@ -1423,8 +1433,7 @@ namespace ZalteNor.auxl
                             itemsList.Add(x.ToString());
                             itemsElementNameList.Add(ItemsChoiceType.AccountName);
                         }
-                        // The sort code comes from the Tag, so text typed into that column is not
-                        // stored.
+                        // The sort code comes from the Tag that the sort-code editor sets.
                         x = grid.Rows[i].Cells["SortCode"].Tag;
                         if (x != null)
                         {
@@ -1674,7 +1683,10 @@ namespace ZalteNor.auxl
                     DateTime dt;
                     if (DateTime.TryParse(grid.Rows[0].Cells["RelatedPartyStartDate"].Value.ToString(),
                         out dt))
+                    {
                         qt.RelatedPartyStartDate = dt;
+                        qt.RelatedPartyStartDateSpecified = true;
+                    }
                 }
 
                 if (grid.Rows[0].Cells["RelatedPartyEndDate"].Value != null)
@@ -1682,7 +1694,10 @@ namespace ZalteNor.auxl
                     DateTime dt;
                     if (DateTime.TryParse(grid.Rows[0].Cells["RelatedPartyEndDate"].Value.ToString(),
                         out dt))
+                    {
                         qt.RelatedPartyEndDate = dt;
+                        qt.RelatedPartyEndDateSpecified = true;
+                    }
                 }
 
                 cell.Tag = qt;
@@ -2574,7 +2589,10 @@ namespace ZalteNor.auxl
                     {
                         DateTime dt;
                         if (DateTime.TryParse(x.ToString(), out dt))
+                        {
                             qt.OrderDate = dt;
+                            qt.OrderDateSpecified = true;
+                        }
                     }
 
                     if (qt.OriginatingON != null || x != null)
@@ -2620,7 +2638,7 @@ namespace ZalteNor.auxl
         /// </summary>
         private void returnInvoiceStructureInvoiceLineReferences()
         {
-            if (grid.Rows[0].Cells["CreditNote"].Value != null)
+            if (grid.Rows[0].Cells["CreditNote"].Tag != null)
             {
                 InvoiceStructureInvoiceLineReferences qt = new InvoiceStructureInvoiceLineReferences();
                 qt.CreditNote = (InvoiceStructureInvoiceLineReferencesCreditNote)
@@ -3082,7 +3100,8 @@ namespace ZalteNor.auxl
                     }
                     dgvr.Cells["CustomerID"].Value = element.CustomerID;
                     dgvr.Cells["SupplierID"].Value = element.SupplierID;
-                    dgvr.Cells["TaxPointDate"].Value = element.TaxPointDate.ToString("yyyy-MM-dd");
+                    if (element.TaxPointDateSpecified)
+                        dgvr.Cells["TaxPointDate"].Value = element.TaxPointDate.ToString("yyyy-MM-dd");
                     dgvr.Cells["Description"].Value = element.Description;
                     dgvr.Cells["DebitCreditIndicator"].Value = element.DebitCreditIndicator.ToString();
                     if(element.PaymentLineAmount != null)
@@ -4150,7 +4169,7 @@ namespace ZalteNor.auxl
         }
         
         /// <summary>
-        /// When the cell has no Tag but has a Value, the value is treated as a single tax code, and
+        /// When the cell has no Tag but has a non-empty Value, the value is treated as a single tax code, and
         /// its first three characters become the type. "1234" gives type "123"; a code of two
         /// characters or fewer gives "000".
         /// </summary>
@@ -4188,7 +4207,7 @@ namespace ZalteNor.auxl
             }
             else
             {
-                if(cell.Value != null)
+                if(cell.Value != null && cell.Value.ToString() != "")
                 {
                     int rowIdx = grid.Rows.Add();
                     DataGridViewRow dgvr = grid.Rows[rowIdx];
