@@ -297,16 +297,15 @@ namespace ZalteNor
                     populateControlsCustomers((MasterFilesMonthly)vAF);
                     populateControlsSuppliers((MasterFilesMonthly)vAF);
                     populateControlsTaxTable((MasterFilesMonthly)vAF);
-                    populateUOM((MasterFilesMonthly)vAF);
-                    populateProducts((MasterFilesMonthly)vAF);
+                    populateUOM(((MasterFilesMonthly)vAF).UOMTable);
+                    populateProducts(((MasterFilesMonthly)vAF).Products);
                 }
                 else if (vAF is BG.SAFT.Schema.XSD.MasterFilesOnDemand)
                 {
                     populateMovementTypeTable((BG.SAFT.Schema.XSD.MasterFilesOnDemand)vAF);
                     populatePhysicalStock((BG.SAFT.Schema.XSD.MasterFilesOnDemand)vAF);
-                    // Units and products read only these two lists of the master files.
-                    populateUOM(new MasterFilesMonthly { UOMTable = ((MasterFilesOnDemand)vAF).UOMTable });
-                    populateProducts(new MasterFilesMonthly { Products = ((MasterFilesOnDemand)vAF).Products });
+                    populateUOM(((BG.SAFT.Schema.XSD.MasterFilesOnDemand)vAF).UOMTable);
+                    populateProducts(((BG.SAFT.Schema.XSD.MasterFilesOnDemand)vAF).Products);
                 }
 
                 if (vAF is GeneralLedgerEntries)
@@ -763,15 +762,14 @@ namespace ZalteNor
         /// <summary>
         /// Зарежда мерните единици в драйвера UOM
         /// </summary>
-        private void populateUOM(MasterFilesMonthly mf)
+        private void populateUOM(UOMTableUOMTableEntry[] uomTable)
         {
-            if (mf == null) return;
-            if (mf.UOMTable == null) return;
+            if (uomTable == null) return;
 
             gridUOM.AllowUserToAddRows = true;
             gridUOM.RowCount = 1;
 
-            foreach (UOMTableUOMTableEntry vUom in mf.UOMTable)
+            foreach (UOMTableUOMTableEntry vUom in uomTable)
             {
                 int rowID = gridUOM.Rows.Add();
                 DataGridViewRow driverSetup = gridUOM.Rows[rowID];
@@ -784,10 +782,9 @@ namespace ZalteNor
         /// <summary>
         /// Зарежда продуктите в драйвера Products
         /// </summary>
-        private void populateProducts(MasterFilesMonthly mf)
+        private void populateProducts(ProductsProduct[] products)
         {
-            if (mf == null) return;
-            if (mf.Products == null) return;
+            if (products == null) return;
 
             // The new-row placeholder comes back after the fill: with it in place, Mono's grid shows
             // rows added to the bound table one row late.
@@ -797,7 +794,7 @@ namespace ZalteNor
             DataTable dt = (DataTable)gridProducts.DataSource; //Таблицата с пълен профил на номенклатурите
             dt.Rows.Clear();
 
-            foreach (ProductsProduct vProd in mf.Products)
+            foreach (ProductsProduct vProd in products)
             {
                 DataRow dr = dt.NewRow();
                 // The row is added to the table before its fields are set.
