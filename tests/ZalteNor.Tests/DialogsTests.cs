@@ -71,7 +71,7 @@ namespace ZalteNor.Tests
                 using (var s = new Settings(mf))
                     Assert.Equal(new[] { true, false, true, false, true }, Priv.Get<CheckBox[]>(s, "chks").Select(c => c.Checked));
 
-                string xls = (string)typeof(XlsToDataTests).GetMethod("Workbook", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { dir.Path });
+                string xls = (string)typeof(XlsToDataTests).GetMethod("Workbook", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { dir.Path, new string[0][] });
                 using (var x = new auxl.XlsToData(xls, mf))
                 {
                     Assert.True(Priv.Get<CheckBox>(x, "chkSalesAccNapIsClient").Checked && Priv.Get<CheckBox>(x, "chkContragentsAccNapIsClient").Checked);

@@ -189,6 +189,51 @@ namespace ZalteNor.Tests
         }
 
         [Fact]
+        public void ReplacingAllTwiceKeepsExactlyTheSecondImport()
+        {
+            foreach (var (window, table) in new (Form, string)[] { (new NomCurrency(5), "NomCurrency"), (new NomProducts(5, false), "NomProducts"), (new NomPaymentMethod(), "NomPaymentMethod") })
+            {
+                shown(window);
+                foreach (int n in new[] { 250, 3 })     // three batches, then one
+                {
+                    import(window, new[] { new[] { "Код" } }.Concat(Enumerable.Range(0, n).Select(i => new[] { "K" + i, "d", "K" + i, "d" })).ToArray());
+                    call(window, "TsmiDelAndInsertAllToDBClick");
+                    Assert.Equal((long)n, sql($"SELECT COUNT(*) FROM {table}"));
+                }
+            }
+            Assert.DoesNotContain("Грешка", boxes);
+        }
+
+        [Fact]
+        public void ProductTaxesSurviveReplaceAllAndOpenAfterAnImport()
+        {
+            sql("INSERT INTO NomProducts(FirmID, ProductCode, GoodsServicesID, ProductGroup, Description, ProductCommodityCode, ProductNumberCode, ValuationMethod, UOMBase, UOMStandard, UOMToUOMBaseConversionFactor, Tax) " +
+                "VALUES(5, 'P1', '', '', 'Chair', '', '', '', 'H87', 'H87', '1', '100211')");
+            call(shown(new NomProducts(5, false)), "TsmiDelAndInsertAllToDBClick");
+            Assert.Equal("100211", sql("SELECT Tax FROM NomProducts WHERE FirmID = 5"));
+
+            var window = shown(new NomProducts(6, false));      // no products yet
+            import(window, new[] { "Код" }, new[] { "P2", "", "", "", "", "", "", "", "", "", "301001" });
+            var click = new DataGridViewCellEventArgs(get<DataGridView>(window, "dgv").Columns["Tax"].Index, 0);
+            Priv.Modal(() => call(window, "DgvCellContentClick", click), editor =>
+            {
+                Assert.Equal("301001", Priv.Get<DataGridView>(editor, "grid").Rows[0].Cells["TaxCode"].Value);
+                editor.Close();
+            });
+        }
+
+        [Fact]
+        public void ContragentsSearchWithoutMatchEmptiesTheGrid()
+        {
+            var c = new ContragentsExt { RegistrationNumber = "BG111", Name = "Firm", ID2 = "I1" }.export();
+            sql("INSERT INTO NomContragents(FirmID, RegistrationNumber, Name, ID2, type, CompanyStructure) VALUES(5, 'BG111', 'Firm', 'I1', 0, @p0)", c.CompanyStructure);
+            var window = shown(new NomContragents(5, false));
+            get<TextBox>(window, "txtFind").Text = "zzz";
+            call(window, "TxtFindKeyDown", new KeyEventArgs(Keys.Return));
+            Assert.Equal(0, get<DataGridView>(window, "dgv").Rows.Count);
+        }
+
+        [Fact]
         public void ContragentsImportFromWorkbookAndAddOnlyTheMissing()
         {
             var known = new ContragentsExt { RegistrationNumber = "BG111", Name = "Known", ID2 = "I1" }.export();

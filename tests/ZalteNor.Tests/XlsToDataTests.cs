@@ -47,8 +47,9 @@ namespace ZalteNor.Tests
             return r;
         }
 
-        /// <summary>The seven sheets, two or more data rows each, columns in the mapping grids' order (HideOptional off).</summary>
-        static string Workbook(string dir)
+        /// <summary>The seven sheets, two or more data rows each, columns in the mapping grids' order (HideOptional off);
+        /// moreEntries are appended to the ledger sheet.</summary>
+        static string Workbook(string dir, params string[][] moreEntries)
         {
             var sheets = new Dictionary<string, string[][]>
             {
@@ -59,7 +60,7 @@ namespace ZalteNor.Tests
                     R(22, 0, "XYZ", 1, "Без държава", 14, "0", 15, "1", 16, "401", 21, "3") },
                 ["GeneralLedgerEntries"] = new[] {
                     R(26, 0, "T1", 3, "20261201", 6, "Продажба", 10, "123456786", 13, "1", 14, "411", 21, "120", 23, "100211", 24, "20", 25, "1"),
-                    R(26, 0, "T2", 3, "20261202", 6, "Покупка", 11, "ABC12", 13, "1", 14, "401", 22, "50", 23, "999999", 24, "0", 25, "2") },
+                    R(26, 0, "T2", 3, "20261202", 6, "Покупка", 11, "ABC12", 13, "1", 14, "401", 22, "50", 23, "999999", 24, "0", 25, "2") }.Concat(moreEntries).ToArray(),
                 ["SaleInvoices"] = new[] {
                     R(37, 0, "S1", 1, "123456786", 2, "Примерна Фирма", 5, "411", 9, "20261201", 23, "702", 24, "P1", 25, "1", 26, "100", 29, "100", 30, "C", 31, "100211", 32, "20", 35, "120", 36, "1"),
                     R(37, 0, "S2", 1, "BG987654322", 2, "Друг", 5, "411", 9, "20261202", 23, "702", 24, "P2", 25, "2", 26, "10", 29, "20", 30, "C", 31, "999999", 32, "4", 35, "24", 36, "77") },
@@ -183,6 +184,22 @@ namespace ZalteNor.Tests
         }
 
         [Fact]
+        public void Load_LedgerLinesKeepTheSheetAccountWithTheBoxOff_AndBlankTaxesAddNone()
+        {
+            using (var dir = new TempWorkDir())
+            {
+                var mf = Open(dir).mf;
+                mf.getDbHandler().noQuery("INSERT INTO NomAccClient(FirmID, Acc, AccName, AccNra) VALUES(1, '4111', 'Клиенти', '411')");
+                var x = new XlsToData(Workbook(dir.Path, R(26, 0, "T3", 3, "20261203", 6, "Корекция", 13, "1", 14, "4111", 21, "10", 25, "3"), R(26, 0, "T3", 13, "2", 14, "4111", 22, "10")), mf);
+                string shown = string.Join("\n", Load(x));
+                var lines = (GeneralLedgerEntriesJournalTransactionTransactionLine[])Grid(x, "dgvTransactionsData").Rows[2].Cells["TransactionLines"].Tag;
+                Assert.Equal(new[] { "4111", "4111" }, lines.Select(l => l.AccountID));
+                Assert.Null(lines[1].TaxInformation);
+                Assert.DoesNotContain("______", shown);
+            }
+        }
+
+        [Fact]
         public void TypeButtons_RewriteIdsByTypeAndIdel()
         {
             using (var dir = new TempWorkDir())
@@ -267,6 +284,8 @@ namespace ZalteNor.Tests
                         Assert.Contains("1 обработени ЕИК", shown);
                         Assert.Contains("123456786 -> България\r\nгр. София 1000\r\nул. Първа № 1".Replace("\r\n", Environment.NewLine), shown);
                     }
+                    // Alt+F12 is the window's contragent check, not a look-up.
+                    Assert.Empty(Dialogs(() => Call(x, "dgvContragentsData_KeyDown", null, new KeyEventArgs(Keys.F12 | Keys.Alt))));
                 }
                 finally { reg.Kill(); settings.Remove("RegistryAgencyUrl"); }
             }

@@ -239,9 +239,9 @@ namespace ZalteNor.auxl
                     if (mf.HideOptional)
                         idx = 16;
 
-                    if (lineArray.Table.Columns.Count > idx)
+                    if (lineArray.Table.Columns.Count > idx && lineArray[idx] != DBNull.Value)
                     {
-                        // A tax entry is created whenever the tax-code column exists, starting
+                        // A tax entry is created whenever the tax-code cell is filled, starting
                         // from the placeholders "000" and "000000". These are what remain when the
                         // code is unknown and bResetWrongTaxes is set.
                         taxInformationStructures = new List<TaxInformationStructure>();
@@ -354,9 +354,9 @@ namespace ZalteNor.auxl
                     if (mf.HideOptional)
                         idx = 17;
 
-                    if (lineArray.Table.Columns.Count > idx)
+                    if (lineArray.Table.Columns.Count > idx && lineArray[idx] != DBNull.Value)
                     {
-                        // A tax amount with no tax-code column still needs an entry to hang on, so
+                        // A tax amount with no tax code still needs an entry to hang on, so
                         // one is created with "-" as type and code.
                         if (taxInformationStructures == null)
                         {

@@ -167,8 +167,12 @@ namespace ZalteNor.auxl {
                                         }
                                         line.TaxpayerAccountID = row[curpos].ToString();
                                         // TaxpayerAccountID keeps the account as read from the
-                                        // sheet; AccountID gets the value returned by getAccNAP.
-                                        line.AccountID = getAccNAP(row[curpos].ToString());
+                                        // sheet; AccountID goes through getAccNAP only when the
+                                        // box is ticked, as for the later lines.
+                                        if (chkTransactionsAccNapIsClient.Checked)
+                                            line.AccountID = getAccNAP(row[curpos].ToString());
+                                        else
+                                            line.AccountID = row[curpos].ToString();
                                         break;
                                     case 15:
                                         if (line == null) {

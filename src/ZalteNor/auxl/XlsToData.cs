@@ -529,8 +529,9 @@ namespace ZalteNor.auxl
 		}
 
 		/// <summary>
-		/// Only F11 and F12 are handled here. They start the two registry agency lookups. Other
-		/// keys are left to the grid.
+		/// Only F11 and F12 are handled here. They start the two registry agency lookups; F12 only
+		/// without modifiers, since Alt+F12 is the form's contragent check. Other keys are left to
+		/// the grid.
 		/// </summary>
 		private void dgvContragentsData_KeyDown(object sender, KeyEventArgs e)
 		{
@@ -540,7 +541,8 @@ namespace ZalteNor.auxl
 					HttpClientRegistryAgency();
 					break;
 				case Keys.F12:
-					WebClientRegistryAgency();
+					if (e.Modifiers == Keys.None)
+						WebClientRegistryAgency();
 					break;
 			}
 		}

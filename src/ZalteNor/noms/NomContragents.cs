@@ -489,10 +489,10 @@ namespace ZalteNor.noms
             using (var reader = command.ExecuteReader())
             {
                 var poList = new List<ContragentsExt>();
+                dgv.Rows.Clear();
 
                 if(reader.HasRows)
                 {
-                    dgv.Rows.Clear();
                     while(reader.Read())
                     {
                         count++;

@@ -338,7 +338,7 @@ namespace ZalteNor.noms
 		/// Splits the table into batch boundaries for insertAll. Batches are 100 rows (pageSize)
 		/// below 1000 rows, otherwise 1000. For example, 2500 rows give listNumbers 0, 1000, 2000,
 		/// 2500 and lastNum 4, and 250 rows give 0, 100, 200, 250. When every row fits in one
-		/// batch, listNumbers holds only 0 and lastNum keeps its current value.
+		/// batch, listNumbers holds only 0 and lastNum is set back to 2.
 		/// </summary>
 		void calculateStartEndPos(DataTable dt)
 		{
@@ -362,6 +362,10 @@ namespace ZalteNor.noms
 			if (listNumbers.Count > 1)
 			{
 				lastNum = listNumbers.Count;
+			}
+			else
+			{
+				lastNum = 2;
 			}
 		}
 		

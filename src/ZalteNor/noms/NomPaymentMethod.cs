@@ -257,6 +257,10 @@ namespace ZalteNor.noms
 			{
 				lastNum = listNumbers.Count;
 			}
+			else
+			{
+				lastNum = 2;
+			}
 
 		}
 

@@ -150,7 +150,7 @@ namespace ZalteNor.noms {
         void DgvCellContentClick(object sender, DataGridViewCellEventArgs e) {
             if (e.ColumnIndex == dgv.Columns["Tax"].Index) {
                 var gridForm = new GridViewForm(dgv.Rows[e.RowIndex].Cells[e.ColumnIndex], Util.getCellXY(dgv, e.RowIndex, e.ColumnIndex), firmID);
-                gridForm.setTaxTypeCode(listTaxArr[e.RowIndex]);
+                gridForm.setTaxTypeCode(dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag as ProductsProductTax[] ?? listTaxArr[e.RowIndex]);
 
                 gridForm.ShowDialog();
             }
@@ -266,6 +266,8 @@ namespace ZalteNor.noms {
 
             if (listNumbers.Count > 1) {
                 lastNum = listNumbers.Count;
+            } else {
+                lastNum = 2;
             }
         }
 
@@ -493,7 +495,7 @@ namespace ZalteNor.noms {
                 for (int i = start; i < end; i++) {
                     if (i > start) sql += ",";
 
-                    string tax = "";
+                    string tax = dt.Rows[i]["Tax"].ToString();
                     if (dgv.Rows[i].Cells["Tax"].Tag != null) tax = ((ProductsProductTax[]) dgv.Rows[i].Cells["Tax"].Tag)[0].TaxCode;
 
                     sql += string.Format("({0}, '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '{10}', '{11}')", 
@@ -545,7 +547,7 @@ namespace ZalteNor.noms {
 
                     string sql = "INSERT INTO NomProducts(FirmID, ProductCode, GoodsServicesID, ProductGroup, Description, ProductCommodityCode, ProductNumberCode, ValuationMethod, UOMBase, UOMStandard, UOMToUOMBaseConversionFactor, Tax) VALUES";
 
-                    string tax = "";
+                    string tax = dt.Columns.Contains("Tax") ? dt.Rows[i]["Tax"].ToString() : "";     // the new-product dialog's table has no Tax
                     if (i < dgv.Rows.Count && dgv.Rows[i].Cells["Tax"].Tag != null) tax = ((ProductsProductTax[])dgv.Rows[i].Cells["Tax"].Tag)[0].TaxCode;
                     sql += string.Format("({0}, '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '{10}', '{11}')",
                                             firmID,
