@@ -99,14 +99,21 @@ namespace ZalteNor.Tests
             return file;
         }
 
-        /// <summary>A main window with a chosen firm (as a licensed choice would set it), the given DB settings, and the import window on a generated workbook.</summary>
-        static (MainForm mf, XlsToData x) Open(TempWorkDir dir, params int[] settingsOn)
+        /// <summary>A main window with a chosen firm (as a licensed choice would set it) and the given DB settings.</summary>
+        static MainForm Firm(params int[] settingsOn)
         {
             var mf = new MainForm { FirmID = 1, FirmName = "Тест", FirmRegNumber = "200000000", FileType = "Monthly", Period = "2026-12" };
             // The handler as the firms menu creates it.
             typeof(MainForm).GetField("db", Any).SetValue(mf, new DatabaseHandler());
             Get<CheckBox>(mf, "chkHideOptional").Checked = false;
             foreach (int n in settingsOn) mf.getDbHandler().setSetting(1, n, "test", "true");
+            return mf;
+        }
+
+        /// <summary>Firm(settingsOn) and the import window on a generated workbook.</summary>
+        static (MainForm mf, XlsToData x) Open(TempWorkDir dir, params int[] settingsOn)
+        {
+            var mf = Firm(settingsOn);
             return (mf, new XlsToData(Workbook(dir.Path), mf));
         }
 
@@ -188,7 +195,7 @@ namespace ZalteNor.Tests
         {
             using (var dir = new TempWorkDir())
             {
-                var mf = Open(dir).mf;
+                var mf = Firm();
                 mf.getDbHandler().noQuery("INSERT INTO NomAccClient(FirmID, Acc, AccName, AccNra) VALUES(1, '4111', 'Клиенти', '411')");
                 var x = new XlsToData(Workbook(dir.Path, R(26, 0, "T3", 3, "20261203", 6, "Корекция", 13, "1", 14, "4111", 21, "10", 25, "3"), R(26, 0, "T3", 13, "2", 14, "4111", 22, "10")), mf);
                 string shown = string.Join("\n", Load(x));
