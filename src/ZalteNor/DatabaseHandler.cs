@@ -150,12 +150,12 @@ namespace ZalteNor
         /// Two storage formats are read. Text starting with "31;" is a semicolon-separated list of
         /// decimal bytes. For example, "31;5;200;" gives the bytes 31, 5, 200; the empty last part
         /// and anything outside 0..255 fail TryParse and are dropped. Any other text goes to
-        /// DecompressString. Rows are not filtered by Type, so the first matching row wins.
+        /// DecompressString. Only the row of the given lower-case type is read.
         /// </summary>
-        public string getCurrentData(int firmID)
+        public string getCurrentData(int firmID, string type)
         {
-            string qry = $"SELECT xml FROM CurrentData WHERE FirmID = {firmID} ";
-            var tbl = query(qry);
+            string qry = $"SELECT xml FROM CurrentData WHERE FirmID = {firmID} AND Type = @p0";
+            var tbl = query(qry, type);
             string xml = "";
             if (tbl.Rows.Count > 0 && tbl.Rows[0]["xml"] != DBNull.Value)
             {

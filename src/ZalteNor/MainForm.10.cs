@@ -338,7 +338,7 @@ namespace ZalteNor
                         val = gridProducts.Rows[i].Cells["ProductTax"].Tag ?? gridProducts.Rows[i].Cells["ProductTax"].Value;
                         if (val is BG.SAFT.Schema.XSD.ProductsProductTax[])
                             prod.Tax = (BG.SAFT.Schema.XSD.ProductsProductTax[])val;
-                        else if (val != null)
+                        else if (val != null && val != DBNull.Value)
                         {
                             List<BG.SAFT.Schema.XSD.ProductsProductTax> productTaxList = new List<BG.SAFT.Schema.XSD.ProductsProductTax>();
                             // The cell format is "TaxType;TaxCode" entries separated by '|'. For
@@ -365,7 +365,7 @@ namespace ZalteNor
 
                             }
                             // Split always returns at least one element, so this list is never
-                            // empty once the cell is non-null. Even an empty cell string yields
+                            // empty once the cell holds a value. Even an empty cell string yields
                             // one entry with an empty TaxType.
                             if (productTaxList.Count > 0)
                             {

@@ -226,7 +226,8 @@ namespace ZalteNor
                             dgvr.Cells["PaymentsLineSupplierID"].Value = pppl.SupplierID;
                             // Dates are shown as year-month-day text, with zero-padded month and
                             // day.
-                            dgvr.Cells["PaymentsLineTaxPointDate"].Value = pppl.TaxPointDate.ToString("yyyy-MM-dd");
+                            if (pppl.TaxPointDateSpecified)
+                                dgvr.Cells["PaymentsLineTaxPointDate"].Value = pppl.TaxPointDate.ToString("yyyy-MM-dd");
                             dgvr.Cells["PaymentsLineDescription"].Value = pppl.Description;
 
                             PaymentsPaymentPaymentLineDebitCreditIndicator ppplDCInd = pppl.DebitCreditIndicator;

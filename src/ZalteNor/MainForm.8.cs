@@ -82,7 +82,7 @@ namespace ZalteNor
                                 // The city is shown only when DeliveryDateSpecified is true, but
                                 // Tag always gets the ship-to object. The cell can look empty
                                 // while still carrying data.
-                                if (t.ShipTo.DeliveryDateSpecified)
+                                if (t.ShipTo.DeliveryDateSpecified && t.ShipTo.Address != null)
                                 {
                                     row.Cells["SalesShipTo"].Value = t.ShipTo.Address.City;
                                 }
@@ -92,7 +92,7 @@ namespace ZalteNor
                             {
                                 // As with ShipTo, the city shows only with a delivery date, while
                                 // Tag always holds the object.
-                                if (t.ShipFrom.DeliveryDateSpecified)
+                                if (t.ShipFrom.DeliveryDateSpecified && t.ShipFrom.Address != null)
                                 {
                                     row.Cells["SalesShipFrom"].Value = t.ShipFrom.Address.City;
                                 }
@@ -212,7 +212,7 @@ namespace ZalteNor
                             {
                                 // The city is shown only with a delivery date, while Tag always
                                 // holds the object.
-                                if (t.ShipTo.DeliveryDateSpecified)
+                                if (t.ShipTo.DeliveryDateSpecified && t.ShipTo.Address != null)
                                 {
                                     row.Cells["PurchasesShipTo"].Value = t.ShipTo.Address.City;
                                 }
@@ -220,7 +220,7 @@ namespace ZalteNor
                             }
                             if (t.ShipFrom != null)
                             {
-                                if (t.ShipFrom.DeliveryDateSpecified)
+                                if (t.ShipFrom.DeliveryDateSpecified && t.ShipFrom.Address != null)
                                 {
                                     row.Cells["PurchasesShipFrom"].Value = t.ShipFrom.Address.City;
                                 }

@@ -667,7 +667,7 @@ namespace ZalteNor
                     }
                     else
                     {
-                        string curdata = db.getCurrentData(FirmID);
+                        string curdata = db.getCurrentData(FirmID, FileType);
 
                         if (!string.IsNullOrWhiteSpace(curdata))
                         {

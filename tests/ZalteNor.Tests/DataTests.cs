@@ -58,11 +58,15 @@ namespace ZalteNor.Tests
                 Assert.Single(db.getAllSettings(1).Rows);
                 Assert.Equal("", db.getOneSetting(2, 7));
 
-                Assert.Null(db.getCurrentData(1));
+                Assert.Null(db.getCurrentData(1, "m"));
+                var onDemand = MonthFile("9");
+                onDemand.Header.HeaderComment = "D";
+                db.insertCurrentData(onDemand, 1); // stored first, yet read only as on-demand
                 db.insertCurrentData(MonthFile("1"), 1);
                 db.insertCurrentData(MonthFile("2"), 1); // one row per firm and type
-                Assert.Equal(1, Count(db, "CurrentData"));
-                Assert.Contains("<PeriodStart>2</PeriodStart>", db.getCurrentData(1));
+                Assert.Equal(2, Count(db, "CurrentData"));
+                Assert.Contains("<PeriodStart>2</PeriodStart>", db.getCurrentData(1, "m"));
+                Assert.Contains("<PeriodStart>9</PeriodStart>", db.getCurrentData(1, "d"));
 
                 db.insertDataXML(MonthFile("3"), 1);
                 db.insertDataXML(MonthFile("3"), 2);

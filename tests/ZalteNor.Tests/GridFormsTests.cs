@@ -185,21 +185,23 @@ namespace ZalteNor.Tests
         }
 
         [Fact]
-        public void InsertedMovementLine_GetsItsShippingPointsFromTheirEditor()
+        public void InsertedMovementLine_GetsItsShippingPointsFromTheirEditor_WithADateOnlyWhenOneIsSet()
         {
             var lines = (MovementOfGoodsStockMovementStockMovementLine[])Insert(f => f.setMovementOfGoodsStockMovementLine(), g =>
             {
                 int r = g.Rows.Add();
                 g.Rows[r].Cells["StockMovementLineProductCode"].Value = "P1";
-                Child(g, r, 5, s => s.Rows[s.Rows.Add()].Cells["WarehouseID"].Value = "W1");
+                Child(g, r, 5, s => { int p = s.Rows.Add(); s.Rows[p].Cells["WarehouseID"].Value = "W1"; s.Rows[p].Cells["DeliveryDate"].Value = "2026-11-12"; });
                 Child(g, r, 6, s => s.Rows[s.Rows.Add()].Cells["WarehouseID"].Value = "W2");
             });
             var l = Assert.Single(lines);
             Assert.Equal(("W1", "W2"), (l.ShipTo?.WarehouseID, l.ShipFrom?.WarehouseID));
+            Assert.Equal((true, new DateTime(2026, 11, 12)), (l.ShipTo.DeliveryDateSpecified, l.ShipTo.DeliveryDate));
+            Assert.False(((ShippingPointStructure)Edit(l.ShipFrom, f => f.setShippingPointStructure(), g => { }).Tag).DeliveryDateSpecified);
         }
 
         [Fact]
-        public void InsertedTax_KeepsTheCurrencyAndRateOfItsAmountEditor()
+        public void InsertedTaxes_KeepTheCurrencyAndRate_OfTheAmountEditorOrTypedIntoTheRow()
         {
             var taxes = (TaxInformationStructure[])Insert(f => f.setTaxes(), g =>
             {
@@ -214,9 +216,15 @@ namespace ZalteNor.Tests
                     ar.Cells["CurrencyAmount"].Value = "20";
                     ar.Cells["ExchangeRate"].Value = "1.95583";
                 });
+                var typed = g.Rows[g.Rows.Add()];
+                foreach (var (c, v) in new[] { ("TaxType", "100010"), ("TaxCode", "110010"), ("TaxAmount", "4.00"), ("TaxAmountCurrencyCode", "USD"), ("TaxAmountCurrencyAmount", "2.21"), ("TaxAmountExchangeRate", "1.80851") })
+                    typed.Cells[c].Value = v;
             });
-            var amount = Assert.Single(taxes).TaxAmount;
+            Assert.Equal(2, taxes.Length);
+            var amount = taxes[0].TaxAmount;
             Assert.Equal((20m, "BGN", true, 1.95583m), (amount.Amount, amount.CurrencyCode, amount.ExchangeRateSpecified, amount.ExchangeRate));
+            amount = taxes[1].TaxAmount;
+            Assert.Equal((4m, "USD", 2.21m, true, 1.80851m), (amount.Amount, amount.CurrencyCode, amount.CurrencyAmount, amount.ExchangeRateSpecified, amount.ExchangeRate));
         }
 
         [Fact]

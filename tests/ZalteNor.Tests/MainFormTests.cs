@@ -154,6 +154,22 @@ namespace ZalteNor.Tests
                 var products = af.Items.OfType<MasterFilesMonthly>().Single().Products;
                 Assert.Equal(new[] { "P1", "P2" }, products.Select(p => p.ProductCode));
                 Assert.Equal(("100010", "110010"), (products[0].Tax.Single().TaxType, products[0].Tax.Single().TaxCode));
+                Assert.Null(products[1].Tax);
+            }
+        }
+
+        [Fact]
+        public void OptionalDatesAndAddressesLeftOutOfAFileStayOut()
+        {
+            using (new TempWorkDir())
+            {
+                // A payment line without a tax point date, and invoices shipped to a dated point without an address.
+                string xml = Monthly.Replace("<TaxPointDate>2024-01-12</TaxPointDate>", "")
+                    .Replace("<InvoiceType>01</InvoiceType>", "<InvoiceType>01</InvoiceType><ShipTo><DeliveryDate>2026-11-06</DeliveryDate></ShipTo>");
+                var f = Loaded(xml, "m", "01.01.2024 - 31.01.2024");
+                Get<DataGridView>(f, "gridPayments").CurrentCell = Row(f, "gridPayments").Cells["PaymentsRefNo"];
+                Assert.Null(Row(f, "gridPaymentsLines").Cells["PaymentsLineTaxPointDate"].Value);
+                Assert.Equal(Items(xml), Items(((AuditFile)Call(f, "populateAF")).ToString()));
             }
         }
 

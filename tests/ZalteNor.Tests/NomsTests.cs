@@ -209,17 +209,32 @@ namespace ZalteNor.Tests
         {
             sql("INSERT INTO NomProducts(FirmID, ProductCode, GoodsServicesID, ProductGroup, Description, ProductCommodityCode, ProductNumberCode, ValuationMethod, UOMBase, UOMStandard, UOMToUOMBaseConversionFactor, Tax) " +
                 "VALUES(5, 'P1', '', '', 'Chair', '', '', '', 'H87', 'H87', '1', '100211')");
-            call(shown(new NomProducts(5, false)), "TsmiDelAndInsertAllToDBClick");
+            var stored = shown(new NomProducts(5, false));
+            call(stored, "TsmiDelAndInsertAllToDBClick");
             Assert.Equal("100211", sql("SELECT Tax FROM NomProducts WHERE FirmID = 5"));
 
-            var window = shown(new NomProducts(6, false));      // no products yet
-            import(window, new[] { "Код" }, new[] { "P2", "", "", "", "", "", "", "", "", "", "301001" });
-            var click = new DataGridViewCellEventArgs(get<DataGridView>(window, "dgv").Columns["Tax"].Index, 0);
-            Priv.Modal(() => call(window, "DgvCellContentClick", click), editor =>
+            // The Tax button of a row: returns the first code its editor shows, then types code and presses OK, or closes.
+            object tax(Form w, int row, string code = null)
             {
-                Assert.Equal("301001", Priv.Get<DataGridView>(editor, "grid").Rows[0].Cells["TaxCode"].Value);
-                editor.Close();
-            });
+                object first = null;
+                var click = new DataGridViewCellEventArgs(get<DataGridView>(w, "dgv").Columns["Tax"].Index, row);
+                Priv.Modal(() => call(w, "DgvCellContentClick", click), editor =>
+                {
+                    var g = Priv.Get<DataGridView>(editor, "grid");
+                    first = g.Rows.Count > 0 ? g.Rows[0].Cells["TaxCode"].Value : null;
+                    if (code == null) editor.Close();
+                    else { g.Rows[0].Cells["TaxCode"].Value = code; Priv.Call(editor, "BtnOKClick", null, EventArgs.Empty); }
+                });
+                return first;
+            }
+            tax(stored, 0, "100212");
+            add(new NomProductsNew(stored, 5), "P9201");      // the dialog's product takes no tax from the grid's first row
+            Assert.Equal("", sql("SELECT Tax FROM NomProducts WHERE ProductCode = 'P9201'"));
+
+            var window = shown(new NomProducts(6, false));      // no products yet
+            import(window, new[] { "Код" }, new[] { "P2", "", "", "", "", "", "", "", "", "", "301001" }, new[] { "P3", "", "", "", "", "", "", "", "", "", "" });
+            Assert.Equal("301001", tax(window, 0));
+            Assert.Null(tax(window, 1));
         }
 
         [Fact]

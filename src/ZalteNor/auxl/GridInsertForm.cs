@@ -558,6 +558,12 @@ namespace ZalteNor.auxl {
             a.CurrencyAmount = d;
           }
         }
+        if(grid.Rows[i].Cells["TaxAmountExchangeRate"].Value != null) {
+          if(decimal.TryParse(grid.Rows[i].Cells["TaxAmountExchangeRate"].Value.ToString(), out d)) {
+            a.ExchangeRate = d;
+            a.ExchangeRateSpecified = true;
+          }
+        }
         // The amount editor leaves the whole amount, with its currency and rate, in the cell's Tag.
         if(grid.Rows[i].Cells["TaxAmount"].Tag != null)
           ti.TaxAmount = (AmountStructure)grid.Rows[i].Cells["TaxAmount"].Tag;

@@ -3531,7 +3531,8 @@ namespace ZalteNor.auxl
                 DataGridViewRow dgvr = grid.Rows[rowIdx];
 
                 dgvr.Cells["DeliveryID"].Value = spst.DeliveryID;
-                dgvr.Cells["DeliveryDate"].Value = spst.DeliveryDate;
+                if (spst.DeliveryDateSpecified)
+                    dgvr.Cells["DeliveryDate"].Value = spst.DeliveryDate;
                 dgvr.Cells["WarehouseID"].Value = spst.WarehouseID;
                 dgvr.Cells["LocationID"].Value = spst.LocationID;
                 dgvr.Cells["UCR"].Value = spst.UCR;
@@ -3563,7 +3564,10 @@ namespace ZalteNor.auxl
                     DateTime dt;
                     if (DateTime.TryParse(grid.Rows[0].Cells["DeliveryDate"].Value.ToString(),
                         out dt))
+                    {
                         qt.DeliveryDate = dt;
+                        qt.DeliveryDateSpecified = true;
+                    }
                 }
                 if (grid.Rows[0].Cells["WarehouseID"].Value != null)
                     qt.WarehouseID = grid.Rows[0].Cells["WarehouseID"].Value.ToString();

@@ -150,7 +150,7 @@ namespace ZalteNor.noms {
         void DgvCellContentClick(object sender, DataGridViewCellEventArgs e) {
             if (e.ColumnIndex == dgv.Columns["Tax"].Index) {
                 var gridForm = new GridViewForm(dgv.Rows[e.RowIndex].Cells[e.ColumnIndex], Util.getCellXY(dgv, e.RowIndex, e.ColumnIndex), firmID);
-                gridForm.setTaxTypeCode(dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag as ProductsProductTax[] ?? listTaxArr[e.RowIndex]);
+                gridForm.setTaxTypeCode();
 
                 gridForm.ShowDialog();
             }
@@ -547,8 +547,8 @@ namespace ZalteNor.noms {
 
                     string sql = "INSERT INTO NomProducts(FirmID, ProductCode, GoodsServicesID, ProductGroup, Description, ProductCommodityCode, ProductNumberCode, ValuationMethod, UOMBase, UOMStandard, UOMToUOMBaseConversionFactor, Tax) VALUES";
 
-                    string tax = dt.Columns.Contains("Tax") ? dt.Rows[i]["Tax"].ToString() : "";     // the new-product dialog's table has no Tax
-                    if (i < dgv.Rows.Count && dgv.Rows[i].Cells["Tax"].Tag != null) tax = ((ProductsProductTax[])dgv.Rows[i].Cells["Tax"].Tag)[0].TaxCode;
+                    string tax = dt.Columns.Contains("Tax") ? dt.Rows[i]["Tax"].ToString() : "";     // the new-product dialog's table has no Tax, and its rows are not the grid's
+                    if (dt.Columns.Contains("Tax") && i < dgv.Rows.Count && dgv.Rows[i].Cells["Tax"].Tag != null) tax = ((ProductsProductTax[])dgv.Rows[i].Cells["Tax"].Tag)[0].TaxCode;
                     sql += string.Format("({0}, '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '{10}', '{11}')",
                                             firmID,
                                             dt.Rows[i]["ProductCode"].ToString().Replace("'", ""),
