@@ -541,14 +541,15 @@ namespace ZalteNor.noms {
         public void insertAllVerify(DataTable dt) {
             var sw = new Stopwatch();
             sw.Start();                     // стартиране на StopWatch за отчитане на времето за извличане на информация от Базата данни
+            bool gridTable = dt.Columns.Contains("Tax");     // the new-product dialog's table has no Tax, and its rows are not the grid's
 
             for (int i = 0; i < dt.Rows.Count; i++) {
                 if (!isRecordExists(dt.Rows[i])) {
 
                     string sql = "INSERT INTO NomProducts(FirmID, ProductCode, GoodsServicesID, ProductGroup, Description, ProductCommodityCode, ProductNumberCode, ValuationMethod, UOMBase, UOMStandard, UOMToUOMBaseConversionFactor, Tax) VALUES";
 
-                    string tax = dt.Columns.Contains("Tax") ? dt.Rows[i]["Tax"].ToString() : "";     // the new-product dialog's table has no Tax, and its rows are not the grid's
-                    if (dt.Columns.Contains("Tax") && i < dgv.Rows.Count && dgv.Rows[i].Cells["Tax"].Tag != null) tax = ((ProductsProductTax[])dgv.Rows[i].Cells["Tax"].Tag)[0].TaxCode;
+                    string tax = gridTable ? dt.Rows[i]["Tax"].ToString() : "";
+                    if (gridTable && i < dgv.Rows.Count && dgv.Rows[i].Cells["Tax"].Tag != null) tax = ((ProductsProductTax[])dgv.Rows[i].Cells["Tax"].Tag)[0].TaxCode;
                     sql += string.Format("({0}, '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', '{7}', '{8}', '{9}', '{10}', '{11}')",
                                             firmID,
                                             dt.Rows[i]["ProductCode"].ToString().Replace("'", ""),
