@@ -687,8 +687,7 @@ namespace ZalteNor
                     sourceDocumentsOnDemand.MovementOfGoods = movementOfGoods;
 
                     populateControlsSourceDocumentsOnDemand(sourceDocumentsOnDemand); // gridMovementOfGoods is populated
-                    // The count is the movements now in the grid, as the save reads it from the label.
-                    lblNumberOfMovementOfGoods.Text = "Брой записи: " + Enumerable.Range(0, gridMovementOfGoods.Rows.Count).Count(i => !Util.isGridRowEmpty(gridMovementOfGoods, i));
+                    setNumberOfMovementLines();
                 }
             }
         }
@@ -739,8 +738,17 @@ namespace ZalteNor
                     // 4. Refresh the grid by repopulating the MovementOfGoodsStockMovementStockMovementLine
                     MovementOfGoodsStockMovementStockMovementLine[] updatedMovementOfGoodsStockMovementStockMovementLines = (MovementOfGoodsStockMovementStockMovementLine[])cell.Tag;
                     populateGridMovementOfGoodsLine(updatedMovementOfGoodsStockMovementStockMovementLines);
+                    setNumberOfMovementLines();
                 }
             }
+        }
+
+        /// <summary>
+        /// The count is the lines across the grid's movements, as the save writes it to NumberOfMovementLines.
+        /// </summary>
+        private void setNumberOfMovementLines()
+        {
+            lblNumberOfMovementOfGoods.Text = "Брой записи: " + gridMovementOfGoods.Rows.Cast<DataGridViewRow>().Sum(r => r.Cells["StockMovementLine"].Tag is MovementOfGoodsStockMovementStockMovementLine[] lines ? lines.Length : 0);
         }
 
         /// <summary>

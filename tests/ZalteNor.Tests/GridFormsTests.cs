@@ -198,6 +198,16 @@ namespace ZalteNor.Tests
             Assert.Equal(("W1", "W2"), (l.ShipTo?.WarehouseID, l.ShipFrom?.WarehouseID));
             Assert.Equal((true, new DateTime(2026, 11, 12)), (l.ShipTo.DeliveryDateSpecified, l.ShipTo.DeliveryDate));
             Assert.False(((ShippingPointStructure)Edit(l.ShipFrom, f => f.setShippingPointStructure(), g => { }).Tag).DeliveryDateSpecified);
+            // Typed over in the cell's text box, as a user does: a cleared date is left out, a new one kept.
+            ShippingPointStructure Retyped(string text) => (ShippingPointStructure)Edit(l.ShipTo, f => f.setShippingPointStructure(), g =>
+            {
+                g.CurrentCell = g.Rows[0].Cells["DeliveryDate"];
+                g.BeginEdit(false);
+                g.EditingControl.Text = text;
+                g.EndEdit();
+            }).Tag;
+            Assert.False(Retyped("").DeliveryDateSpecified);
+            Assert.Equal(new DateTime(2026, 11, 30), Retyped("2026-11-30").DeliveryDate);
         }
 
         [Fact]

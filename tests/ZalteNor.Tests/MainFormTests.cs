@@ -271,9 +271,11 @@ namespace ZalteNor.Tests
                 }
                 Insert("gridMovementOfGoods", "StockMovementReference", "M1");
                 Assert.Equal("M1", Row(f, "gridMovementOfGoods").Cells["StockMovementReference"].Value);
-                Assert.Equal("Брой записи: 1", Get<Label>(f, "lblNumberOfMovementOfGoods").Text);
+                // The count saved as NumberOfMovementLines is of the movements' lines.
+                Assert.Equal("Брой записи: 0", Get<Label>(f, "lblNumberOfMovementOfGoods").Text);
                 Insert("gridMovementOfGoodsLine", "StockMovementLineProductCode", "P1");
                 Assert.Equal("P1", Row(f, "gridMovementOfGoodsLine").Cells["StockMovementLineProductCode"].Value);
+                Assert.Equal("Брой записи: 1", Get<Label>(f, "lblNumberOfMovementOfGoods").Text);
                 Get<DataGridView>(f, "gridMovementOfGoodsLine").CurrentCell = Row(f, "gridMovementOfGoodsLine").Cells[0];
                 Insert("gridMovementOfGoodsLineTaxes", "TaxType", "100010", "TaxCode", "110010", "TaxAmount", "20");
                 Assert.Equal("110010", ((TaxInformationStructure[])Row(f, "gridMovementOfGoodsLine").Cells["StockMovementLineTaxInformation"].Tag)[0].TaxCode);

@@ -213,8 +213,8 @@ namespace ZalteNor.Tests
             call(stored, "TsmiDelAndInsertAllToDBClick");
             Assert.Equal("100211", sql("SELECT Tax FROM NomProducts WHERE FirmID = 5"));
 
-            // The Tax button of a row: returns the first code its editor shows, then types code and presses OK, or closes.
-            object tax(Form w, int row, string code = null)
+            // The Tax button of a row: returns the first code its editor shows, then types codes, one a row, and presses OK, or closes.
+            object tax(Form w, int row, params string[] codes)
             {
                 object first = null;
                 var click = new DataGridViewCellEventArgs(get<DataGridView>(w, "dgv").Columns["Tax"].Index, row);
@@ -222,12 +222,15 @@ namespace ZalteNor.Tests
                 {
                     var g = Priv.Get<DataGridView>(editor, "grid");
                     first = g.Rows.Count > 0 ? g.Rows[0].Cells["TaxCode"].Value : null;
-                    if (code == null) editor.Close();
-                    else { g.Rows[0].Cells["TaxCode"].Value = code; Priv.Call(editor, "BtnOKClick", null, EventArgs.Empty); }
+                    if (codes.Length == 0) { editor.Close(); return; }
+                    g.Rows[0].Cells["TaxCode"].Value = codes[0];
+                    foreach (var c in codes.Skip(1)) g.Rows[g.Rows.Add()].Cells["TaxCode"].Value = c;
+                    Priv.Call(editor, "BtnOKClick", null, EventArgs.Empty);
                 });
                 return first;
             }
-            tax(stored, 0, "100212");
+            tax(stored, 0, "100212", "200212");     // two taxes: the cell shows their count
+            Assert.Equal("2", get<DataGridView>(stored, "dgv").Rows[0].Cells["Tax"].Value);
             add(new NomProductsNew(stored, 5), "P9201");      // the dialog's product takes no tax from the grid's first row
             Assert.Equal("", sql("SELECT Tax FROM NomProducts WHERE ProductCode = 'P9201'"));
 

@@ -3532,7 +3532,7 @@ namespace ZalteNor.auxl
 
                 dgvr.Cells["DeliveryID"].Value = spst.DeliveryID;
                 if (spst.DeliveryDateSpecified)
-                    dgvr.Cells["DeliveryDate"].Value = spst.DeliveryDate;
+                    dgvr.Cells["DeliveryDate"].Value = spst.DeliveryDate.ToString("yyyy-MM-dd");
                 dgvr.Cells["WarehouseID"].Value = spst.WarehouseID;
                 dgvr.Cells["LocationID"].Value = spst.LocationID;
                 dgvr.Cells["UCR"].Value = spst.UCR;
@@ -4261,7 +4261,7 @@ namespace ZalteNor.auxl
         }
         /// <summary>
         /// Rows without a code are skipped, and a missing type is derived from the code as in
-        /// setTaxTypeCode. The cell shows the count when there are several entries, otherwise the
+        /// setTaxTypeCode. The cell shows the count, as text, when there are several entries, otherwise the
         /// single code. Row 0 has a code here, so the list is never empty.
         /// </summary>
         private void returnTaxTypeCode()
@@ -4290,7 +4290,7 @@ namespace ZalteNor.auxl
 
                 cell.Tag = pptList.ToArray();
                 if (pptList.Count > 1)
-                    cell.Value = pptList.Count;
+                    cell.Value = pptList.Count.ToString();
                 else
                     cell.Value = pptList[0].TaxCode;
             }
