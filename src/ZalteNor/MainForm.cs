@@ -65,6 +65,10 @@ namespace ZalteNor
             InitializeComponent();
 
             Icon = ZalteNor.Properties.Resources.saft;
+            // Mono's products grid rebinds its table and makes its rows anew when its handle is made (its tab
+            // first shown), which would drop the taxes that a loaded file or the Excel import keeps in the cells'
+            // Tags; the handle is made here, before any fill.
+            _ = gridProducts.Handle;
 
             try
             {

@@ -68,23 +68,24 @@ namespace ZalteNor.Tests
             return seen;
         }
 
-        /// <summary>Creates the window's controls as showing them (and visiting each tab) would.</summary>
-        static void Handles(Control c) { var h = c.Handle; foreach (Control k in c.Controls) Handles(k); }
+        /// <summary>Creates the window's controls as showing them (and visiting each tab but the one named skip) would.</summary>
+        static void Handles(Control c, string skip = null) { if (c.Name == skip) return; var h = c.Handle; foreach (Control k in c.Controls) Handles(k, skip); }
 
-        /// <summary>The window after a licensed firm choice (what FirmSelection sets), with its data base.</summary>
-        static MainForm Firm(string type, string period)
+        /// <summary>The window after a licensed firm choice (what FirmSelection sets), with its data base; its tabs all
+        /// visited, or all but Продукти.</summary>
+        static MainForm Firm(string type, string period, bool products = true)
         {
             var f = new MainForm { FirmID = 1, FirmName = "Firm", FirmRegNumber = "123456789", FileType = type, Period = period, OldPeriodID = -1 };
-            Handles(f);
+            Handles(f, products ? null : "tabProducts");
             typeof(MainForm).GetField("db", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, new DatabaseHandler());
             f.setFormHeader();
             return f;
         }
 
         /// <summary>Loads a file into the window as Load XML does after its licence check.</summary>
-        static MainForm Loaded(string xml, string type, string period)
+        static MainForm Loaded(string xml, string type, string period, bool products = true)
         {
-            var f = Firm(type, period);
+            var f = Firm(type, period, products);
             Get<CheckBox>(f, "chkHideOptional").Checked = false;
             var af = new XmlToAF("test").loadXml(XDocument.Parse(xml));
             typeof(MainForm).GetField("_auditFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, af);
@@ -140,7 +141,10 @@ namespace ZalteNor.Tests
         {
             using (new TempWorkDir())
             {
-                var f = Loaded(Monthly, "m", "01.01.2024 - 31.01.2024");
+                // P1 with two taxes, loaded before the Продукти tab is first shown.
+                string xml = Monthly.Replace("<Tax><TaxType>100010</TaxType><TaxCode>110010</TaxCode></Tax>", "<Tax><TaxType>100</TaxType><TaxCode>100211</TaxCode></Tax><Tax><TaxType>300</TaxType><TaxCode>300100</TaxCode></Tax>");
+                var f = Loaded(xml, "m", "01.01.2024 - 31.01.2024", false);
+                Handles(Get<TabPage>(f, "tabProducts"));
                 Assert.Equal("1", Row(f, "gridSales").Cells["SalesInvoiceNo"].Value);
                 Assert.Equal("A1", Row(f, "gridSalesInvLine").Cells["SalesInvLineAnalysis"].Value);
                 Assert.Equal("2", Row(f, "gridPurchases").Cells["PurchasesInvoiceNo"].Value);
@@ -150,10 +154,10 @@ namespace ZalteNor.Tests
                 Assert.IsType<SortCodeStructure>(Row(f, "gridBankAccount").Cells["BankAccountSortCode"].Tag);
                 Assert.Equal("Bank", Row(f, "gridBankAccount").Cells["BankAccountSortCode"].Value);
                 var af = (AuditFile)Call(f, "populateAF");
-                Assert.Equal(Items(Monthly), Items(af.ToString()));
+                Assert.Equal(Items(xml), Items(af.ToString()));
                 var products = af.Items.OfType<MasterFilesMonthly>().Single().Products;
                 Assert.Equal(new[] { "P1", "P2" }, products.Select(p => p.ProductCode));
-                Assert.Equal(("100010", "110010"), (products[0].Tax.Single().TaxType, products[0].Tax.Single().TaxCode));
+                Assert.Equal(new[] { "100/100211", "300/300100" }, products[0].Tax.Select(t => t.TaxType + "/" + t.TaxCode));
                 Assert.Null(products[1].Tax);
             }
         }

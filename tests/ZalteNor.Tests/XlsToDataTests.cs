@@ -262,6 +262,9 @@ namespace ZalteNor.Tests
                 foreach (var g in new[] { "gridCustomers", "gridSuppliers", "gridGeneralLedgerAccounts", "gridJournals", "gridSales", "gridPurchases", "gridPayments", "gridTaxes", "gridProducts" })
                     Assert.True(DataRows(Grid(mf, g)) > 0, g);
                 Assert.Equal(2, ((GeneralLedgerEntriesJournalTransaction[])Grid(mf, "gridJournals").Rows[0].Cells["JournalsTransactionLines"].Tag).Length);
+                // The Продукти tab first shown after the import (its grid's handle made then) keeps the products' taxes.
+                var shown = Grid(mf, "gridProducts").Handle;
+                Assert.Equal("100211", ((ProductsProductTax[])Grid(mf, "gridProducts").Rows[0].Cells["ProductTax"].Tag).Single().TaxCode);
             }
         }
 
