@@ -194,7 +194,7 @@ namespace ZalteNor
                 "INSERT INTO NomTaxes (Type,TypeDescr,Code,CodeDescr,TaxRate,Note) VALUES ('910','ДАНЪК ВЪРХУ ЗАСТРАХОВАТЕЛНИТЕ ПРЕМИИ','910020','Лихви - данък върху застрахователните премии','','');",
                 "INSERT INTO NomTaxes (Type,TypeDescr,Code,CodeDescr,TaxRate,Note) VALUES ('910','ДАНЪК ВЪРХУ ЗАСТРАХОВАТЕЛНИТЕ ПРЕМИИ','910030','Глоби, санкции и наказателни постановления','','');",
                 
-                "INSERT INTO NomTaxes (Type,TypeDescr,Code,CodeDescr,TaxRate,Note) VALUES ('910','ДАНЪК ВЪРХУ ЗАСТРАХОВАТЕЛНИТЕ ПРЕМИИ','915010','Допълнителен данък и национален допълнителен данък','Н/П','');",
+                "INSERT INTO NomTaxes (Type,TypeDescr,Code,CodeDescr,TaxRate,Note) VALUES ('915','ДОПЪЛНИТЕЛЕН ДАНЪК И НАЦИОНАЛЕН ДОПЪЛНИТЕЛЕН ДАНЪК ПО ГЛАВА ПЕТА А ОТ ЗКПО','915010','Допълнителен данък и национален допълнителен данък','Н/П','');",
                 "INSERT INTO NomTaxes (Type,TypeDescr,Code,CodeDescr,TaxRate,Note) VALUES ('915','ДОПЪЛНИТЕЛЕН ДАНЪК И НАЦИОНАЛЕН ДОПЪЛНИТЕЛЕН ДАНЪК ПО ГЛАВА ПЕТА А ОТ ЗКПО','915020','Лихви - допълнителен данък и национален допълнителен данък','','');",
                 
                 "INSERT INTO NomTaxes (Type,TypeDescr,Code,CodeDescr,TaxRate,Note) VALUES ('920','ДАНЪК ВЪРХУ ОБЩАТА ГОДИШНА ДАНЪЧНА ОСНОВА ПО ЗДДФЛ','920010','Данък върху годишната данъчна основа','10%','');",
