@@ -234,7 +234,7 @@ namespace ZalteNor
                 suppl.AccountID = "401";
                 suppl.Item = decimal.Parse("0.00");
                 suppl.ItemElementName = ItemChoiceType4.OpeningCreditBalance;
-                suppl.Item1 = decimal.Parse("120.00");
+                suppl.Item1 = decimal.Parse("110.00");
                 suppl.Item1ElementName = Item1ChoiceType2.ClosingCreditBalance;
 
                 suppliers.Add(suppl);
