@@ -293,7 +293,7 @@ namespace ZalteNor
 
                 // The taxes grid starts with the first line's taxes. Each other line keeps its own
                 // in the TaxInformation cell Tag, to be shown when it is picked.
-                populateGridMovementOfGoodsLineTaxes(tag[0].TaxInformation);
+                populateGridMovementOfGoodsLineTaxes(tag.Where(l => l != null).Select(l => l.TaxInformation).FirstOrDefault());
             }
 
         }
