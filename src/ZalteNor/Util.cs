@@ -993,7 +993,7 @@ namespace ZalteNor {
                     // back. For nine nines followed by 8 more characters (17 in all), the first
                     // four nines are dropped and "15" is put in front.
                     t_id = ReverseXor(t_id);
-                    t_id = t_id.Substring(0, 13);
+                    t_id = t_id.Substring(0, Math.Min(13, t_id.Length));
                     t_id = ReverseXor(t_id);
 
                     return "15" + t_id;
