@@ -536,7 +536,7 @@ namespace ZalteNor.auxl {
         // TaxAmount starts as zero in EUR. A row whose TaxAmount text fails to parse is still
         // added with these defaults.
         AmountStructure a = new AmountStructure();
-        a.Amount = decimal.Parse("0.00");
+        a.Amount = 0.00m;
         a.CurrencyCode = "EUR";
         // CurrencyAmount mirrors Amount unless its own cell parses. For example, TaxAmount 12.5
         // with both currency cells empty gives Amount 12.5, CurrencyCode EUR and CurrencyAmount
