@@ -932,7 +932,7 @@ namespace ZalteNor.auxl
 
                             if (closingDebitBalance - closingCreditBalance >= 0)
                             {
-                                if (dataRow.Cells["OpeningDebitBalance"].Value != null)
+                                if (dataRow.Cells["OpeningDebitBalance"].Value != null || closingDebitBalance > closingCreditBalance)
                                 {
                                     dataRow.Cells["ClosingDebitBalance"].Value = (closingDebitBalance - closingCreditBalance).ToString("0.00");
                                     dataRow.Cells["ClosingCreditBalance"].Value = null;
@@ -1181,7 +1181,7 @@ namespace ZalteNor.auxl
 
                             if (closingDebitBalance - closingCreditBalance >= 0)
                             {
-                                if (dataRow.Cells["OpeningDebitBalance"].Value != null)
+                                if (dataRow.Cells["OpeningDebitBalance"].Value != null || closingDebitBalance > closingCreditBalance)
                                 {
                                     dataRow.Cells["ClosingDebitBalance"].Value = (closingDebitBalance - closingCreditBalance).ToString("0.00");
                                     dataRow.Cells["ClosingCreditBalance"].Value = null;
