@@ -97,7 +97,7 @@ namespace ZalteNor.auxl
                                             // The reference number falls back to the transaction
                                             // ID. This works only because the RefNo field has a
                                             // lower index and was read first.
-                                            if (string.IsNullOrWhiteSpace(xsdRow.Cells["PaymentsRefNo"].Value.ToString())) xsdRow.Cells["PaymentsRefNo"].Value = xsdRow.Cells["PaymentsTransactionID"].Value; //ако е празно копирай от ID транзакция
+                                            if (string.IsNullOrWhiteSpace(Convert.ToString(xsdRow.Cells["PaymentsRefNo"].Value))) xsdRow.Cells["PaymentsRefNo"].Value = xsdRow.Cells["PaymentsTransactionID"].Value; //ако е празно копирай от ID транзакция
                                             break;
                                         case (int)PaymentsTabFields.чпКолона4:
                                             string date = row[rowInd].ToString();
@@ -119,7 +119,7 @@ namespace ZalteNor.auxl
                                                 if ("".Equals(xsdRow.Cells["PaymentsPaymentMethod"].Value.ToString())) // няма такова преведение
                                                 {
                                                     if (string.IsNullOrWhiteSpace(mechanizm)) mechanizm = "______";
-                                                    mechanizm += " -> " + xsdRow.Cells["PaymentsRefNo"].Value.ToString() + " -> " + xsdRow.Cells["PaymentsTransactionID"].Value.ToString();
+                                                    mechanizm += " -> " + Convert.ToString(xsdRow.Cells["PaymentsRefNo"].Value) + " -> " + Convert.ToString(xsdRow.Cells["PaymentsTransactionID"].Value);
                                                     if (!listWrongPaymentMethods.Contains(mechanizm)) listWrongPaymentMethods.Add(mechanizm);
                                                     // The unknown value is always recorded, but it is
                                                     // replaced by "03" only when the reset option is on.
