@@ -278,7 +278,7 @@ namespace ZalteNor.auxl {
 
                                         if (row[curpos] != null) {
                                             if (!string.IsNullOrWhiteSpace(row[curpos].ToString())) {
-                                                if (Decimal.TryParse(row[curpos].ToString(), out retValue)) {
+                                                if (Decimal.TryParse(row[curpos].ToString(), out retValue) && (retValue != 0 || line.Item == null)) {
                                                     amountStructure = new AmountStructure();
                                                     amountStructure.Amount = retValue;
                                                     amountStructure.CurrencyAmount = retValue;
@@ -386,7 +386,7 @@ namespace ZalteNor.auxl {
                                             tax.TaxAmount = amountStructure;
                                             amountStructure.Amount = retValue;
                                         } else {
-                                            amountStructure.Amount = Decimal.Parse("0.00");
+                                            amountStructure.Amount = 0.00m;
                                         }
                                         amountStructure.CurrencyAmount = amountStructure.Amount;
                                         amountStructure.CurrencyCode = "EUR";
