@@ -592,7 +592,7 @@ namespace ZalteNor.auxl
             dgvPaymentsDocumentTotalsGrossTotal.Name = "PaymentsDocumentTotalsGrossTotal";
 
             IDEl.HeaderText = "Уникален номер - Контрагент";
-            IDEl.Name = "PaymentsLinesCustomerID";
+            IDEl.Name = "IDEl";
 
             dgvPayments.Columns.AddRange(new DataGridViewColumn[]
             {
