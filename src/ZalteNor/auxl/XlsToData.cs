@@ -33,8 +33,8 @@ namespace ZalteNor.auxl
 				StartPosition = FormStartPosition.CenterParent;
 
 				// IF no file supplied or no main form -> Close
-				if (string.IsNullOrWhiteSpace(xlsFile)) Close();
-				if (mf == null) Close();
+				if (string.IsNullOrWhiteSpace(xlsFile)) { Close(); return; }
+				if (mf == null) { Close(); return; }
 
 				// CACHE main form
 				this.mf = mf;
