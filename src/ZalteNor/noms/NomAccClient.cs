@@ -41,6 +41,8 @@ namespace ZalteNor.noms
 		private int bulk = 1000;
 		private int  lastNum = 2;
 
+		private bool deleteFailed = false;
+
 		private System.ComponentModel.IContainer components = null;
 
 		public NomAccClient(int firmID)
@@ -222,7 +224,8 @@ namespace ZalteNor.noms
 				// whatever the grid shows becomes the firm's entire list; if the insert fails, the
 				// delete is not undone.
 				deleteAll();
-				insertAll(Util.getDataTableFromGrid(dgv));
+				if (!deleteFailed)
+					insertAll(Util.getDataTableFromGrid(dgv));
 			}
 		}
 
@@ -326,7 +329,13 @@ namespace ZalteNor.noms
 		/// </summary>
 		private void deleteAll()
 		{
-			execNoSQL(string.Format("DELETE FROM NomAccClient WHERE FirmID = {0}", firmID));
+			deleteFailed = execNoSQL(string.Format("DELETE FROM NomAccClient WHERE FirmID = {0}", firmID));
+			if (deleteFailed)
+			{
+				intoLog("Изтриване Сметки... Възникна Грешка!");
+				MessageBox.Show("Възникна грешка при изтриването на сметките!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			intoLog("Изтриване Сметки");
 		}
 
@@ -670,7 +679,7 @@ namespace ZalteNor.noms
 					ord = Util.xlsColNameToNum(retArr[i]) - 1;
 					// A row whose Acc cell is blank is dropped; columns past the row's width leave
 					// the matching field unset.
-					if (i == 0 && string.IsNullOrWhiteSpace(row[ord].ToString().Trim()))
+					if (i == 0 && row.ItemArray.Count() > ord && string.IsNullOrWhiteSpace(row[ord].ToString().Trim()))
 					{
 						break;
 					}
