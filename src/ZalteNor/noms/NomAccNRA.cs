@@ -230,13 +230,17 @@ namespace ZalteNor.noms
             // DoEvents lets the menu close and the form repaint before the long blocking work
             // starts.
             System.Windows.Forms.Application.DoEvents();
+			// Paging is on only while the grid shows a database page, not an imported sheet. A page
+			// that holds fewer rows than the table would replace them all.
+			if (this.bindingNav.Enabled && dgv.Rows.Count < getCount())
+				return;
 			using (new WaitCursor())
 			{
 				// The whole table is deleted before anything is inserted. If a batch then fails,
 				// the table keeps only the batches that ran before it.
 				deleteAll();
-				// Both menu actions write whatever the grid holds: the imported sheet after a
-				// load, otherwise just the current database page.
+				// This action writes the imported sheet loaded into the grid, or a database page
+				// that holds the whole table.
 				insertAll(Util.getDataTableFromGrid(dgv));
 			}
 		}
