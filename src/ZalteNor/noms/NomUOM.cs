@@ -32,6 +32,7 @@ namespace ZalteNor.noms
         private string filePath = string.Empty;
         private int bulk = 1000;
         int lastNum = 2;
+        private SQLiteTransaction transaction;
 
         public NomUOM(int firmID)
         {
@@ -231,8 +232,23 @@ namespace ZalteNor.noms
             Application.DoEvents();
             using (new WaitCursor())
             {
-                deleteAll();
-                insertAll(Util.getDataTableFromGrid(dgv));
+                using (var db = new SQLiteConnection(dataSource))
+                {
+                    db.Open();
+
+                    using (transaction = db.BeginTransaction())
+                    {
+                        try
+                        {
+                            deleteAll();
+                            insertAll(Util.getDataTableFromGrid(dgv));
+                        }
+                        finally
+                        {
+                            transaction = null;
+                        }
+                    }
+                }
             }
         }
 
@@ -407,6 +423,15 @@ namespace ZalteNor.noms
 
             try
             {
+                if (transaction != null)
+                {
+                    using (var command = new SQLiteCommand(sql, transaction.Connection, transaction))
+                    {
+                        command.Parameters.AddRange(parameters);
+                        result = command.ExecuteNonQuery();
+                    }
+                }
+                else
                 using (var db = new SQLiteConnection(dataSource))
                 {
                     db.Open();
@@ -592,6 +617,12 @@ namespace ZalteNor.noms
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
+            }
+
+            if (transaction != null)
+            {
+                transaction.Commit();
+                transaction = null;
             }
 
             //stop the timer
