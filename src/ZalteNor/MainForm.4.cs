@@ -83,9 +83,9 @@ namespace ZalteNor
                         AccountDescription = "Доставчици",
                         TaxpayerAccountID = "401/1",
                         AccountType = GeneralLedgerAccountsAccountAccountType.Bifunctional,
-                        Item = decimal.Parse("0.00"),
+                        Item = 0.00m,
                         ItemElementName = ItemChoiceType2.OpeningCreditBalance,
-                        Item1 = decimal.Parse("110.00"),
+                        Item1 = 110.00m,
                         Item1ElementName = Item1ChoiceType.ClosingCreditBalance,
                     },
                     new GeneralLedgerAccountsAccount()
@@ -94,9 +94,9 @@ namespace ZalteNor
                         AccountDescription = "Разходи за външни услуги",
                         TaxpayerAccountID = "602/1",
                         AccountType = GeneralLedgerAccountsAccountAccountType.Active,
-                        Item = decimal.Parse("0.00"),
+                        Item = 0.00m,
                         ItemElementName = ItemChoiceType2.OpeningDebitBalance,
-                        Item1 = decimal.Parse("100.00"),
+                        Item1 = 100.00m,
                         Item1ElementName = Item1ChoiceType.ClosingDebitBalance,
                     },
                     new GeneralLedgerAccountsAccount()
@@ -105,9 +105,9 @@ namespace ZalteNor
                         AccountDescription = "Начислен ДДС за покупки",
                         TaxpayerAccountID = "453/1",
                         AccountType = GeneralLedgerAccountsAccountAccountType.Active,
-                        Item = decimal.Parse("0.00"),
+                        Item = 0.00m,
                         ItemElementName = ItemChoiceType2.OpeningDebitBalance,
-                        Item1 = decimal.Parse("20.00"),
+                        Item1 = 20.00m,
                         Item1ElementName = Item1ChoiceType.ClosingDebitBalance,
                     },
                     new GeneralLedgerAccountsAccount()
@@ -116,9 +116,9 @@ namespace ZalteNor
                         AccountDescription = "Клиенти",
                         TaxpayerAccountID = "411/1",
                         AccountType = GeneralLedgerAccountsAccountAccountType.Bifunctional,
-                        Item = decimal.Parse("0.00"),
+                        Item = 0.00m,
                         ItemElementName = ItemChoiceType2.OpeningDebitBalance,
-                        Item1 = decimal.Parse("120.00"),
+                        Item1 = 120.00m,
                         Item1ElementName = Item1ChoiceType.ClosingDebitBalance,
                     },
                     new GeneralLedgerAccountsAccount()
@@ -127,9 +127,9 @@ namespace ZalteNor
                         AccountDescription = "Приходи от продажби на услуги",
                         TaxpayerAccountID = "703",
                         AccountType = GeneralLedgerAccountsAccountAccountType.Passive,
-                        Item = decimal.Parse("0.00"),
+                        Item = 0.00m,
                         ItemElementName = ItemChoiceType2.OpeningCreditBalance,
-                        Item1 = decimal.Parse("100.00"),
+                        Item1 = 100.00m,
                         Item1ElementName = Item1ChoiceType.ClosingCreditBalance,
                     },
                     new GeneralLedgerAccountsAccount()
@@ -138,9 +138,9 @@ namespace ZalteNor
                         AccountDescription = "Начислен ДДС за продажби",
                         TaxpayerAccountID = "453/2",
                         AccountType = GeneralLedgerAccountsAccountAccountType.Passive,
-                        Item = decimal.Parse("0.00"),
+                        Item = 0.00m,
                         ItemElementName = ItemChoiceType2.OpeningCreditBalance,
-                        Item1 = decimal.Parse("20.00"),
+                        Item1 = 20.00m,
                         Item1ElementName = Item1ChoiceType.ClosingCreditBalance,
                     },
                     new GeneralLedgerAccountsAccount()
@@ -149,9 +149,9 @@ namespace ZalteNor
                         AccountDescription = "Разплащателна сметка",
                         TaxpayerAccountID = "503",
                         AccountType = GeneralLedgerAccountsAccountAccountType.Active,
-                        Item = decimal.Parse("0.00"),
+                        Item = 0.00m,
                         ItemElementName = ItemChoiceType2.OpeningCreditBalance,
-                        Item1 = decimal.Parse("10.00"),
+                        Item1 = 10.00m,
                         Item1ElementName = Item1ChoiceType.ClosingCreditBalance,
                     },
                 };
@@ -177,10 +177,10 @@ namespace ZalteNor
                 // so it must stay the same in all of them.
                 cust.CustomerID = "10123456789";
                 cust.AccountID = "411";
-                cust.Item = decimal.Parse("0.00");
+                cust.Item = 0.00m;
                 cust.ItemElementName = ItemChoiceType3.OpeningDebitBalance;
                 // Closing debit 120 matches account 411 after posting 201.
-                cust.Item1 = decimal.Parse("120.00");
+                cust.Item1 = 120.00m;
                 cust.Item1ElementName = Item1ChoiceType1.ClosingDebitBalance;
 
                 customers.Add(cust);
@@ -202,10 +202,10 @@ namespace ZalteNor
                 cust.CompanyStructure = acc;
                 cust.CustomerID = "10123456789";
                 cust.AccountID = "703";
-                cust.Item = decimal.Parse("0.00");
+                cust.Item = 0.00m;
                 cust.ItemElementName = ItemChoiceType3.OpeningCreditBalance;
                 // Closing credit 100 matches account 703 after posting 203.
-                cust.Item1 = decimal.Parse("100.00");
+                cust.Item1 = 100.00m;
                 cust.Item1ElementName = Item1ChoiceType1.ClosingCreditBalance;
 
                 customers.Add(cust);
@@ -232,9 +232,9 @@ namespace ZalteNor
                 // must stay the same everywhere.
                 suppl.SupplierID = "10123456789";
                 suppl.AccountID = "401";
-                suppl.Item = decimal.Parse("0.00");
+                suppl.Item = 0.00m;
                 suppl.ItemElementName = ItemChoiceType4.OpeningCreditBalance;
-                suppl.Item1 = decimal.Parse("110.00");
+                suppl.Item1 = 110.00m;
                 suppl.Item1ElementName = Item1ChoiceType2.ClosingCreditBalance;
 
                 suppliers.Add(suppl);
@@ -256,10 +256,10 @@ namespace ZalteNor
                 suppl.CompanyStructure = acc;
                 suppl.SupplierID = "10123456789";
                 suppl.AccountID = "60201";
-                suppl.Item = decimal.Parse("0.00");
+                suppl.Item = 0.00m;
                 suppl.ItemElementName = ItemChoiceType4.OpeningDebitBalance;
                 // Closing debit 100 matches account 60201 after posting 101.
-                suppl.Item1 = decimal.Parse("100.00");
+                suppl.Item1 = 100.00m;
                 suppl.Item1ElementName = Item1ChoiceType2.ClosingDebitBalance;
 
                 suppliers.Add(suppl);
@@ -318,7 +318,7 @@ namespace ZalteNor
                 prod.UOMBase = "брой";
                 prod.UOMStandard = "H87";
                 // A factor of 1 means one H87 unit equals one base unit.
-                prod.UOMToUOMBaseConversionFactor = decimal.Parse("1");
+                prod.UOMToUOMBaseConversionFactor = 1m;
                 products.Add(prod);
 
                 prod = new ProductsProduct();
@@ -327,7 +327,7 @@ namespace ZalteNor
                 prod.ProductCommodityCode = "00000000";
                 prod.UOMBase = "брой";
                 prod.UOMStandard = "H87";
-                prod.UOMToUOMBaseConversionFactor = decimal.Parse("1");
+                prod.UOMToUOMBaseConversionFactor = 1m;
                 products.Add(prod);
                 masterFilesMonthly0.Products = products.ToArray();
 
@@ -339,8 +339,8 @@ namespace ZalteNor
                 LedgerEntries.NumberOfEntries = "3"; // 2 фактури и 1 плащане
                 // Debits are 100 + 20 (001) + 120 (002) + 10 (300) and credits are 120 (001) + 20
                 // + 100 (002) + 10 (300), both 250.
-                LedgerEntries.TotalDebit = decimal.Parse("250.00"); // 100 + 20 + 100 + 20 + 10
-                LedgerEntries.TotalCredit = decimal.Parse("250.00"); // 100 + 20 + 100 + 20 + 10
+                LedgerEntries.TotalDebit = 250.00m; // 100 + 20 + 100 + 20 + 10
+                LedgerEntries.TotalCredit = 250.00m; // 100 + 20 + 100 + 20 + 10
 
                 List<GeneralLedgerEntriesJournal> journals = new List<GeneralLedgerEntriesJournal>();
                 // A single journal holds all three transactions.
@@ -381,7 +381,7 @@ namespace ZalteNor
                 ledgerentry.SupplierID = "10123456789";
                 ledgerentry.Description = "покупка";
                 AmountStructure amount = new AmountStructure();
-                amount.Amount = decimal.Parse("100.00");
+                amount.Amount = 100.00m;
                 amount.CurrencyCode = "EUR";
                 // Every amount in this file repeats Amount in CurrencyAmount, so both fields
                 // always hold the same figure.
@@ -397,7 +397,7 @@ namespace ZalteNor
                 taxinfo.TaxType = "000"; // тип на данъка
                 taxinfo.TaxCode = "000000"; // код на данъчна ставка
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("0.00"); // сума
+                amount.Amount = 0.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;
@@ -415,7 +415,7 @@ namespace ZalteNor
                 ledgerentry.SupplierID = "10123456789";
                 ledgerentry.Description = "покупка";
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("20.00");
+                amount.Amount = 20.00m;
                 amount.CurrencyCode = "EUR";
                 amount.CurrencyAmount = amount.Amount;
                 ledgerentry.Item = amount;
@@ -427,7 +427,7 @@ namespace ZalteNor
                 taxinfo.TaxCode = "100211"; // код на данъчна ставка - 20% ДДС
                 amount = new AmountStructure();
                 // 20.00 on the 100.00 net of posting 101 is the 20% rate.
-                amount.Amount = decimal.Parse("20.00"); // сума
+                amount.Amount = 20.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;
@@ -446,7 +446,7 @@ namespace ZalteNor
                 ledgerentry.SupplierID = "10123456789";
                 ledgerentry.Description = "покупка";
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("120.00");
+                amount.Amount = 120.00m;
                 amount.CurrencyCode = "EUR";
                 amount.CurrencyAmount = amount.Amount;
                 ledgerentry.Item = amount;
@@ -457,7 +457,7 @@ namespace ZalteNor
                 taxinfo.TaxType = "000"; // тип на данъка
                 taxinfo.TaxCode = "000000"; // код на данъчна ставка
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("0.00"); // сума
+                amount.Amount = 0.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;
@@ -496,7 +496,7 @@ namespace ZalteNor
                 ledgerentry.SupplierID = "0";
                 ledgerentry.Description = "абонамент";
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("120.00");
+                amount.Amount = 120.00m;
                 amount.CurrencyCode = "EUR";
                 amount.CurrencyAmount = amount.Amount;
                 ledgerentry.Item = amount;
@@ -507,7 +507,7 @@ namespace ZalteNor
                 taxinfo.TaxType = "000"; // тип на данъка
                 taxinfo.TaxCode = "000000"; // код на данъчна ставка
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("0.00"); // сума
+                amount.Amount = 0.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;
@@ -525,7 +525,7 @@ namespace ZalteNor
                 ledgerentry.SupplierID = "0";
                 ledgerentry.Description = "абонамент";
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("20.00");
+                amount.Amount = 20.00m;
                 amount.CurrencyCode = "EUR";
                 amount.CurrencyAmount = amount.Amount;
                 ledgerentry.Item = amount;
@@ -536,7 +536,7 @@ namespace ZalteNor
                 taxinfo.TaxType = "100"; // тип на данъка
                 taxinfo.TaxCode = "100211"; // код на данъчна ставка - 20% ДДС
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("20.00"); // сума
+                amount.Amount = 20.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;
@@ -554,7 +554,7 @@ namespace ZalteNor
                 ledgerentry.SupplierID = "0";
                 ledgerentry.Description = "абонамент";
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("100.00");
+                amount.Amount = 100.00m;
                 amount.CurrencyCode = "EUR";
                 amount.CurrencyAmount = amount.Amount;
                 ledgerentry.Item = amount;
@@ -565,7 +565,7 @@ namespace ZalteNor
                 taxinfo.TaxType = "000"; // тип на данъка
                 taxinfo.TaxCode = "000000"; // код на данъчна ставка
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("0.00"); // сума
+                amount.Amount = 0.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;
@@ -604,7 +604,7 @@ namespace ZalteNor
                 ledgerentry.SupplierID = "10123456789";
                 ledgerentry.Description = "Плащане";
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("10.00");
+                amount.Amount = 10.00m;
                 amount.CurrencyCode = "EUR";
                 amount.CurrencyAmount = amount.Amount;
                 ledgerentry.Item = amount;
@@ -618,7 +618,7 @@ namespace ZalteNor
                 taxinfo.TaxCode = "100211"; // код на данъчна ставка - 20% ДДС
                 amount = new AmountStructure();
                 // 2.00 is 20% of the 10.00 line amount.
-                amount.Amount = decimal.Parse("2.00"); // сума
+                amount.Amount = 2.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;
@@ -636,7 +636,7 @@ namespace ZalteNor
                 ledgerentry.SupplierID = "10123456789";
                 ledgerentry.Description = "Плащане";
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("10.00");
+                amount.Amount = 10.00m;
                 amount.CurrencyCode = "EUR";
                 amount.CurrencyAmount = amount.Amount;
                 ledgerentry.Item = amount;
@@ -647,7 +647,7 @@ namespace ZalteNor
                 taxinfo.TaxType = "100"; // тип на данъка
                 taxinfo.TaxCode = "100211"; // код на данъчна ставка - 20% ДДС
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("2.00"); // сума
+                amount.Amount = 2.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;
@@ -673,8 +673,8 @@ namespace ZalteNor
                 // NumberOfEntries counts invoices, and the totals add up line amounts by side
                 // without VAT. The one C line of 100.00 gives credit 100 and debit 0.
                 sales.NumberOfEntries = "1";
-                sales.TotalDebit = decimal.Parse("0.00");
-                sales.TotalCredit = decimal.Parse("100.00");
+                sales.TotalDebit = 0.00m;
+                sales.TotalCredit = 100.00m;
                 List<InvoiceStructure> invoices = new List<InvoiceStructure>();
                 InvoiceStructure invoice = new InvoiceStructure();
                 invoice.InvoiceNo = "111";
@@ -702,13 +702,13 @@ namespace ZalteNor
                 InvoiceStructureInvoiceLine line = new InvoiceStructureInvoiceLine();
                 line.AccountID = "703";
                 line.ProductCode = "1";
-                line.Quantity = decimal.Parse("1");
+                line.Quantity = 1m;
                 // Quantity 1 × unit price 100.00 gives the 100.00 line amount.
-                line.UnitPrice = decimal.Parse("100.00");
+                line.UnitPrice = 100.00m;
                 line.TaxPointDate = invoice.InvoiceDate;
                 line.Description = "абонамент";
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("100.00");
+                amount.Amount = 100.00m;
                 amount.CurrencyCode = "EUR";
                 amount.CurrencyAmount = amount.Amount;
                 line.InvoiceLineAmount = amount;
@@ -721,7 +721,7 @@ namespace ZalteNor
                 taxinfo.TaxType = "100"; // тип на данъка
                 taxinfo.TaxCode = "100211"; // код на данъчна ставка - 20% ДДС
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("20.00"); // сума
+                amount.Amount = 20.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;
@@ -737,8 +737,8 @@ namespace ZalteNor
                 Payments payments = new Payments();
                 // One payment with one C line of 10.00 gives credit 10 and debit 0.
                 payments.NumberOfEntries = "1";
-                payments.TotalDebit = decimal.Parse("0.00");
-                payments.TotalCredit = decimal.Parse("10.00");
+                payments.TotalDebit = 0.00m;
+                payments.TotalCredit = 10.00m;
                 List<PaymentsPayment> plateni = new List<PaymentsPayment>();
                 PaymentsPayment plateno = new PaymentsPayment();
                 plateno.PaymentRefNo = "300";
@@ -761,9 +761,9 @@ namespace ZalteNor
 
                 red.PaymentLineAmount = new AmountStructure()
                 {
-                    Amount = decimal.Parse("10.00"),
+                    Amount = 10.00m,
                     CurrencyCode = "EUR",
-                    CurrencyAmount = decimal.Parse("10.00")
+                    CurrencyAmount = 10.00m
                 };
                 redove.Add(red);
 
@@ -776,8 +776,8 @@ namespace ZalteNor
                 PurchaseInvoices purchases = new PurchaseInvoices();
                 purchases.NumberOfEntries = "1";
                 // One D line of 100.00 net gives debit 100 and credit 0.
-                purchases.TotalDebit = decimal.Parse("100.00");
-                purchases.TotalCredit = decimal.Parse("0.00");
+                purchases.TotalDebit = 100.00m;
+                purchases.TotalCredit = 0.00m;
                 List<InvoiceStructure> plinvoices = new List<InvoiceStructure>();
                 InvoiceStructure plinvoice = new InvoiceStructure();
                 plinvoice.InvoiceNo = "201";
@@ -803,15 +803,15 @@ namespace ZalteNor
                 InvoiceStructureInvoiceLine plline = new InvoiceStructureInvoiceLine();
                 plline.AccountID = "60201";
                 plline.ProductCode = "2"; // услуга
-                plline.Quantity = decimal.Parse("1");
-                plline.UnitPrice = decimal.Parse("100.00");
+                plline.Quantity = 1m;
+                plline.UnitPrice = 100.00m;
                 plline.TaxPointDate = plinvoice.InvoiceDate;
                 plline.Description = "услуга";
                 plline.InvoiceLineAmount = new AmountStructure()
                 {
-                    Amount = decimal.Parse("100.00"),
+                    Amount = 100.00m,
                     CurrencyCode = "EUR",
-                    CurrencyAmount = decimal.Parse("100.00")
+                    CurrencyAmount = 100.00m
                 };
                 // D puts the line on the debit side, so it counts toward TotalDebit above.
                 plline.DebitCreditIndicator = InvoiceStructureInvoiceLineDebitCreditIndicator.D;
@@ -821,7 +821,7 @@ namespace ZalteNor
                 taxinfo.TaxType = "100"; // тип на данъка
                 taxinfo.TaxCode = "100331"; // код на данъчна ставка
                 amount = new AmountStructure();
-                amount.Amount = decimal.Parse("20.00"); // сума
+                amount.Amount = 20.00m; // сума
                 amount.CurrencyCode = "EUR"; // валута
                 amount.CurrencyAmount = amount.Amount;
                 taxinfo.TaxAmount = amount;

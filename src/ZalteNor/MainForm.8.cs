@@ -545,7 +545,7 @@ namespace ZalteNor
                     tempTaxInfo.TaxAmount = new AmountStructure();
                     // Amount is 0.00 and CurrencyAmount copies it under currency EUR. No
                     // conversion between currencies happens here.
-                    tempTaxInfo.TaxAmount.Amount = decimal.Parse("0.00");
+                    tempTaxInfo.TaxAmount.Amount = 0.00m;
                     tempTaxInfo.TaxAmount.CurrencyCode = "EUR";
                     tempTaxInfo.TaxAmount.CurrencyAmount = tempTaxInfo.TaxAmount.Amount;
                 }

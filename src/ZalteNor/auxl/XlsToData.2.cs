@@ -559,7 +559,7 @@ namespace ZalteNor.auxl
             {
                 AmountStructure amount = new AmountStructure();
                 paimentLine.PaymentLineAmount = amount;
-                amount.Amount = decimal.Parse("0.00");
+                amount.Amount = 0.00m;
                 decimal retVal;
                 if (decimal.TryParse(lineArray[indexModifier].ToString(), out retVal))
                 {

@@ -206,7 +206,7 @@ namespace ZalteNor.auxl
                 {
                     // The amount starts at 0.00, so a non-numeric cell still produces a line with
                     // a zero amount.
-                    invoiceLine.InvoiceLineAmount = new AmountStructure { Amount = decimal.Parse("0.00") };
+                    invoiceLine.InvoiceLineAmount = new AmountStructure { Amount = 0.00m };
                     if (decimal.TryParse(lineArray[iFirstLineElem].ToString(), out auxNumericVal)) { invoiceLine.InvoiceLineAmount.Amount = decimal.Parse(auxNumericVal.ToString("0.00")); }
                     // Currency is always EUR, and the currency amount mirrors the amount.
                     invoiceLine.InvoiceLineAmount.CurrencyCode = "EUR";
@@ -330,7 +330,7 @@ namespace ZalteNor.auxl
                     // This writes into the same entry already in the list, so the array built
                     // below carries both the code and the amount. The amount keeps its full
                     // precision here.
-                    aux_taxInformationStructure.TaxAmount = new AmountStructure { Amount = decimal.Parse("0.00") };
+                    aux_taxInformationStructure.TaxAmount = new AmountStructure { Amount = 0.00m };
                     if (decimal.TryParse(lineArray[iFirstLineElem].ToString(), out auxNumericVal)) { aux_taxInformationStructure.TaxAmount.Amount = auxNumericVal; }
                     aux_taxInformationStructure.TaxAmount.CurrencyCode = "EUR";
                     aux_taxInformationStructure.TaxAmount.CurrencyAmount = aux_taxInformationStructure.TaxAmount.Amount;
@@ -489,7 +489,7 @@ namespace ZalteNor.auxl
                 {
                     // Here the price starts at 0.00, so a non-numeric cell leaves a zero price but
                     // does not by itself mark the line.
-                    invoiceLine.UnitPrice = decimal.Parse("0.00");
+                    invoiceLine.UnitPrice = 0.00m;
                     if (decimal.TryParse(lineArray[iFirstLineElem].ToString(), out auxNumericVal))
                     {
                         invoiceLine.UnitPrice = decimal.Parse(auxNumericVal.ToString("0.00")); bShouldAddLine = true;
@@ -524,7 +524,7 @@ namespace ZalteNor.auxl
                 iFirstLineElem = 29; if (((MainForm)mf).HideOptional) iFirstLineElem = 16;
                 if (lineArray.Table.Columns.Count > iFirstLineElem)
                 {
-                    invoiceLine.InvoiceLineAmount = new AmountStructure { Amount = decimal.Parse("0.00") };
+                    invoiceLine.InvoiceLineAmount = new AmountStructure { Amount = 0.00m };
                     // A non-numeric amount still gives a line with 0.00 in EUR.
                     if (decimal.TryParse(lineArray[iFirstLineElem].ToString(), out auxNumericVal)) { invoiceLine.InvoiceLineAmount.Amount = decimal.Parse(auxNumericVal.ToString("0.00")); }
                     invoiceLine.InvoiceLineAmount.CurrencyCode = "EUR";
@@ -631,7 +631,7 @@ namespace ZalteNor.auxl
 
                         aux_listTaxInformationStructure.Add(aux_taxInformationStructure);
                     }
-                    aux_taxInformationStructure.TaxAmount = new AmountStructure { Amount = decimal.Parse("0.00") };
+                    aux_taxInformationStructure.TaxAmount = new AmountStructure { Amount = 0.00m };
                     // Sales tax amounts are rounded to two places through text, for example 19.999
                     // becomes 20.00.
                     if (decimal.TryParse(lineArray[iFirstLineElem].ToString(), out auxNumericVal)) { aux_taxInformationStructure.TaxAmount.Amount = decimal.Parse(auxNumericVal.ToString("0.00")); }

@@ -204,7 +204,7 @@ namespace ZalteNor.auxl
                         {
                             AmountStructure creditStructure = new AmountStructure();
 
-                            creditStructure.Amount = decimal.Parse("0.00");
+                            creditStructure.Amount = 0.00m;
 
                             decimal val;
 
@@ -371,7 +371,7 @@ namespace ZalteNor.auxl
 
                         taxInformationStructure.TaxAmount = taxCreditStructure;
 
-                        taxCreditStructure.Amount = decimal.Parse("0.00");
+                        taxCreditStructure.Amount = 0.00m;
 
                         decimal val;
 

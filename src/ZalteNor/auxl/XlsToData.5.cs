@@ -212,9 +212,9 @@ namespace ZalteNor.auxl
                                                 // overwrite CurrencyAmount.
                                                 AmountStructure cell = new AmountStructure();
                                                 line.PaymentLineAmount = cell;
-                                                cell.Amount = decimal.Parse("0.00");
+                                                cell.Amount = 0.00m;
                                                 cell.CurrencyCode = "EUR";
-                                                cell.CurrencyAmount = decimal.Parse("0.00");
+                                                cell.CurrencyAmount = 0.00m;
                                                 decimal d;
                                                 if (decimal.TryParse(row[rowInd].ToString(), out d))
                                                 {
@@ -233,7 +233,7 @@ namespace ZalteNor.auxl
                                                     lines.Add(line);
                                                     AmountStructure cell2 = new AmountStructure();
                                                     line.PaymentLineAmount = cell2;
-                                                    cell2.Amount = decimal.Parse("0.00");
+                                                    cell2.Amount = 0.00m;
                                                     cell2.CurrencyCode = "EUR";
                                                     cell2.CurrencyAmount = cell2.Amount;
                                                 }
@@ -257,7 +257,7 @@ namespace ZalteNor.auxl
                                                     lines.Add(line);
                                                     AmountStructure cell2 = new AmountStructure();
                                                     line.PaymentLineAmount = cell2;
-                                                    cell2.Amount = decimal.Parse("0.00");
+                                                    cell2.Amount = 0.00m;
                                                     cell2.CurrencyCode = "EUR";
                                                     cell2.CurrencyAmount = cell2.Amount;
                                                 }
@@ -277,9 +277,9 @@ namespace ZalteNor.auxl
                                                 PaymentsPaymentPaymentSettlement settle = new PaymentsPaymentPaymentSettlement();
                                                 AmountStructure cell3 = new AmountStructure();
                                                 settle.SettlementAmount = cell3;
-                                                cell3.Amount = decimal.Parse("0.00");
+                                                cell3.Amount = 0.00m;
                                                 cell3.CurrencyCode = "EUR";
-                                                cell3.CurrencyAmount = decimal.Parse("0.00");
+                                                cell3.CurrencyAmount = 0.00m;
                                                 decimal d3;
                                                 if (decimal.TryParse(row[rowInd].ToString(), out d3))
                                                 {

@@ -356,7 +356,7 @@ namespace ZalteNor.auxl
                                             }
                                             // The price starts at zero, so an unparseable value
                                             // leaves 0.00.
-                                            invoiceLine.UnitPrice = decimal.Parse("0.00");
+                                            invoiceLine.UnitPrice = 0.00m;
 
                                             decimal unitPrice;
                                             if (decimal.TryParse(dataRow[n].ToString(), out unitPrice))
@@ -379,7 +379,7 @@ namespace ZalteNor.auxl
                                                 invoiceLine.AccountID = "-";
                                                 invoiceLine.ProductCode = "-";
                                                 invoiceLine.Quantity = 0;
-                                                invoiceLine.UnitPrice = decimal.Parse("0.00");
+                                                invoiceLine.UnitPrice = 0.00m;
                                                 listInvoiceLines.Add(invoiceLine);
                                             }
 
@@ -420,7 +420,7 @@ namespace ZalteNor.auxl
                                                 invoiceLine.AccountID = "-";
                                                 invoiceLine.ProductCode = "-";
                                                 invoiceLine.Quantity = 0;
-                                                invoiceLine.UnitPrice = decimal.Parse("0.00");
+                                                invoiceLine.UnitPrice = 0.00m;
                                                 // When the line is first created at field 28 or
                                                 // later, the tax point date defaults to the current
                                                 // time.
@@ -440,7 +440,7 @@ namespace ZalteNor.auxl
                                                 invoiceLine.AccountID = "-";
                                                 invoiceLine.ProductCode = "-";
                                                 invoiceLine.Quantity = 0;
-                                                invoiceLine.UnitPrice = decimal.Parse("0.00");
+                                                invoiceLine.UnitPrice = 0.00m;
                                                 invoiceLine.TaxPointDate = DateTime.Now;
                                                 invoiceLine.Description = "-";
                                                 listInvoiceLines.Add(invoiceLine);
@@ -451,9 +451,9 @@ namespace ZalteNor.auxl
                                             // parse.
                                             invoiceLineAmount = new AmountStructure();
                                             invoiceLine.InvoiceLineAmount = invoiceLineAmount;
-                                            invoiceLineAmount.Amount = decimal.Parse("0.00");
+                                            invoiceLineAmount.Amount = 0.00m;
                                             invoiceLineAmount.CurrencyCode = "EUR";
-                                            invoiceLineAmount.CurrencyAmount = decimal.Parse("0.00");
+                                            invoiceLineAmount.CurrencyAmount = 0.00m;
                                             if (decimal.TryParse(dataRow[n].ToString(), out decimal nAmount))
                                             {
                                                 invoiceLineAmount.Amount = decimal.Parse(nAmount.ToString("0.00"));
@@ -471,14 +471,14 @@ namespace ZalteNor.auxl
                                                 invoiceLine.AccountID = "-";
                                                 invoiceLine.ProductCode = "-";
                                                 invoiceLine.Quantity = 0;
-                                                invoiceLine.UnitPrice = decimal.Parse("0.00");
+                                                invoiceLine.UnitPrice = 0.00m;
                                                 invoiceLine.TaxPointDate = DateTime.Now;
                                                 invoiceLine.Description = "-";
                                                 invoiceLineAmount = new AmountStructure();
                                                 invoiceLine.InvoiceLineAmount = invoiceLineAmount;
-                                                invoiceLineAmount.Amount = decimal.Parse("0.00");
+                                                invoiceLineAmount.Amount = 0.00m;
                                                 invoiceLineAmount.CurrencyCode = "EUR";
-                                                invoiceLineAmount.CurrencyAmount = decimal.Parse("0.00");
+                                                invoiceLineAmount.CurrencyAmount = 0.00m;
                                                 listInvoiceLines.Add(invoiceLine);
                                             }
                                             String strDebit = dataRow[n].ToString().ToUpper();
@@ -499,14 +499,14 @@ namespace ZalteNor.auxl
                                                 invoiceLine.AccountID = "-";
                                                 invoiceLine.ProductCode = "-";
                                                 invoiceLine.Quantity = 0;
-                                                invoiceLine.UnitPrice = decimal.Parse("0.00");
+                                                invoiceLine.UnitPrice = 0.00m;
                                                 invoiceLine.TaxPointDate = DateTime.Now;
                                                 invoiceLine.Description = "-";
                                                 invoiceLineAmount = new AmountStructure();
                                                 invoiceLine.InvoiceLineAmount = invoiceLineAmount;
-                                                invoiceLineAmount.Amount = decimal.Parse("0.00");
+                                                invoiceLineAmount.Amount = 0.00m;
                                                 invoiceLineAmount.CurrencyCode = "EUR";
-                                                invoiceLineAmount.CurrencyAmount = decimal.Parse("0.00");
+                                                invoiceLineAmount.CurrencyAmount = 0.00m;
                                                 listInvoiceLines.Add(invoiceLine);
                                             }
                                             // Field 31 always starts a new tax list with a single
@@ -623,14 +623,14 @@ namespace ZalteNor.auxl
                                                 invoiceLine.AccountID = "-";
                                                 invoiceLine.ProductCode = "-";
                                                 invoiceLine.Quantity = 0;
-                                                invoiceLine.UnitPrice = decimal.Parse("0.00");
+                                                invoiceLine.UnitPrice = 0.00m;
                                                 invoiceLine.TaxPointDate = DateTime.Now;
                                                 invoiceLine.Description = "-";
                                                 invoiceLineAmount = new AmountStructure();
                                                 invoiceLine.InvoiceLineAmount = invoiceLineAmount;
-                                                invoiceLineAmount.Amount = decimal.Parse("0.00");
+                                                invoiceLineAmount.Amount = 0.00m;
                                                 invoiceLineAmount.CurrencyCode = "EUR";
-                                                invoiceLineAmount.CurrencyAmount = decimal.Parse("0.00");
+                                                invoiceLineAmount.CurrencyAmount = 0.00m;
                                                 listInvoiceLines.Add(invoiceLine);
                                             }
                                             // Without field 31, the tax entry gets the default
@@ -646,9 +646,9 @@ namespace ZalteNor.auxl
                                             }
                                             taxAmount = new AmountStructure();
                                             taxInfo.TaxAmount = taxAmount;
-                                            taxAmount.Amount = decimal.Parse("0.00");
+                                            taxAmount.Amount = 0.00m;
                                             taxAmount.CurrencyCode = "EUR";
-                                            taxAmount.CurrencyAmount = decimal.Parse("0.00");
+                                            taxAmount.CurrencyAmount = 0.00m;
                                             // The tax amount is rounded to two decimals.
                                             // CurrencyAmount copies it, and unparseable input
                                             // leaves 0.00.
@@ -667,9 +667,9 @@ namespace ZalteNor.auxl
                                             InvoiceStructureInvoiceSettlement settlement = new InvoiceStructureInvoiceSettlement();
                                             AmountStructure amount = new AmountStructure();
                                             settlement.SettlementAmount = amount;
-                                            amount.Amount = decimal.Parse("0.00");
+                                            amount.Amount = 0.00m;
                                             amount.CurrencyCode = "EUR";
-                                            amount.CurrencyAmount = decimal.Parse("0.00");
+                                            amount.CurrencyAmount = 0.00m;
                                             if (decimal.TryParse(dataRow[n].ToString(), out nAmount))
                                             {
                                                 amount.Amount = decimal.Parse(nAmount.ToString("0.00"));
@@ -695,7 +695,7 @@ namespace ZalteNor.auxl
                                             if (docTotals == null)
                                             {
                                                 docTotals = new InvoiceStructureInvoiceDocumentTotals();
-                                                docTotals.NetTotal = decimal.Parse("0.00");
+                                                docTotals.NetTotal = 0.00m;
                                             }
                                             if (decimal.TryParse(dataRow[n].ToString(), out nAmount))
                                             {
@@ -768,7 +768,7 @@ namespace ZalteNor.auxl
                                 listTaxInformation.Add(taxInfo);
                                 taxAmount = new AmountStructure();
                                 taxInfo.TaxAmount = taxAmount;
-                                taxAmount.Amount = decimal.Parse("0.00");
+                                taxAmount.Amount = 0.00m;
                                 taxAmount.CurrencyAmount = taxAmount.Amount;
                                 taxAmount.CurrencyCode = "EUR";
                                 invoiceLine.TaxInformation = listTaxInformation.ToArray();

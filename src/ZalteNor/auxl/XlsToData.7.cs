@@ -447,7 +447,7 @@ namespace ZalteNor.auxl
                                     // whether or not the cell parsed.
                                     amountStructureAmountLine = new AmountStructure();
                                     invoiceStructureInvoiceLine.InvoiceLineAmount = amountStructureAmountLine;
-                                    amountStructureAmountLine.Amount = decimal.Parse("0.00");
+                                    amountStructureAmountLine.Amount = 0.00m;
                                     amountStructureAmountLine.CurrencyCode = "EUR";
                                     if (decimal.TryParse(row[colNum].ToString(), out decTemp))
                                     {
@@ -496,14 +496,14 @@ namespace ZalteNor.auxl
                                         invoiceStructureInvoiceLine.AccountID = "-";
                                         invoiceStructureInvoiceLine.ProductCode = "-";
                                         invoiceStructureInvoiceLine.Quantity = 0;
-                                        invoiceStructureInvoiceLine.UnitPrice = decimal.Parse("0.00");
+                                        invoiceStructureInvoiceLine.UnitPrice = 0.00m;
                                         invoiceStructureInvoiceLine.TaxPointDate = DateTime.Now;
                                         invoiceStructureInvoiceLine.Description = "-";
                                         amountStructureAmountLine = new AmountStructure();
                                         invoiceStructureInvoiceLine.InvoiceLineAmount = amountStructureAmountLine;
-                                        amountStructureAmountLine.Amount = decimal.Parse("0.00");
+                                        amountStructureAmountLine.Amount = 0.00m;
                                         amountStructureAmountLine.CurrencyCode = "EUR";
-                                        amountStructureAmountLine.CurrencyAmount = decimal.Parse("0.00");
+                                        amountStructureAmountLine.CurrencyAmount = 0.00m;
                                         isil.Add(invoiceStructureInvoiceLine);
                                     }
 
@@ -612,9 +612,9 @@ namespace ZalteNor.auxl
                                         invoiceStructureInvoiceLine.Description = "-";
                                         amountStructureAmountLine = new AmountStructure();
                                         invoiceStructureInvoiceLine.InvoiceLineAmount = amountStructureAmountLine;
-                                        amountStructureAmountLine.Amount = decimal.Parse("0.00");
+                                        amountStructureAmountLine.Amount = 0.00m;
                                         amountStructureAmountLine.CurrencyCode = "EUR";
-                                        amountStructureAmountLine.CurrencyAmount = decimal.Parse("0.00");
+                                        amountStructureAmountLine.CurrencyAmount = 0.00m;
                                         isil.Add(invoiceStructureInvoiceLine);
                                     }
 
@@ -631,9 +631,9 @@ namespace ZalteNor.auxl
 
                                     amountStructureAmountTax = new AmountStructure();
                                     taxInformationStructureTaxLine.TaxAmount = amountStructureAmountTax;
-                                    amountStructureAmountTax.Amount = decimal.Parse("0.00");
+                                    amountStructureAmountTax.Amount = 0.00m;
                                     amountStructureAmountTax.CurrencyCode = "EUR";
-                                    amountStructureAmountTax.CurrencyAmount = decimal.Parse("0.00");
+                                    amountStructureAmountTax.CurrencyAmount = 0.00m;
                                     if (decimal.TryParse(row[colNum].ToString(), out decTemp))
                                     {
                                         // The tax amount is rounded to two decimals the same way
