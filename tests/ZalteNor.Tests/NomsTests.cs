@@ -189,7 +189,7 @@ namespace ZalteNor.Tests
         }
 
         [Fact]
-        public void ReplacingAllTwiceKeepsExactlyTheSecondImport()
+        public void ReplacingAllTwiceKeepsExactlyTheSecondImportAndAPageReplacesNothing()
         {
             foreach (var (window, table) in new (Form, string)[] { (new NomCurrency(5), "NomCurrency"), (new NomProducts(5, false), "NomProducts"), (new NomPaymentMethod(), "NomPaymentMethod") })
             {
@@ -198,6 +198,8 @@ namespace ZalteNor.Tests
                 {
                     import(window, new[] { new[] { "Код" } }.Concat(Enumerable.Range(0, n).Select(i => new[] { "K" + i, "d", "K" + i, "d" })).ToArray());
                     call(window, "TsmiDelAndInsertAllToDBClick");
+                    Assert.Equal((long)n, sql($"SELECT COUNT(*) FROM {table}"));
+                    call(window, "TsmiDelAndInsertAllToDBClick");      // again, from the database page now shown: 100 of 250 must not replace them
                     Assert.Equal((long)n, sql($"SELECT COUNT(*) FROM {table}"));
                 }
             }

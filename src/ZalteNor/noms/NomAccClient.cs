@@ -218,6 +218,9 @@ namespace ZalteNor.noms
 		void TsmiDelAndInsertAllToDBClick(object sender, EventArgs e)
 		{
 			Application.DoEvents();
+			// A database page that holds fewer rows than the table would replace them all.
+			if (bindingNav.Enabled && dgv.Rows.Count < getCount())
+				return;
 			using (new WaitCursor())
 			{
 				// The firm's rows are deleted before the grid's current rows are inserted, so

@@ -283,6 +283,9 @@ namespace ZalteNor.noms
         private void TsmiDelAndInsertAllToDBClick(object sender, EventArgs e)
         {
             Application.DoEvents();
+            // A database page that holds fewer rows than the table would replace them all.
+            if (bindingNav.Enabled && dgv.Rows.Count < getCount())
+                return;
             if (dgv.Rows.Count < 1) return;
 
             bool typeToID = false;

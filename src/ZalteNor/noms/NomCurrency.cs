@@ -254,6 +254,9 @@ namespace ZalteNor.noms
 		{
 			// Lets the context menu close and the form repaint before the long work starts.
 			Application.DoEvents();
+			// A database page that holds fewer rows than the table would replace them all.
+			if (bindingNav.Enabled && dgv.Rows.Count < getCount())
+				return;
             using (new WaitCursor())
             {
                 // Deletion runs before the insert, so the grid's rows replace the firm's whole

@@ -167,6 +167,9 @@ namespace ZalteNor.noms
 		void TsmiDelAndInsertAllToDBClick(object sender, System.EventArgs e)
 		{
 			Application.DoEvents();
+			// A database page that holds fewer rows than the table would replace them all.
+			if (bindingNav.Enabled && dgv.Rows.Count < getCount())
+				return;
 			using (WaitCursor w = new WaitCursor())
 			{
 				deleteAll();

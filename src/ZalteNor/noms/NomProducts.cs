@@ -189,6 +189,9 @@ namespace ZalteNor.noms {
 
         void TsmiDelAndInsertAllToDBClick(object sender, EventArgs e) {
             Application.DoEvents();             // отстранете блокирането след прекъсване
+            // A database page that holds fewer rows than the table would replace them all.
+            if (bindingNav.Enabled && dgv.Rows.Count < getCount())
+                return;
 
             using (WaitCursor wait = new WaitCursor()) {
                 deleteAll();                                        // първо изтрива съдържанието на таблицата NomProducts

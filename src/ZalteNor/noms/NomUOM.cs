@@ -230,6 +230,9 @@ namespace ZalteNor.noms
         private void TsmiDelAndInsertAllToDBClick(object sender, EventArgs e)
         {
             Application.DoEvents();
+            // A database page that holds fewer rows than the table would replace them all.
+            if (bindingNav.Enabled && dgv.Rows.Count < getCount())
+                return;
             using (new WaitCursor())
             {
                 using (var db = new SQLiteConnection(dataSource))
