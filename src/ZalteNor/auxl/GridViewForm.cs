@@ -828,13 +828,13 @@ namespace ZalteNor.auxl
                     cell = Util.xlsColNameToNum(retArr[i]) - 1;
                     // A blank amount cell ends the row. Because hasAmount stays false, the row is
                     // then dropped.
-                    if (i == 0 && string.IsNullOrWhiteSpace(dr[cell].ToString().Trim()))
+                    if (i == 0 && dr.ItemArray.Count() > cell && string.IsNullOrWhiteSpace(dr[cell].ToString().Trim()))
                     {
                         break;
                     }
 
 
-                    // Columns beyond the row's width are skipped for the fields after the amount.
+                    // Columns beyond the row's width are skipped, the amount's too.
                     if (dr.ItemArray.Count() <= cell)
                     {
                         continue;

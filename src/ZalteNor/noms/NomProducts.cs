@@ -654,7 +654,7 @@ namespace ZalteNor.noms {
                     idx = Util.xlsColNameToNum(retArr[i]) - 1;
                     if (idx < 0) continue;     // няма въведена стойност във всяка една клетка
 
-                    if (i == 0 && string.IsNullOrWhiteSpace(row[idx].ToString().Trim())) {
+                    if (i == 0 && row.ItemArray.Count() > idx && string.IsNullOrWhiteSpace(row[idx].ToString().Trim())) {
                         break;
                     }
                     if (row.ItemArray.Count() > idx) {

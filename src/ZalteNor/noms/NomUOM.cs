@@ -794,7 +794,7 @@ namespace ZalteNor.noms
                 {
                     k = Util.xlsColNameToNum(retArr[i]) - 1;
 
-                    if (i == 0 && string.IsNullOrWhiteSpace(row[k].ToString().Trim()))
+                    if (i == 0 && row.ItemArray.Count() > k && string.IsNullOrWhiteSpace(row[k].ToString().Trim()))
                     {
                         break;
                     }
