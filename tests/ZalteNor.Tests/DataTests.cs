@@ -118,6 +118,7 @@ namespace ZalteNor.Tests
 
         [Theory]
         [InlineData("99999999912345678", "159999912345678")]
+        [InlineData("999999999", "15999999999")]     // shorter than the 13 kept
         [InlineData("BG 123-456-789", "10123456789")]
         [InlineData("123456786", "10123456786")]
         [InlineData("EL123456789", "11EL123456789")]

@@ -53,7 +53,8 @@ namespace ZalteNor.Tests
         {
             var sheets = new Dictionary<string, string[][]>
             {
-                ["GeneralLedgerAccounts"] = new[] { R(10, 0, "411", 1, "Клиенти", 2, "411", 6, "100"), R(10, 0, "401", 1, "Доставчици", 2, "401", 7, "50") },
+                ["GeneralLedgerAccounts"] = new[] { R(10, 0, "411", 1, "Клиенти", 2, "411", 6, "100"), R(10, 0, "401", 1, "Доставчици", 2, "401", 7, "50"),
+                                                  R(10, 0, "402", 1, "Доставчици 2", 2, "401", 7, "50", 8, "80", 9, "30") },
                 ["Contragents"] = new[] {
                     R(22, 0, "123456786", 1, "Примерна Фирма", 3, "София", 4, "BG", 14, "1", 15, "0", 16, "411", 21, "1"),
                     R(22, 0, "ABC12", 1, "Foreign GmbH", 3, "Berlin", 4, "DE", 14, "0", 15, "1", 16, "401", 21, "2"),
@@ -129,7 +130,7 @@ namespace ZalteNor.Tests
 
                 var firstCol = new Dictionary<string, string[]>
                 {
-                    ["dgvGLAccountsData"] = new[] { "TaxpayerAccountID", "411", "401" },
+                    ["dgvGLAccountsData"] = new[] { "TaxpayerAccountID", "411", "401", "402" },
                     ["dgvContragentsData"] = new[] { "RegistrationNumber", "123456786", "ABC12", "XYZ" },
                     ["dgvTransactionsData"] = new[] { "TransactionID", "T1", "T2" },
                     ["dgvSalesData"] = new[] { "SalesInvoiceNo", "S1", "S2" },
@@ -142,6 +143,10 @@ namespace ZalteNor.Tests
                     var grid = Grid(x, g.Key);
                     Assert.Equal(g.Value.Skip(1), Enumerable.Range(0, DataRows(grid)).Select(r => Cell(grid, r, g.Value[0])?.ToString()));
                 }
+
+                // A credit opening keeps a zero closing on the credit side; a larger closing debit is a debit balance.
+                var gl = Grid(x, "dgvGLAccountsData");
+                Assert.Equal(new object[] { null, "0.00", "50.00", null }, new[] { 1, 2 }.SelectMany(r => new[] { Cell(gl, r, "ClosingDebitBalance"), Cell(gl, r, "ClosingCreditBalance") }));
 
                 // Wrong codes are reported and, with settings 3-5 off, kept as read.
                 Assert.Contains("999999 -> S2", shown);
@@ -197,10 +202,11 @@ namespace ZalteNor.Tests
             {
                 var mf = Firm();
                 mf.getDbHandler().noQuery("INSERT INTO NomAccClient(FirmID, Acc, AccName, AccNra) VALUES(1, '4111', 'Клиенти', '411')");
-                var x = new XlsToData(Workbook(dir.Path, R(26, 0, "T3", 3, "20261203", 6, "Корекция", 13, "1", 14, "4111", 21, "10", 25, "3"), R(26, 0, "T3", 13, "2", 14, "4111", 22, "10")), mf);
+                var x = new XlsToData(Workbook(dir.Path, R(26, 0, "T3", 3, "20261203", 6, "Корекция", 13, "1", 14, "4111", 21, "10", 22, "0", 25, "3"), R(26, 0, "T3", 13, "2", 14, "4111", 22, "10")), mf);
                 string shown = string.Join("\n", Load(x));
                 var lines = (GeneralLedgerEntriesJournalTransactionTransactionLine[])Grid(x, "dgvTransactionsData").Rows[2].Cells["TransactionLines"].Tag;
                 Assert.Equal(new[] { "4111", "4111" }, lines.Select(l => l.AccountID));
+                Assert.Equal(ItemChoiceType5.DebitAmount, lines[0].ItemElementName);     // the zero credit beside the debit is no amount
                 Assert.Null(lines[1].TaxInformation);
                 Assert.DoesNotContain("______", shown);
             }
