@@ -281,7 +281,10 @@ namespace ZalteNor.Tests
                 Assert.Equal("P1", Row(f, "gridMovementOfGoodsLine").Cells["StockMovementLineProductCode"].Value);
                 Assert.Equal("Брой записи: 1", Get<Label>(f, "lblNumberOfMovementOfGoods").Text);
                 Get<DataGridView>(f, "gridMovementOfGoodsLine").CurrentCell = Row(f, "gridMovementOfGoodsLine").Cells[0];
-                Insert("gridMovementOfGoodsLineTaxes", "TaxType", "100010", "TaxCode", "110010", "TaxAmount", "20");
+                var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("bg-BG");     // a comma decimal separator, as users have it
+                try { Insert("gridMovementOfGoodsLineTaxes", "TaxType", "100010", "TaxCode", "110010", "TaxAmount", "20"); }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
                 Assert.Equal("110010", ((TaxInformationStructure[])Row(f, "gridMovementOfGoodsLine").Cells["StockMovementLineTaxInformation"].Tag)[0].TaxCode);
             }
         }
