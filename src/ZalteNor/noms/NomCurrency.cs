@@ -740,7 +740,7 @@ namespace ZalteNor.noms
 					
 					// A row with an empty Code cell is skipped, so flag is set only when Code was
 					// read.
-					if ((m == 0) && (string.IsNullOrWhiteSpace(row[colNum].ToString().Trim()))) { break; }
+					if ((m == 0) && row.ItemArray.Count() > colNum && (string.IsNullOrWhiteSpace(row[colNum].ToString().Trim()))) { break; }
 					
 					if (row.ItemArray.Count() > colNum)
 					{

@@ -616,7 +616,7 @@ namespace ZalteNor.noms {
 
                     // A blank code cell ends work on that row. timeToBreak is set only when a code
                     // was read, so such rows are not added.
-                    if (r == 0 && string.IsNullOrWhiteSpace(row[i].ToString().Trim()))
+                    if (r == 0 && row.ItemArray.Count() > i && string.IsNullOrWhiteSpace(row[i].ToString().Trim()))
                         break;
 
                     if (row.ItemArray.Count() > i) {

@@ -569,7 +569,7 @@ namespace ZalteNor.noms
 				{
 					i = Util.xlsColNameToNum(retArr[j]) - 1; // по -малко с 1, защото масиви и броене от 0.
 
-					if (j == 0 && string.IsNullOrWhiteSpace(row[i].ToString().Trim()))
+					if (j == 0 && row.ItemArray.Count() > i && string.IsNullOrWhiteSpace(row[i].ToString().Trim()))
 					{
 						// Празен ред.
 						break;
