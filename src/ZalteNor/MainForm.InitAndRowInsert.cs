@@ -671,11 +671,11 @@ namespace ZalteNor
         {
             if (FirmID > 0)
             {
-                GridInsertForm moicp = new GridInsertForm("Въвеждане Движение на стока", this);
-                moicp.setMovementOfGoodsStockMovement();
-                moicp.ShowDialog();
+                GridInsertForm giMovement = new GridInsertForm("Въвеждане Движение на стока", this);
+                giMovement.setMovementOfGoodsStockMovement();
+                giMovement.ShowDialog();
 
-                MovementOfGoodsStockMovement entry = (MovementOfGoodsStockMovement)moicp.getProcessedStructure();
+                MovementOfGoodsStockMovement entry = (MovementOfGoodsStockMovement)giMovement.getProcessedStructure();
                 if (entry != null)
                 {
                     List<MovementOfGoodsStockMovement> listStockMovements = new List<MovementOfGoodsStockMovement>() { entry };

@@ -384,17 +384,17 @@ namespace ZalteNor
             foreach (AddressStructure addrItem in aList)
             {
                 int rowID = gridAddress.Rows.Add();
-                DataGridViewRow driverSetup = gridAddress.Rows[rowID];
+                DataGridViewRow newRow = gridAddress.Rows[rowID];
 
-                driverSetup.Cells["AddressType"].Value = Util.getAddressType(addrItem.AddressType.ToString());
-                driverSetup.Cells["StreetName"].Value = addrItem.StreetName;
-                driverSetup.Cells["Number"].Value = addrItem.Number;
-                driverSetup.Cells["AdditionalAddressDetail"].Value = addrItem.AdditionalAddressDetail;
-                driverSetup.Cells["Building"].Value = addrItem.Building;
-                driverSetup.Cells["City"].Value = addrItem.City;
-                driverSetup.Cells["PostalCode"].Value = addrItem.PostalCode;
-                driverSetup.Cells["AddrRegion"].Value = addrItem.Region;
-                driverSetup.Cells["Country"].Value = addrItem.Country;
+                newRow.Cells["AddressType"].Value = Util.getAddressType(addrItem.AddressType.ToString());
+                newRow.Cells["StreetName"].Value = addrItem.StreetName;
+                newRow.Cells["Number"].Value = addrItem.Number;
+                newRow.Cells["AdditionalAddressDetail"].Value = addrItem.AdditionalAddressDetail;
+                newRow.Cells["Building"].Value = addrItem.Building;
+                newRow.Cells["City"].Value = addrItem.City;
+                newRow.Cells["PostalCode"].Value = addrItem.PostalCode;
+                newRow.Cells["AddrRegion"].Value = addrItem.Region;
+                newRow.Cells["Country"].Value = addrItem.Country;
             }
         }
 
@@ -414,25 +414,25 @@ namespace ZalteNor
             foreach (var contactItem in contactArr)
             {
                 int rowID = gridContactPerson.Rows.Add();
-                DataGridViewRow driverSetup = gridContactPerson.Rows[rowID];
+                DataGridViewRow newRow = gridContactPerson.Rows[rowID];
 
-                driverSetup.Cells["ContactPersonTitle"].Value = contactItem.ContactPerson.Title;
-                driverSetup.Cells["ContactPersonFirstName"].Value = contactItem.ContactPerson.FirstName;
-                driverSetup.Cells["ContactPersonInitials"].Value = contactItem.ContactPerson.Initials;
-                driverSetup.Cells["ContactPersonLastNamePrefix"].Value = contactItem.ContactPerson.LastNamePrefix;
-                driverSetup.Cells["ContactPersonLastName"].Value = contactItem.ContactPerson.LastName;
-                driverSetup.Cells["ContactPersonBirthName"].Value = contactItem.ContactPerson.BirthName;
-                driverSetup.Cells["ContactPersonSalutation"].Value = contactItem.ContactPerson.Salutation;
+                newRow.Cells["ContactPersonTitle"].Value = contactItem.ContactPerson.Title;
+                newRow.Cells["ContactPersonFirstName"].Value = contactItem.ContactPerson.FirstName;
+                newRow.Cells["ContactPersonInitials"].Value = contactItem.ContactPerson.Initials;
+                newRow.Cells["ContactPersonLastNamePrefix"].Value = contactItem.ContactPerson.LastNamePrefix;
+                newRow.Cells["ContactPersonLastName"].Value = contactItem.ContactPerson.LastName;
+                newRow.Cells["ContactPersonBirthName"].Value = contactItem.ContactPerson.BirthName;
+                newRow.Cells["ContactPersonSalutation"].Value = contactItem.ContactPerson.Salutation;
                 if (contactItem.ContactPerson.OtherTitles != null)
-                    driverSetup.Cells["ContactPersonOtherTitles"].Value = string.Join(",", contactItem.ContactPerson.OtherTitles);
+                    newRow.Cells["ContactPersonOtherTitles"].Value = string.Join(",", contactItem.ContactPerson.OtherTitles);
                 if (contactItem.Telephone != null)
-                    driverSetup.Cells["ContactPersonTelephones"].Value = string.Join(",", contactItem.Telephone);
+                    newRow.Cells["ContactPersonTelephones"].Value = string.Join(",", contactItem.Telephone);
                 if (contactItem.Fax != null)
-                    driverSetup.Cells["ContactPersonFax"].Value = contactItem.Fax;
+                    newRow.Cells["ContactPersonFax"].Value = contactItem.Fax;
                 if (contactItem.Email != null)
-                    driverSetup.Cells["ContactPersonEmail"].Value = string.Join(",", contactItem.Email);
+                    newRow.Cells["ContactPersonEmail"].Value = string.Join(",", contactItem.Email);
                 if (contactItem.Website != null)
-                    driverSetup.Cells["ContactPersonWebsite"].Value = string.Join(",", contactItem.Website);
+                    newRow.Cells["ContactPersonWebsite"].Value = string.Join(",", contactItem.Website);
             }
         }
 
@@ -453,25 +453,25 @@ namespace ZalteNor
             foreach (TaxIDStructure taxItem in aList)
             {
                 int rowID = gridTaxRegistration.Rows.Add();
-                DataGridViewRow driverSetup = gridTaxRegistration.Rows[rowID];
+                DataGridViewRow newRow = gridTaxRegistration.Rows[rowID];
 
-                driverSetup.Cells["TaxRegistrationNumber"].Value = taxItem.TaxRegistrationNumber;
+                newRow.Cells["TaxRegistrationNumber"].Value = taxItem.TaxRegistrationNumber;
                 if (!string.IsNullOrEmpty(taxItem.TaxType))
                 {
                     // The full tax type name is written only when it equals one of the combo
                     // cell's items. A combo cell value that is not in its Items raises the grid's
                     // DataError when shown. An unmatched type leaves the cell empty.
                     var taxType = Util.getFullName(taxItem.TaxType, Util.getAllVatTaxTypes());
-                    var taxcomboBoxValues = ((DataGridViewComboBoxCell)driverSetup.Cells["TaxRegistrationVatTaxType"]).Items;
+                    var taxcomboBoxValues = ((DataGridViewComboBoxCell)newRow.Cells["TaxRegistrationVatTaxType"]).Items;
                     foreach (var item in taxcomboBoxValues)
                     {
                         if (taxType.Equals(item))
-                            driverSetup.Cells["TaxRegistrationVatTaxType"].Value = taxType;
+                            newRow.Cells["TaxRegistrationVatTaxType"].Value = taxType;
                     }
                 };
-                driverSetup.Cells["TaxRegistrationTaxNumber"].Value = taxItem.TaxNumber;
+                newRow.Cells["TaxRegistrationTaxNumber"].Value = taxItem.TaxNumber;
                 if (taxItem.TaxVerificationDateSpecified)
-                    driverSetup.Cells["TaxRegistrationTaxVerificationDate"].Value = taxItem.TaxVerificationDate;
+                    newRow.Cells["TaxRegistrationTaxVerificationDate"].Value = taxItem.TaxVerificationDate;
             }
         }
 
@@ -495,7 +495,7 @@ namespace ZalteNor
                 if (banksItem.Items.Length == 0 || banksItem.ItemsElementName.Length == 0) continue;
 
                 int rowID = gridBankAccount.Rows.Add();
-                DataGridViewRow driverSetup = gridBankAccount.Rows[rowID];
+                DataGridViewRow newRow = gridBankAccount.Rows[rowID];
 
                 // Items and ItemsElementName are parallel arrays. The element name at index i says
                 // which bank field Items[i] holds, and names not listed below are ignored.
@@ -504,19 +504,19 @@ namespace ZalteNor
                     switch (banksItem.ItemsElementName[i])
                     {
                         case ItemsChoiceType.IBANNumber:
-                            driverSetup.Cells["BankAccountIBANNumber"].Value = banksItem.Items[i].ToString();
+                            newRow.Cells["BankAccountIBANNumber"].Value = banksItem.Items[i].ToString();
                             break;
                         case ItemsChoiceType.AccountName:
-                            driverSetup.Cells["BankAccountAccountName"].Value = banksItem.Items[i].ToString();
+                            newRow.Cells["BankAccountAccountName"].Value = banksItem.Items[i].ToString();
                             break;
                         case ItemsChoiceType.AccountNumber:
-                            driverSetup.Cells["BankAccountAccountNumber"].Value = banksItem.Items[i].ToString();
+                            newRow.Cells["BankAccountAccountNumber"].Value = banksItem.Items[i].ToString();
                             break;
                         case ItemsChoiceType.SortCode:
-                            driverSetup.Cells["BankAccountSortCode"].Value = ((SortCodeStructure)banksItem.Items[i]).Item;
+                            newRow.Cells["BankAccountSortCode"].Value = ((SortCodeStructure)banksItem.Items[i]).Item;
                             // The sort code structure is kept in the cell's Tag; the cell shows its
                             // name, as the sort-code editor does.
-                            driverSetup.Cells["BankAccountSortCode"].Tag = banksItem.Items[i];
+                            newRow.Cells["BankAccountSortCode"].Tag = banksItem.Items[i];
                             break;
                     }
                 }
@@ -559,38 +559,38 @@ namespace ZalteNor
             for (int ind = 0; ind < maxArrLength; ind++)
             {
                 int rowID = gridOwnership.Rows.Add();
-                DataGridViewRow driverSetup = gridOwnership.Rows[rowID];
+                DataGridViewRow newRow = gridOwnership.Rows[rowID];
 
                 if (ownership.BeneficialOwnerNameCyrillicBG != null)
                     if (ownership.BeneficialOwnerNameCyrillicBG.Length > ind)
-                        driverSetup.Cells["BeneficialOwnerNameCyrillicBG"].Value = ownership.BeneficialOwnerNameCyrillicBG[ind];
+                        newRow.Cells["BeneficialOwnerNameCyrillicBG"].Value = ownership.BeneficialOwnerNameCyrillicBG[ind];
                 if (ownership.BeneficialOwnerEGN != null)
                     if (ownership.BeneficialOwnerEGN.Length > ind)
-                        driverSetup.Cells["BeneficialOwnerEGN"].Value = ownership.BeneficialOwnerEGN[ind];
+                        newRow.Cells["BeneficialOwnerEGN"].Value = ownership.BeneficialOwnerEGN[ind];
                 if (ownership.BeneficialOwnerNameLatinForeign != null)
                     if (ownership.BeneficialOwnerNameLatinForeign.Length > ind)
-                        driverSetup.Cells["BeneficialOwnerNameLatinForeign"].Value = ownership.BeneficialOwnerNameLatinForeign[ind];
+                        newRow.Cells["BeneficialOwnerNameLatinForeign"].Value = ownership.BeneficialOwnerNameLatinForeign[ind];
                 if (ownership.BeneficialCountryForeign != null)
                     if (ownership.BeneficialCountryForeign.Length > ind)
-                        driverSetup.Cells["BeneficialCountryForeign"].Value = Util.getCountry(ownership.BeneficialCountryForeign[ind]);
+                        newRow.Cells["BeneficialCountryForeign"].Value = Util.getCountry(ownership.BeneficialCountryForeign[ind]);
                 if (ownership.BeneficialCountryForeignCode != null)
                     if (ownership.BeneficialCountryForeignCode.Length > ind)
-                        driverSetup.Cells["BeneficialCountryForeignCode"].Value = Util.getCountry(ownership.BeneficialCountryForeignCode[ind]);
+                        newRow.Cells["BeneficialCountryForeignCode"].Value = Util.getCountry(ownership.BeneficialCountryForeignCode[ind]);
                 if (ownership.UltimateOwnerNameCyrillicBG != null)
                     if (ownership.UltimateOwnerNameCyrillicBG.Length > ind)
-                        driverSetup.Cells["UltimateOwnerNameCyrillicBG"].Value = ownership.UltimateOwnerNameCyrillicBG[ind];
+                        newRow.Cells["UltimateOwnerNameCyrillicBG"].Value = ownership.UltimateOwnerNameCyrillicBG[ind];
                 if (ownership.UltimateOwnerUICBG != null)
                     if (ownership.UltimateOwnerUICBG.Length > ind)
-                        driverSetup.Cells["UltimateOwnerUICBG"].Value = ownership.UltimateOwnerUICBG[ind];
+                        newRow.Cells["UltimateOwnerUICBG"].Value = ownership.UltimateOwnerUICBG[ind];
                 if (ownership.UltimateOwnerNameCyrillicForeign != null)
                     if (ownership.UltimateOwnerNameCyrillicForeign.Length > ind)
-                        driverSetup.Cells["UltimateOwnerNameCyrillicForeign"].Value = ownership.UltimateOwnerNameCyrillicForeign[ind];
+                        newRow.Cells["UltimateOwnerNameCyrillicForeign"].Value = ownership.UltimateOwnerNameCyrillicForeign[ind];
                 if (ownership.UltimateOwnerNameLatinForeign != null)
                     if (ownership.UltimateOwnerNameLatinForeign.Length > ind)
-                        driverSetup.Cells["UltimateOwnerNameLatinForeign"].Value = ownership.UltimateOwnerNameLatinForeign[ind];
+                        newRow.Cells["UltimateOwnerNameLatinForeign"].Value = ownership.UltimateOwnerNameLatinForeign[ind];
                 if (ownership.CountryForeign != null)
                     if (ownership.CountryForeign.Length > ind)
-                        driverSetup.Cells["CountryForeign"].Value = Util.getCountry(ownership.CountryForeign[ind]);
+                        newRow.Cells["CountryForeign"].Value = Util.getCountry(ownership.CountryForeign[ind]);
             }
         }
 
@@ -612,27 +612,27 @@ namespace ZalteNor
             foreach (GeneralLedgerAccountsAccount glAccount in mf.GeneralLedgerAccounts)
             {
                 int rowID = gridGeneralLedgerAccounts.Rows.Add();
-                DataGridViewRow driverSetup = gridGeneralLedgerAccounts.Rows[rowID];
+                DataGridViewRow newRow = gridGeneralLedgerAccounts.Rows[rowID];
 
-                driverSetup.Cells["TaxpayerAccountID"].Value = glAccount.TaxpayerAccountID;
-                driverSetup.Cells["AccountDescription"].Value = glAccount.AccountDescription;
-                driverSetup.Cells["AccountID"].Value = glAccount.AccountID;
-                driverSetup.Cells["GroupingCategory"].Value = glAccount.GroupingCategory;
-                driverSetup.Cells["GroupingCode"].Value = glAccount.GroupingCode;
-                driverSetup.Cells["AccountType"].Value = Util.getAccountType(glAccount.AccountType.ToString());
+                newRow.Cells["TaxpayerAccountID"].Value = glAccount.TaxpayerAccountID;
+                newRow.Cells["AccountDescription"].Value = glAccount.AccountDescription;
+                newRow.Cells["AccountID"].Value = glAccount.AccountID;
+                newRow.Cells["GroupingCategory"].Value = glAccount.GroupingCategory;
+                newRow.Cells["GroupingCode"].Value = glAccount.GroupingCode;
+                newRow.Cells["AccountType"].Value = Util.getAccountType(glAccount.AccountType.ToString());
                 if (glAccount.AccountCreationDateSpecified)
-                    driverSetup.Cells["AccountCreationDate"].Value = glAccount.AccountCreationDate.ToString("yyyy-MM-dd");
+                    newRow.Cells["AccountCreationDate"].Value = glAccount.AccountCreationDate.ToString("yyyy-MM-dd");
                 // The opening balance is a choice element, either debit or credit, and Item holds
                 // the amount. The enum name decides the column, so only one of the two cells is
                 // filled. The closing balance below works the same way.
                 if (glAccount.ItemElementName.ToString().Equals("OpeningDebitBalance"))
-                    driverSetup.Cells["OpeningDebitBalance"].Value = glAccount.Item.ToString();
+                    newRow.Cells["OpeningDebitBalance"].Value = glAccount.Item.ToString();
                 if (glAccount.ItemElementName.ToString().Equals("OpeningCreditBalance"))
-                    driverSetup.Cells["OpeningCreditBalance"].Value = glAccount.Item.ToString();
+                    newRow.Cells["OpeningCreditBalance"].Value = glAccount.Item.ToString();
                 if (glAccount.Item1ElementName.ToString().Equals("ClosingDebitBalance"))
-                    driverSetup.Cells["ClosingDebitBalance"].Value = glAccount.Item1.ToString();
+                    newRow.Cells["ClosingDebitBalance"].Value = glAccount.Item1.ToString();
                 if (glAccount.Item1ElementName.ToString().Equals("ClosingCreditBalance"))
-                    driverSetup.Cells["ClosingCreditBalance"].Value = glAccount.Item1.ToString();
+                    newRow.Cells["ClosingCreditBalance"].Value = glAccount.Item1.ToString();
             }
         }
 
@@ -651,35 +651,35 @@ namespace ZalteNor
             foreach (CustomersCustomer cCust in mf.Customers)
             {
                 int rowID = gridCustomers.Rows.Add();
-                DataGridViewRow driverSetup = gridCustomers.Rows[rowID];
+                DataGridViewRow newRow = gridCustomers.Rows[rowID];
 
                 // Only the company structure's Item is shown. The whole structure goes into the
                 // cell's Tag.
-                driverSetup.Cells["CustomerCompany"].Value = cCust.CompanyStructure.Item;
-                driverSetup.Cells["CustomerCompany"].Tag = cCust.CompanyStructure;
-                driverSetup.Cells["CustomerID"].Value = cCust.CustomerID;
+                newRow.Cells["CustomerCompany"].Value = cCust.CompanyStructure.Item;
+                newRow.Cells["CustomerCompany"].Tag = cCust.CompanyStructure;
+                newRow.Cells["CustomerID"].Value = cCust.CustomerID;
                 if (cCust.SelfBillingIndicatorSpecified)
-                    driverSetup.Cells["CustomerSelfBillingIndicator"].Value = cCust.SelfBillingIndicator;
-                driverSetup.Cells["CustomerAccountID"].Value = cCust.AccountID;
+                    newRow.Cells["CustomerSelfBillingIndicator"].Value = cCust.SelfBillingIndicator;
+                newRow.Cells["CustomerAccountID"].Value = cCust.AccountID;
                 // Opening and closing balances are each either credit or debit. A choice value
                 // other than these two leaves both cells empty.
                 switch (cCust.ItemElementName)
                 {
                     case ItemChoiceType3.OpeningCreditBalance:
-                        driverSetup.Cells["CustomerOpeningCreditBalance"].Value = cCust.Item;
+                        newRow.Cells["CustomerOpeningCreditBalance"].Value = cCust.Item;
                         break;
 
                     case ItemChoiceType3.OpeningDebitBalance:
-                        driverSetup.Cells["CustomerOpeningDebitBalance"].Value = cCust.Item;
+                        newRow.Cells["CustomerOpeningDebitBalance"].Value = cCust.Item;
                         break;
                 }
                 switch (cCust.Item1ElementName)
                 {
                     case Item1ChoiceType1.ClosingCreditBalance:
-                        driverSetup.Cells["CustomerClosingCreditBalance"].Value = cCust.Item1;
+                        newRow.Cells["CustomerClosingCreditBalance"].Value = cCust.Item1;
                         break;
                     case Item1ChoiceType1.ClosingDebitBalance:
-                        driverSetup.Cells["CustomerClosingDebitBalance"].Value = cCust.Item1;
+                        newRow.Cells["CustomerClosingDebitBalance"].Value = cCust.Item1;
                         break;
                 }
             }
@@ -699,32 +699,32 @@ namespace ZalteNor
             foreach (SuppliersSupplier sSupp in mf.Suppliers)
             {
                 int rowID = gridSuppliers.Rows.Add();
-                DataGridViewRow driverSetup = gridSuppliers.Rows[rowID];
+                DataGridViewRow newRow = gridSuppliers.Rows[rowID];
 
                 // The supplier company is shown and tagged the same way as customers.
-                driverSetup.Cells["SupplierCompany"].Value = sSupp.CompanyStructure.Item;
-                driverSetup.Cells["SupplierCompany"].Tag = sSupp.CompanyStructure;
-                driverSetup.Cells["SupplierID"].Value = sSupp.SupplierID;
+                newRow.Cells["SupplierCompany"].Value = sSupp.CompanyStructure.Item;
+                newRow.Cells["SupplierCompany"].Tag = sSupp.CompanyStructure;
+                newRow.Cells["SupplierID"].Value = sSupp.SupplierID;
                 if (sSupp.SelfBillingIndicatorSpecified)
-                    driverSetup.Cells["SupplierSelfBillingIndicator"].Value = sSupp.SelfBillingIndicator;
-                driverSetup.Cells["SupplierAccountID"].Value = sSupp.AccountID;
+                    newRow.Cells["SupplierSelfBillingIndicator"].Value = sSupp.SelfBillingIndicator;
+                newRow.Cells["SupplierAccountID"].Value = sSupp.AccountID;
                 switch (sSupp.ItemElementName)
                 {
                     case ItemChoiceType4.OpeningCreditBalance:
-                        driverSetup.Cells["SupplierOpeningCreditBalance"].Value = sSupp.Item;
+                        newRow.Cells["SupplierOpeningCreditBalance"].Value = sSupp.Item;
                         break;
 
                     case ItemChoiceType4.OpeningDebitBalance:
-                        driverSetup.Cells["SupplierOpeningDebitBalance"].Value = sSupp.Item;
+                        newRow.Cells["SupplierOpeningDebitBalance"].Value = sSupp.Item;
                         break;
                 }
                 switch (sSupp.Item1ElementName)
                 {
                     case Item1ChoiceType2.ClosingCreditBalance:
-                        driverSetup.Cells["SupplierClosingCreditBalance"].Value = sSupp.Item1;
+                        newRow.Cells["SupplierClosingCreditBalance"].Value = sSupp.Item1;
                         break;
                     case Item1ChoiceType2.ClosingDebitBalance:
-                        driverSetup.Cells["SupplierClosingDebitBalance"].Value = sSupp.Item1;
+                        newRow.Cells["SupplierClosingDebitBalance"].Value = sSupp.Item1;
                         break;
                 }
             }
@@ -744,17 +744,17 @@ namespace ZalteNor
             foreach (TaxTableTaxTableEntry sTax in mf.TaxTable)
             {
                 int rowID = gridTaxes.Rows.Add();
-                DataGridViewRow driverSetup = gridTaxes.Rows[rowID];
+                DataGridViewRow newRow = gridTaxes.Rows[rowID];
 
-                driverSetup.Cells["TaxesTaxType"].Value = sTax.TaxType;
-                driverSetup.Cells["TaxesTaxTypeDescription"].Value = sTax.Description;
+                newRow.Cells["TaxesTaxType"].Value = sTax.TaxType;
+                newRow.Cells["TaxesTaxTypeDescription"].Value = sTax.Description;
 
                 // Only the first tax code is shown. The whole details array is kept in the Tag,
                 // and an empty array leaves the cell blank.
                 if (sTax.TaxCodeDetails.Length != 0)
                 {
-                    driverSetup.Cells["TaxesDetails"].Value = sTax.TaxCodeDetails[0].TaxCode;
-                    driverSetup.Cells["TaxesDetails"].Tag = sTax.TaxCodeDetails;
+                    newRow.Cells["TaxesDetails"].Value = sTax.TaxCodeDetails[0].TaxCode;
+                    newRow.Cells["TaxesDetails"].Tag = sTax.TaxCodeDetails;
                 }
             }
         }
@@ -772,10 +772,10 @@ namespace ZalteNor
             foreach (UOMTableUOMTableEntry vUom in uomTable)
             {
                 int rowID = gridUOM.Rows.Add();
-                DataGridViewRow driverSetup = gridUOM.Rows[rowID];
+                DataGridViewRow newRow = gridUOM.Rows[rowID];
 
-                driverSetup.Cells["UomUnitOfMeasure"].Value = vUom.UnitOfMeasure;
-                driverSetup.Cells["UomDescription"].Value = vUom.Description;
+                newRow.Cells["UomUnitOfMeasure"].Value = vUom.UnitOfMeasure;
+                newRow.Cells["UomDescription"].Value = vUom.Description;
             }
         }
 
@@ -845,9 +845,9 @@ namespace ZalteNor
 
             foreach (MovementTypeTableMovementTypeTableEntry vMt in mf.MovementTypeTable)
             {
-                DataGridViewRow driverSetup = gridMovementTypeTable.Rows[gridMovementTypeTable.Rows.Add()];
-                driverSetup.Cells["MovementTypeTableCode"].Value = vMt.MovementType;
-                driverSetup.Cells["MovementTypeTableDescription"].Value = vMt.Description;
+                DataGridViewRow newRow = gridMovementTypeTable.Rows[gridMovementTypeTable.Rows.Add()];
+                newRow.Cells["MovementTypeTableCode"].Value = vMt.MovementType;
+                newRow.Cells["MovementTypeTableDescription"].Value = vMt.Description;
             }
         }
 
@@ -864,24 +864,24 @@ namespace ZalteNor
 
             foreach (PhysicalStockPhysicalStockEntry vPs in mf.PhysicalStock)
             {
-                DataGridViewRow driverSetup = gridPhysicalStock.Rows[gridPhysicalStock.Rows.Add()];
-                driverSetup.Cells["PhysicalStockWarehouseID"].Value = vPs.WarehouseID;
-                driverSetup.Cells["PhysicalStockLocationID"].Value = vPs.LocationID;
-                driverSetup.Cells["PhysicalStockProductCode"].Value = vPs.ProductCode;
-                driverSetup.Cells["PhysicalStockStockAccountNo"].Value = vPs.StockAccountNo;
-                driverSetup.Cells["PhysicalStockProductType"].Value = vPs.ProductType;
-                driverSetup.Cells["PhysicalStockProductStatus"].Value = vPs.ProductStatus;
-                driverSetup.Cells["PhysicalStockStockAccountCommodityCode"].Value = vPs.StockAccountCommodityCode;
-                driverSetup.Cells["PhysicalStockOwnerID"].Value = vPs.OwnerID;
-                driverSetup.Cells["PhysicalStockUOMPhysicalStock"].Value = vPs.UOMPhysicalStock;
-                driverSetup.Cells["PhysicalStockUOMToUOMBaseConversionFactor"].Value = vPs.UOMToUOMBaseConversionFactor;
-                driverSetup.Cells["PhysicalStockUnitPriceBegin"].Value = vPs.UnitPriceBegin;
-                driverSetup.Cells["PhysicalStockUnitPriceEnd"].Value = vPs.UnitPriceEnd;
-                driverSetup.Cells["PhysicalStockOpeningStockQuantity"].Value = vPs.OpeningStockQuantity;
-                driverSetup.Cells["PhysicalStockOpeningStockValue"].Value = vPs.OpeningStockValue;
-                driverSetup.Cells["PhysicalStockClosingStockQuantity"].Value = vPs.ClosingStockQuantity;
-                driverSetup.Cells["PhysicalStockClosingStockValue"].Value = vPs.ClosingStockValue;
-                driverSetup.Cells["PhysicalStockStockCharacteristics"].Tag = vPs.StockCharacteristics;
+                DataGridViewRow newRow = gridPhysicalStock.Rows[gridPhysicalStock.Rows.Add()];
+                newRow.Cells["PhysicalStockWarehouseID"].Value = vPs.WarehouseID;
+                newRow.Cells["PhysicalStockLocationID"].Value = vPs.LocationID;
+                newRow.Cells["PhysicalStockProductCode"].Value = vPs.ProductCode;
+                newRow.Cells["PhysicalStockStockAccountNo"].Value = vPs.StockAccountNo;
+                newRow.Cells["PhysicalStockProductType"].Value = vPs.ProductType;
+                newRow.Cells["PhysicalStockProductStatus"].Value = vPs.ProductStatus;
+                newRow.Cells["PhysicalStockStockAccountCommodityCode"].Value = vPs.StockAccountCommodityCode;
+                newRow.Cells["PhysicalStockOwnerID"].Value = vPs.OwnerID;
+                newRow.Cells["PhysicalStockUOMPhysicalStock"].Value = vPs.UOMPhysicalStock;
+                newRow.Cells["PhysicalStockUOMToUOMBaseConversionFactor"].Value = vPs.UOMToUOMBaseConversionFactor;
+                newRow.Cells["PhysicalStockUnitPriceBegin"].Value = vPs.UnitPriceBegin;
+                newRow.Cells["PhysicalStockUnitPriceEnd"].Value = vPs.UnitPriceEnd;
+                newRow.Cells["PhysicalStockOpeningStockQuantity"].Value = vPs.OpeningStockQuantity;
+                newRow.Cells["PhysicalStockOpeningStockValue"].Value = vPs.OpeningStockValue;
+                newRow.Cells["PhysicalStockClosingStockQuantity"].Value = vPs.ClosingStockQuantity;
+                newRow.Cells["PhysicalStockClosingStockValue"].Value = vPs.ClosingStockValue;
+                newRow.Cells["PhysicalStockStockCharacteristics"].Tag = vPs.StockCharacteristics;
             }
         }
 
@@ -902,15 +902,15 @@ namespace ZalteNor
                 foreach (GeneralLedgerEntriesJournal vJournal in gle.Journal)
                 {
                     int rowID = gridJournals.Rows.Add();
-                    DataGridViewRow driverSetup = gridJournals.Rows[rowID];
+                    DataGridViewRow newRow = gridJournals.Rows[rowID];
 
-                    driverSetup.Cells["JournalsJournalID"].Value = vJournal.JournalID;
-                    driverSetup.Cells["JournalsJournalDescription"].Value = vJournal.Description;
-                    driverSetup.Cells["JournalsJournalType"].Value = vJournal.Type;
+                    newRow.Cells["JournalsJournalID"].Value = vJournal.JournalID;
+                    newRow.Cells["JournalsJournalDescription"].Value = vJournal.Description;
+                    newRow.Cells["JournalsJournalType"].Value = vJournal.Type;
                     // The cell shows the number of transactions, and the transaction array itself
                     // is kept in the Tag.
-                    driverSetup.Cells["JournalsTransactionLines"].Value = vJournal.Transaction.Length;
-                    driverSetup.Cells["JournalsTransactionLines"].Tag = vJournal.Transaction;
+                    newRow.Cells["JournalsTransactionLines"].Value = vJournal.Transaction.Length;
+                    newRow.Cells["JournalsTransactionLines"].Tag = vJournal.Transaction;
                 }
                 if (gridJournals.Rows.Count > 0)
                 {

@@ -4434,7 +4434,7 @@ namespace ZalteNor.auxl
             if (grid.Rows[0].Cells["TransactionID"].Value != null && !string.IsNullOrWhiteSpace(
                 grid.Rows[0].Cells["TransactionID"].Value.ToString()))
             {
-                List<GeneralLedgerEntriesJournalTransaction> gefjList = new List<GeneralLedgerEntriesJournalTransaction>();
+                List<GeneralLedgerEntriesJournalTransaction> transactionList = new List<GeneralLedgerEntriesJournalTransaction>();
                 for (int i = 0; i < grid.Rows.Count; i++)
                 {
                     if (grid.Rows[i].Cells["TransactionID"].Value != null)
@@ -4484,12 +4484,12 @@ namespace ZalteNor.auxl
                             qt.TransactionLine = (GeneralLedgerEntriesJournalTransactionTransactionLine[])
                                 grid.Rows[i].Cells["TransactionLine"].Tag;
 
-                        gefjList.Add(qt);
+                        transactionList.Add(qt);
                     }
                 }
 
-                cell.Value = gefjList.Count;
-                cell.Tag = gefjList.ToArray();
+                cell.Value = transactionList.Count;
+                cell.Tag = transactionList.ToArray();
                 calculateGeneralLedgerEntriesFields();
             }
             else

@@ -264,13 +264,13 @@ namespace ZalteNor.auxl
 
                             if (taxInformationStructure.TaxCode.Length > 2)
                             {
-                                string positiveNumber = taxInformationStructure.TaxCode.Substring(0, 3);
+                                string taxTypePrefix = taxInformationStructure.TaxCode.Substring(0, 3);
 
-                                int iPositiveNumber;
+                                int taxTypeNumber;
 
-                                if (int.TryParse(positiveNumber, out iPositiveNumber))
+                                if (int.TryParse(taxTypePrefix, out taxTypeNumber))
                                 {
-                                    taxInformationStructure.TaxType = positiveNumber;
+                                    taxInformationStructure.TaxType = taxTypePrefix;
                                 }
                             }
                             else
@@ -312,13 +312,13 @@ namespace ZalteNor.auxl
 
                                 if (taxInformationStructure.TaxCode.Length > 2)
                                 {
-                                    string positiveNumber = taxInformationStructure.TaxCode.Substring(0, 3);
+                                    string taxTypePrefix = taxInformationStructure.TaxCode.Substring(0, 3);
 
-                                    int iPositiveNumber;
+                                    int taxTypeNumber;
 
-                                    if (int.TryParse(positiveNumber, out iPositiveNumber))
+                                    if (int.TryParse(taxTypePrefix, out taxTypeNumber))
                                     {
-                                        taxInformationStructure.TaxType = positiveNumber;
+                                        taxInformationStructure.TaxType = taxTypePrefix;
                                     }
                                 }
                                 else

@@ -54,7 +54,7 @@ namespace ZalteNor.auxl
                 xmlVal = ((InvoiceStructureSupplierInfo)gridVal).SupplierID; //Supplier ID
                 // The non-short-circuit & evaluates both null tests. Only a null on one side fails
                 // here.
-                dbVal = dbVal; if ((xmlVal == null & dbVal != null) || (xmlVal != null & dbVal == null)) return false;
+                if ((xmlVal == null & dbVal != null) || (xmlVal != null & dbVal == null)) return false;
                 if (!xmlVal.ToString().Equals(dbVal.ToString())) return false;
 
                 xmlVal = ((InvoiceStructureSupplierInfo)gridVal).Name; //Supplier Name
@@ -389,7 +389,7 @@ namespace ZalteNor.auxl
             {
                 xmlVal = ((InvoiceStructureCustomerInfo)gridVal).CustomerID; //Customer ID
                 // Only a null on one side fails here. Both operands of & are always evaluated.
-                dbVal = dbVal; if ((xmlVal == null & dbVal != null) || (xmlVal != null & dbVal == null)) return false;
+                if ((xmlVal == null & dbVal != null) || (xmlVal != null & dbVal == null)) return false;
                 if (!xmlVal.ToString().Equals(dbVal.ToString())) return false;
 
                 xmlVal = ((InvoiceStructureCustomerInfo)gridVal).Name; //Customer Name

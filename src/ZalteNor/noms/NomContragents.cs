@@ -954,17 +954,17 @@ namespace ZalteNor.noms
                                         ctgADElLine = AGetRow[AGR].Split(SEP_ELEMENTS);
                                         bool exists = false;
 
-                                        for (int AGElLiLine = 0; AGElLiLine < ctgADElLine.Length; AGElLiLine++)
+                                        for (int addressPartIndex = 0; addressPartIndex < ctgADElLine.Length; addressPartIndex++)
                                         {
-                                            switch(AGElLiLine)
+                                            switch(addressPartIndex)
                                             {
                                                 case 0: 
-                                                    ctgAD.City = ctgADElLine[AGElLiLine];
+                                                    ctgAD.City = ctgADElLine[addressPartIndex];
                                                     exists = true;
                                                     break;
                                                     
                                                 case 1:
-                                                    ctgAD.Country = ctgADElLine[AGElLiLine];
+                                                    ctgAD.Country = ctgADElLine[addressPartIndex];
                                                     exists = true;
                                                     break;
                                             }
@@ -995,22 +995,22 @@ namespace ZalteNor.noms
                                         ctgCPElLine = CGetRow[CGR].Split(SEP_ELEMENTS);
                                         bool exists = false;
 
-                                        for (int CPElLiLine = 0; CPElLiLine < ctgCPElLine.Length; CPElLiLine++)
+                                        for (int contactPartIndex = 0; contactPartIndex < ctgCPElLine.Length; contactPartIndex++)
                                         {
-                                            switch(CPElLiLine)
+                                            switch(contactPartIndex)
                                             {
                                                 case 0: 
-                                                    ctgCP.FirstName = ctgCPElLine[CPElLiLine];
+                                                    ctgCP.FirstName = ctgCPElLine[contactPartIndex];
                                                     exists = true;
                                                     break;
                                                     
                                                 case 1: 
-                                                    ctgCP.LastName = ctgCPElLine[CPElLiLine];
+                                                    ctgCP.LastName = ctgCPElLine[contactPartIndex];
                                                     exists = true;
                                                     break;
                                                     
                                                 case 2: 
-                                                    ctgCP.OtherTitles = new string[]{ctgCPElLine[CPElLiLine]};
+                                                    ctgCP.OtherTitles = new string[]{ctgCPElLine[contactPartIndex]};
                                                     exists = true;
                                                     break;
                                             }

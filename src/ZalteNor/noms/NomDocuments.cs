@@ -607,14 +607,14 @@ namespace ZalteNor.noms {
 
                 Documents item = new Documents();
 
-                bool timeToBreak = false;
+                bool hasCode = false;
 
                 for (int r = 0; r < retArr.Count(); r++) {
                     // retArr holds sheet column letters: the first gives Code, the second Descr.
                     // The converter's result is made zero-based.
                     i = Util.xlsColNameToNum(retArr[r]) - 1;
 
-                    // A blank code cell ends work on that row. timeToBreak is set only when a code
+                    // A blank code cell ends work on that row. hasCode is set only when a code
                     // was read, so such rows are not added.
                     if (r == 0 && row.ItemArray.Count() > i && string.IsNullOrWhiteSpace(row[i].ToString().Trim()))
                         break;
@@ -622,14 +622,14 @@ namespace ZalteNor.noms {
                     if (row.ItemArray.Count() > i) {
 
                         switch (r) {
-                            case 0: item.Code = row[i].ToString(); timeToBreak = true; break;
+                            case 0: item.Code = row[i].ToString(); hasCode = true; break;
                             case 1: item.Descr = row[i].ToString(); break;
                         }
 
                     }
                 }
 
-                if (timeToBreak)
+                if (hasCode)
                     documents.Add(item);
             }
 
