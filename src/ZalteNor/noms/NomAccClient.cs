@@ -41,8 +41,6 @@ namespace ZalteNor.noms
 		private int bulk = 1000;
 		private int  lastNum = 2;
 
-		private bool deleteFailed = false;
-
 		private System.ComponentModel.IContainer components = null;
 
 		public NomAccClient(int firmID)
@@ -226,8 +224,7 @@ namespace ZalteNor.noms
 				// The firm's rows are deleted before the grid's current rows are inserted, so
 				// whatever the grid shows becomes the firm's entire list; if the insert fails, the
 				// delete is not undone.
-				deleteAll();
-				if (!deleteFailed)
+				if (!deleteAll())
 					insertAll(Util.getDataTableFromGrid(dgv));
 			}
 		}
@@ -328,18 +325,18 @@ namespace ZalteNor.noms
 		}
 
 		/// <summary>
-		/// Delete all data from the DB
+		/// Delete all data from the DB; true, after showing the error, when the delete failed
 		/// </summary>
-		private void deleteAll()
+		private bool deleteAll()
 		{
-			deleteFailed = execNoSQL(string.Format("DELETE FROM NomAccClient WHERE FirmID = {0}", firmID));
-			if (deleteFailed)
+			if (execNoSQL(string.Format("DELETE FROM NomAccClient WHERE FirmID = {0}", firmID)))
 			{
 				intoLog("Изтриване Сметки... Възникна Грешка!");
 				MessageBox.Show("Възникна грешка при изтриването на сметките!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				return;
+				return true;
 			}
 			intoLog("Изтриване Сметки");
+			return false;
 		}
 
 		/// <summary>
