@@ -44,9 +44,9 @@ namespace ZalteNor
 
             // проверка за десетично число
             decimal val1;
-            // TryParse uses the current culture's number format, while the digit split below looks
-            // only for '.'. A value must pass both the parse and the length limits.
-            if (!decimal.TryParse(val, out val1))
+            // The value is read with the invariant culture's '.', the same separator the digit split
+            // below looks for. A value must pass both the parse and the length limits.
+            if (!decimal.TryParse(val, NumberStyles.Number, CultureInfo.InvariantCulture, out val1))
             {
                 errMsg = fieldName + ": " + val + formErrMsg;
                 return false;
@@ -533,14 +533,14 @@ namespace ZalteNor
                 }
             }
 
-            // The amount is checked through its string form, so the digit counts follow how
-            // ToString renders the decimal.
+            // The amount is checked through its invariant string form, so the digit counts follow
+            // how ToString renders the decimal.
             if (!isSAFmonetaryType("Обща сума на дебитите(GeneralLedgerAccounts.TotalDebit)",
-                                    out mes, s.TotalDebit.ToString(), 2, 18, "Парична сума"))
+                                    out mes, s.TotalDebit.ToString(CultureInfo.InvariantCulture), 2, 18, "Парична сума"))
                 errList.Add(mes);
 
             if (!isSAFmonetaryType("Обща сума на кредитите(GeneralLedgerAccounts.TotalCredit)",
-                                    out mes, s.TotalCredit.ToString(), 2, 18, "Парична сума"))
+                                    out mes, s.TotalCredit.ToString(CultureInfo.InvariantCulture), 2, 18, "Парична сума"))
                 errList.Add(mes);
 
             // Check journal transactions

@@ -157,6 +157,10 @@ namespace ZalteNor.Tests
             Expect("M", "CompanyStructure.Населено място", af => mf(af).Customers[0].CompanyStructure.Address[0].City = " ");
             Expect("M", "TaxTable.TaxCodeDetails.TaxCode", af => mf(af).TaxTable[0].TaxCodeDetails[0].TaxCode = "");
             Expect("M", "NumberOfEntries", af => ((GeneralLedgerEntries)af.Items[1]).NumberOfEntries = "-1");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("bg-BG");     // a comma decimal separator
+            try { Expect("M", "GeneralLedgerAccounts.TotalDebit", af => ((GeneralLedgerEntries)af.Items[1]).TotalDebit = 120.005m); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
     }
 }

@@ -294,6 +294,9 @@ namespace ZalteNor.Tests
                     reg.StandardOutput.ReadLine(); // "listening"
                     var (mf, x) = Open(dir, 2);
                     Load(x);
+                    var g = Grid(x, "dgvContragentsData");
+                    g.Rows.Insert(0, 1);
+                    g.Rows[0].Cells["RegistrationNumber"].Value = "7";     // a number too short for a type, ahead of the domestic one
                     foreach (var key in new[] { Keys.F11, Keys.F12 })
                     {
                         string shown = string.Join("\n", Dialogs(() => Call(x, "dgvContragentsData_KeyDown", null, new KeyEventArgs(key))));

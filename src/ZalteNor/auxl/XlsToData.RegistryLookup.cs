@@ -103,7 +103,7 @@ namespace ZalteNor.auxl
                         if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value == null) continue;
                         // Only "10" (domestic) numbers are queried. Any failure in one lookup is
                         // swallowed below, so that row shows just "EIK -> " and the loop moves on.
-                        if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().Substring(0, 2).Equals("10"))
+                        if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().StartsWith("10"))
                         {
                             string sEIK = dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().Substring(2);
                             sResult += sEIK + " -> ";
@@ -174,7 +174,7 @@ namespace ZalteNor.auxl
                     for (int index = 0; index < dgvContragentsData.Rows.Count; index++)
                     {
                         if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value == null) continue;
-                        if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().Substring(0, 2).Equals("10"))
+                        if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().StartsWith("10"))
                         {
                             string sEIK = dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().Substring(2);
                             sResult += sEIK + " -> ";
@@ -253,7 +253,7 @@ namespace ZalteNor.auxl
                             // Only numbers tagged "10" (domestic) by
                             // setTypeToIdFromContragentsCountry are looked up, and the prefix is
                             // stripped before the query.
-                            if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().Substring(0, 2).Equals("10"))
+                            if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().StartsWith("10"))
                             {
                                 string sEIK = dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().Substring(2);
                                 sResult += sEIK + " -> ";
@@ -312,7 +312,7 @@ namespace ZalteNor.auxl
                     for (int index = 0; index < dgvContragentsData.Rows.Count; index++)
                     {
                         if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value == null) continue;
-                        if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().Substring(0, 2).Equals("10"))
+                        if (dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().StartsWith("10"))
                         {
                             string sEIK = dgvContragentsData.Rows[index].Cells["RegistrationNumber"].Value.ToString().Substring(2);
                             sResult += sEIK + " -> ";
