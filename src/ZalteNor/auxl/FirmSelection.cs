@@ -83,13 +83,14 @@ namespace ZalteNor.auxl{
         }
         void grid_CellClick(object sender, DataGridViewCellEventArgs e){
             // Columns 2 and 3 are PeriodStart and PeriodEnd; only cells holding a parsable date
-            // get a picker over them.
+            // get a picker over them, in place of the previous one.
             if((e.ColumnIndex == 2 || e.ColumnIndex == 3) && e.RowIndex > -1){
                 if(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value != null){
                     string currentVal = grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                     DateTime dt;
                     bool parsed = DateTime.TryParse(currentVal, out dt);
                     if(parsed){
+                        oDateTimePicker.Dispose();
                         oDateTimePicker = new DateTimePicker();
                         grid.Controls.Add(oDateTimePicker);
                         oDateTimePicker.Format = DateTimePickerFormat.Custom;
