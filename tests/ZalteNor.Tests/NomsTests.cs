@@ -207,6 +207,34 @@ namespace ZalteNor.Tests
         }
 
         [Fact]
+        public void ReplaceAllStopsAndSaysSoWhenTheDeleteFails()
+        {
+            sql("DELETE FROM NomAccNRA");       // so that its page holds the whole table
+            var cases = new (Form window, Func<Form, Form> dialog, string table)[]
+            {
+                (new NomAccClient(5), w => new NomAccClientNew((NomAccClient)w), "NomAccClient"),
+                (new NomAccNRA(), w => new NomAccNRANew((NomAccNRA)w), "NomAccNRA"),
+                (new NomContragents(5, false), w => new NomContragentsNew((NomContragents)w, 5), "NomContragents"),
+                (new NomCurrency(5), w => new NomCurrencyNew((NomCurrency)w), "NomCurrency"),
+                (new NomDocuments(), w => new NomDocumentsNew((NomDocuments)w), "NomDocuments"),
+                (new NomPaymentMethod(), w => new NomPaymentMethodNew((NomPaymentMethod)w), "NomPaymentMethod"),
+                (new NomProducts(5, false), w => new NomProductsNew((NomProducts)w, 5), "NomProducts"),
+                (new NomUOM(5), w => new NomUOMNew((NomUOM)w), "NomUom"),
+            };
+            foreach (var c in cases)
+            {
+                add(c.dialog(shown(c.window)), "K1");
+                object count = sql($"SELECT COUNT(*) FROM {c.table}");
+                sql($"CREATE TRIGGER refuse BEFORE DELETE ON {c.table} BEGIN SELECT RAISE(ABORT, 'database is locked'); END");
+                boxes.Clear();
+                call(c.window, "TsmiDelAndInsertAllToDBClick");
+                Assert.Equal(count, sql($"SELECT COUNT(*) FROM {c.table}"));
+                Assert.Contains("Грешка", boxes);
+                sql("DROP TRIGGER refuse");
+            }
+        }
+
+        [Fact]
         public void ProductTaxesSurviveReplaceAllAndOpenAfterAnImport()
         {
             sql("INSERT INTO NomProducts(FirmID, ProductCode, GoodsServicesID, ProductGroup, Description, ProductCommodityCode, ProductNumberCode, ValuationMethod, UOMBase, UOMStandard, UOMToUOMBaseConversionFactor, Tax) " +

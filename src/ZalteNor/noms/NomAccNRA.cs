@@ -238,7 +238,7 @@ namespace ZalteNor.noms
 			{
 				// The whole table is deleted before anything is inserted. If a batch then fails,
 				// the table keeps only the batches that ran before it.
-				deleteAll();
+				if (deleteAll()) return;
 				// This action writes the imported sheet loaded into the grid, or a database page
 				// that holds the whole table.
 				insertAll(Util.getDataTableFromGrid(dgv));
@@ -354,10 +354,16 @@ namespace ZalteNor.noms
 		/// <summary>
 		/// Изтриване на целия списък за сметки.
 		/// </summary>
-		void deleteAll()
+		bool deleteAll()
 		{
-			execNoSQL("DELETE FROM NomAccNRA");
+			if (execNoSQL("DELETE FROM NomAccNRA"))
+			{
+				intoLog("Изтриване с-ки НАП... Възникна Грешка!");
+				MessageBox.Show("Възникна грешка при изтриването на с-ки НАП!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return true;
+			}
 			intoLog("Изтриване Номенклатура Сметки НАП");
+			return false;
 		}
 		
 		/// <summary>

@@ -301,7 +301,7 @@ namespace ZalteNor.noms
 
                 // The delete runs on its own connection before the inserts. If an insert batch
                 // then fails, the firm keeps only the batches committed so far.
-                deleteAll();
+                if (deleteAll()) return;
 
                 DataTable dt = new Contragents().exportEmptyTable();
                 for (var i = 0; i < dgv.Rows.Count; i++)
@@ -470,13 +470,20 @@ namespace ZalteNor.noms
         }
         
         /// <summary>
-        /// Removes every partner of this firm and logs it; there is no confirmation here.
+        /// Removes every partner of this firm and logs it; there is no confirmation here. Returns
+        /// true, after showing the error, when the delete failed.
         /// </summary>
-        private void deleteAll()
+        private bool deleteAll()
         {
             string sql = string.Format("DELETE FROM NomContragents WHERE FirmID = {0}", firmID);
-            this.execNoSQL(sql);
+            if (this.execNoSQL(sql))
+            {
+                this.intoLog("Изтриване контрагенти... Възникна Грешка!");
+                MessageBox.Show("Възникна грешка при изтриването на контрагентите!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return true;
+            }
             this.intoLog("Изтриване контрагенти");
+            return false;
         }
         
         /// <summary>

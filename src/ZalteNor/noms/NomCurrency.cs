@@ -261,7 +261,7 @@ namespace ZalteNor.noms
             {
                 // Deletion runs before the insert, so the grid's rows replace the firm's whole
                 // list rather than adding to it.
-                deleteAll();
+                if (deleteAll()) return;
                 insertAll(Util.getDataTableFromGrid(dgv));
             }
         }
@@ -372,12 +372,18 @@ namespace ZalteNor.noms
 			}
 		}
 		
-		void deleteAll()
+		bool deleteAll()
 		{
-			execNoSQL(string.Format("DELETE FROM NomCurrency WHERE FirmID = {0}", firmID));
+			if (execNoSQL(string.Format("DELETE FROM NomCurrency WHERE FirmID = {0}", firmID)))
+			{
+				intoLog("Изтриване валути... Възникна Грешка!");
+				MessageBox.Show("Възникна грешка при изтриването на валутите!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return true;
+			}
 
             // log
             intoLog("Изтриване валути за фирма " + firmID.ToString());
+			return false;
         }
 		
 		/// <summary>

@@ -180,7 +180,7 @@ namespace ZalteNor.noms {
             using (new WaitCursor()) {
                 // The table is emptied before the grid rows are inserted. If insertAll stops on an
                 // error, the old rows are already gone.
-                deleteAll();
+                if (deleteAll()) return;
                 insertAll(ZalteNor.Util.getDataTableFromGrid(dgv));
             }
         }
@@ -291,9 +291,14 @@ namespace ZalteNor.noms {
 
         }
 
-        private void deleteAll() {
-            execNoSQL("DELETE FROM NomDocuments");
+        private bool deleteAll() {
+            if (execNoSQL("DELETE FROM NomDocuments")) {
+                intoLog("Изтриване Документи... Възникна Грешка!");
+                MessageBox.Show("Възникна грешка при изтриването на документи!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return true;
+            }
             intoLog("Изтриване Документи");
+            return false;
         }
 
         /// <summary>

@@ -172,7 +172,7 @@ namespace ZalteNor.noms
 				return;
 			using (WaitCursor w = new WaitCursor())
 			{
-				deleteAll();
+				if (deleteAll()) return;
 				this.insertAll(Util.getDataTableFromGrid(dgv));
 			}
 		}
@@ -267,10 +267,16 @@ namespace ZalteNor.noms
 
 		}
 
-		void deleteAll()
+		bool deleteAll()
 		{
-			execNoSQL($"DELETE FROM NomPaymentMethod");
+			if (execNoSQL($"DELETE FROM NomPaymentMethod"))
+			{
+				intoLog("Изтриване Механизми за плащане... Възникна Грешка!");
+				MessageBox.Show("Възникна грешка при изтриването на Механизми за плащане!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return true;
+			}
 			intoLog("Изтриване Номенклатура на механизмите за плащане");
+			return false;
 		}
 
 		void execSQL(SQLiteCommand command)

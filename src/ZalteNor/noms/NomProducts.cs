@@ -194,7 +194,7 @@ namespace ZalteNor.noms {
                 return;
 
             using (WaitCursor wait = new WaitCursor()) {
-                deleteAll();                                        // първо изтрива съдържанието на таблицата NomProducts
+                if (deleteAll()) return;                            // първо изтрива съдържанието на таблицата NomProducts
                 DataTable dt = Util.getDataTableFromGrid(dgv);      // след това връща таблица от данни за да използва insertAll-a за всеки един ред
                 insertAll(dt);
             }
@@ -274,9 +274,14 @@ namespace ZalteNor.noms {
             }
         }
 
-        void deleteAll() {
-            execNoSQL($"DELETE FROM NomProducts WHERE FirmID = {firmID}");
+        bool deleteAll() {
+            if (execNoSQL($"DELETE FROM NomProducts WHERE FirmID = {firmID}")) {
+                intoLog("Изтриване продукти... Възникна Грешка!");
+                MessageBox.Show("Възникна грешка при изтриването на продуктите!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return true;
+            }
             intoLog("Изтриване продукти за фирма " + firmID);
+            return false;
         }
 
         void execSQL(DbCommand command) {

@@ -243,7 +243,7 @@ namespace ZalteNor.noms
                     {
                         try
                         {
-                            deleteAll();
+                            if (deleteAll()) return;
                             insertAll(Util.getDataTableFromGrid(dgv));
                         }
                         finally
@@ -377,10 +377,16 @@ namespace ZalteNor.noms
         /// <summary>
         /// изтрива всички позиции във фирмата.
         /// </summary>
-        private void deleteAll()
+        private bool deleteAll()
         {
-            execNoSQL(string.Format("DELETE FROM NomUom WHERE FirmID = {0}", firmID));
+            if (execNoSQL(string.Format("DELETE FROM NomUom WHERE FirmID = {0}", firmID)))
+            {
+                intoLog("Изтриване мерни единици... Възникна Грешка!");
+                MessageBox.Show("Възникна грешка при изтриването на мерни единици!", "Грешка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return true;
+            }
             intoLog("Изтриване мерни единици за фирма " + firmID);
+            return false;
         }
 
         /// <summary>
