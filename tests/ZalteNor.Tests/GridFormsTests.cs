@@ -58,9 +58,9 @@ namespace ZalteNor.Tests
         public void InvoiceLineArray_EditedQuantityComesBackInTheTag()
         {
             var line = new InvoiceStructureInvoiceLine { AccountID = "702", ProductCode = "P1", Quantity = 2, UnitPrice = 10, DebitCreditIndicator = InvoiceStructureInvoiceLineDebitCreditIndicator.C };
-            var cell = Edit(new[] { line }, f => f.setInvoiceStructureInvoiceLineArr("S1", "2026-12-01"), g => g.Rows[0].Cells["Quantity"].Value = "5");
+            var cell = Edit(new[] { line }, f => f.setInvoiceStructureInvoiceLineArr("S1", "2026-12-01"), g => { g.Rows[0].Cells["Quantity"].Value = "5"; g.Rows[0].Cells["TaxPointDate"].Value = "2026-12-5"; });
             var l = Assert.Single((InvoiceStructureInvoiceLine[])cell.Tag);
-            Assert.Equal(("702", "P1", 5m, 10m), (l.AccountID, l.ProductCode, l.Quantity, l.UnitPrice));
+            Assert.Equal(("702", "P1", 5m, 10m, new DateTime(2026, 12, 5)), (l.AccountID, l.ProductCode, l.Quantity, l.UnitPrice, l.TaxPointDate));
         }
 
         [Fact]
@@ -167,11 +167,35 @@ namespace ZalteNor.Tests
         }
 
         [Fact]
-        public void PaymentLine_WithoutATaxPointDate_StaysWithoutOne()
+        public void PaymentLine_WithoutATaxPointDate_StaysWithoutOne_AndKeepsItsDescription()
         {
-            var pl = new PaymentsPaymentPaymentLine { LineNumber = "1", AccountID = "411", DebitCreditIndicator = PaymentsPaymentPaymentLineDebitCreditIndicator.D, PaymentLineAmount = new AmountStructure { Amount = 10 } };
+            var pl = new PaymentsPaymentPaymentLine { LineNumber = "1", AccountID = "411", Description = "аванс", DebitCreditIndicator = PaymentsPaymentPaymentLineDebitCreditIndicator.D, PaymentLineAmount = new AmountStructure { Amount = 10 } };
             var back = (PaymentsPaymentPaymentLine[])Edit(new[] { pl }, f => f.setPaymentsPaymentPaymentLineArr(), g => { }).Tag;
             Assert.False(Assert.Single(back).TaxPointDateSpecified);
+            Assert.Equal("аванс", back[0].Description);
+        }
+
+        [Fact]
+        public void ListsKeptInOneCell_ComeBackUnchangedOnOK()
+        {
+            var contact = new ContactInformationStructure { ContactPerson = new PersonNameStructure { LastName = "Иванов" }, Telephone = new[] { "111", "222" }, Email = new[] { "a@b.bg", "c@d.bg" } };
+            var c = Assert.Single((ContactInformationStructure[])Edit(new[] { contact }, f => f.setContactInformationStructureArr(), g => { }).Tag);
+            Assert.Equal(new[] { "111", "222", "a@b.bg", "c@d.bg" }, c.Telephone.Concat(c.Email));
+            var person = (PersonNameStructure)Edit(new PersonNameStructure { LastName = "Иванов", OtherTitles = new[] { "д-р", "проф." } }, f => f.setPersonNameStructure(), g => { }).Tag;
+            Assert.Equal(new[] { "д-р", "проф." }, person.OtherTitles);
+        }
+
+        [Fact]
+        public void StructuresWithAPartLeftOut_OpenAndComeBack()
+        {
+            // A customer imported without the city and country columns: its billing address is added in the editor.
+            var customer = (InvoiceStructureCustomerInfo)Edit(new InvoiceStructureCustomerInfo { CustomerID = "10123456786", Name = "Фирма" }, f => f.setInvoiceStructureCustomerInfo(),
+                g => Child(g, 0, 2, a => { var r = a.Rows[a.Rows.Add()]; r.Cells["City"].Value = "София"; r.Cells["Country"].Value = "BG"; })).Tag;
+            Assert.Equal("София", customer.BillingAddress.City);
+            // Stock characteristics read from a file with codes and no values.
+            var stock = (PhysicalStockPhysicalStockEntryStockCharacteristics)Edit(new PhysicalStockPhysicalStockEntryStockCharacteristics { StockCharacteristic = new[] { "цвят" } },
+                f => f.setPhysicalStockPhysicalStockEntryStockCharacteristics(), g => { }).Tag;
+            Assert.Equal(new[] { "цвят" }, stock.StockCharacteristic);
         }
 
         [Fact]

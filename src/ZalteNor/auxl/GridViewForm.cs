@@ -1760,12 +1760,12 @@ namespace ZalteNor.auxl
                     dgvr.Cells["ContactPerson"].Value = ci.ContactPerson.LastName;
                     dgvr.Cells["ContactPerson"].Tag = ci.ContactPerson;
                     if (ci.Telephone != null)
-                        dgvr.Cells["Telephone"].Value = string.Join(", ", ci.Telephone);
+                        dgvr.Cells["Telephone"].Value = string.Join(",", ci.Telephone);
                     dgvr.Cells["Fax"].Value = ci.Fax;
                     if (ci.Email != null)
-                        dgvr.Cells["Email"].Value = string.Join(", ", ci.Email);
+                        dgvr.Cells["Email"].Value = string.Join(",", ci.Email);
                     if (ci.Website != null)
-                        dgvr.Cells["Website"].Value = string.Join(", ", ci.Website);
+                        dgvr.Cells["Website"].Value = string.Join(",", ci.Website);
 
                 }
             }
@@ -1862,8 +1862,11 @@ namespace ZalteNor.auxl
                 
                 dgvr.Cells["CustomerID"].Value = ici.CustomerID;
                 dgvr.Cells["colName"].Value = ici.Name;
-                dgvr.Cells["BillingAddress"].Value = ici.BillingAddress.City;
-                dgvr.Cells["BillingAddress"].Tag = ici.BillingAddress;
+                if(ici.BillingAddress != null)
+                {
+                    dgvr.Cells["BillingAddress"].Value = ici.BillingAddress.City;
+                    dgvr.Cells["BillingAddress"].Tag = ici.BillingAddress;
+                }
             }
         }
         /// <summary>
@@ -2289,18 +2292,10 @@ namespace ZalteNor.auxl
                     x = grid.Rows[i].Cells["TaxPointDate"].Value;
                     if (x != null)
                     {
-                        // The tax point date is read by position from a 10-character "yyyy-MM-dd"
-                        // text: characters 0-3 are the year, 5-6 the month and 8-9 the day. Any
-                        // other length, or a part that is not positive, leaves the date unset.
-                        if(x.ToString().Length == 10)
-                        {
-                            int year = 0, month = 0, day = 0;
-                            int.TryParse(x.ToString().Substring(0, 4), out year);
-                            int.TryParse(x.ToString().Substring(5, 2), out month);
-                            int.TryParse(x.ToString().Substring(8, 2), out day);
-                            if(year>0 && month>0 && day>0)
-                                qt.TaxPointDate = new DateTime(year,month,day);
-                        }
+                        // A text that is not a date leaves the date unset.
+                        DateTime dt;
+                        if (DateTime.TryParse(x.ToString(), out dt))
+                            qt.TaxPointDate = dt;
                     }
                     // The credit-note reference and reason are copied into new objects instead of
                     // storing the instance held by the cell.
@@ -3161,6 +3156,9 @@ namespace ZalteNor.auxl
                             }
 
                         }
+                        x = grid.Rows[i].Cells["Description"].Value;
+                        if (x != null)
+                            qt.Description = x.ToString();
                         x = grid.Rows[i].Cells["DebitCreditIndicator"].Value;
                         if (x != null)
                             if (Enum.IsDefined(typeof(PaymentsPaymentPaymentLineDebitCreditIndicator),
@@ -3347,7 +3345,7 @@ namespace ZalteNor.auxl
                 dgvr.Cells["BirthName"].Value = pns.BirthName;
                 dgvr.Cells["Salutation"].Value = pns.Salutation;
                 if (pns.OtherTitles != null)
-                    dgvr.Cells["OtherTitles"].Value = string.Join(", ", pns.OtherTitles);
+                    dgvr.Cells["OtherTitles"].Value = string.Join(",", pns.OtherTitles);
             }
         }
         /// <summary>
@@ -3408,31 +3406,31 @@ namespace ZalteNor.auxl
                 colCode,
                 colValue});
 
-            // Codes and values are loaded from two parallel arrays, and the shorter one is padded
-            // with "" so row i pairs entry i of both. Example: 3 codes and 1 value give 3 rows,
-            // with empty values in rows 2 and 3. Loading is skipped when Tag is null or its text
-            // is blank.
+            // Codes and values are loaded from two parallel arrays, and the shorter (or missing)
+            // one is padded with "" so row i pairs entry i of both. Example: 3 codes and 1 value
+            // give 3 rows, with empty values in rows 2 and 3. Loading is skipped when Tag is null
+            // or its text is blank.
             if(cell.Tag != null && !string.IsNullOrWhiteSpace(cell.Tag.ToString()))
             {
                 PhysicalStockPhysicalStockEntryStockCharacteristics psses =
                     (PhysicalStockPhysicalStockEntryStockCharacteristics)cell.Tag;
 
                 int longest = 0;
-                if (psses.StockCharacteristic.Length != 0)
+                if (psses.StockCharacteristic?.Length > 0)
                     longest = psses.StockCharacteristic.Length;
-                if (psses.StockCharacteristicValue.Length > longest)
+                if (psses.StockCharacteristicValue?.Length > longest)
                     longest = psses.StockCharacteristicValue.Length;
 
                 for (int i = 0; i < longest; i++)
                 {
                     int rowIdx = grid.Rows.Add();
                     DataGridViewRow dgvr = grid.Rows[rowIdx];
-                    if (psses.StockCharacteristic.Length > i)
+                    if (psses.StockCharacteristic?.Length > i)
                         dgvr.Cells["Code"].Value = psses.StockCharacteristic[i];
                     else
                         dgvr.Cells["Code"].Value = "";
 
-                    if (psses.StockCharacteristicValue.Length > i)
+                    if (psses.StockCharacteristicValue?.Length > i)
                         dgvr.Cells["Value"].Value = psses.StockCharacteristicValue[i];
                     else
                         dgvr.Cells["Value"].Value = "";
