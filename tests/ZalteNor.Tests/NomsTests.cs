@@ -18,6 +18,7 @@ namespace ZalteNor.Tests
         private readonly TempWorkDir dir = new TempWorkDir();
         private readonly List<string> boxes = new List<string>();     // captions of the message boxes, closed as they appear
         private readonly Timer closer = new Timer { Interval = 50 };
+        private Action<DataGridView> letters;       // changes the column letters before import accepts them
 
         public NomsTests()
         {
@@ -93,7 +94,9 @@ namespace ZalteNor.Tests
                 foreach (var part in parts)
                     using (var w = new StreamWriter(zip.CreateEntry(part.Key).Open()))
                         w.Write(part.Value);
-            shown(new ExcelProperties((interfaces.IExcelProps)window, path, get<DataGridView>(window, "dgv").Columns, "test")).AcceptButton.PerformClick();
+            var properties = shown(new ExcelProperties((interfaces.IExcelProps)window, path, get<DataGridView>(window, "dgv").Columns, "test"));
+            letters?.Invoke(get<DataGridView>(properties, "dgv"));
+            properties.AcceptButton.PerformClick();
         }
 
         [Fact]
@@ -179,9 +182,12 @@ namespace ZalteNor.Tests
             import(window, new[] { "Код", "Вид" },
                            new[] { "P1", "", "", "new", "1", "", "", "KGM", "KGM", "1", "" },
                            new[] { "", "no code: skipped" },
-                           new[] { "P2", "01", "G", "Chair", "94017100", "EAN2", "FIFO", "H87", "H87", "1", "301001" });
-            Assert.Equal(new object[] { "P1", "P2" }, get<DataGridView>(window, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ProductCode"].Value));
+                           new[] { "P'2", "01", "G", "Chair", "94017100", "EAN2", "FIFO", "H87", "H87", "1", "301001" });
+            Assert.Equal(new object[] { "P1", "P'2" }, get<DataGridView>(window, "dgv").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ProductCode"].Value));
             call(window, "TsmiInsertIfNotExistsToDBClick");
+            import(window, new[] { "Код", "Вид" }, new[] { "P'2" });
+            call(window, "TsmiInsertIfNotExistsToDBClick");     // again: the code, stored without its apostrophe, is not added twice
+            Assert.Equal(2L, sql("SELECT COUNT(*) FROM NomProducts WHERE FirmID = 5"));
 
             Assert.Equal("old", sql("SELECT group_concat(Description) FROM NomProducts WHERE ProductCode = 'P1'"));
             Assert.Equal("01|G|Chair|94017100|EAN2|FIFO|H87|301001", sql("SELECT GoodsServicesID||'|'||ProductGroup||'|'||Description||'|'||ProductCommodityCode||'|'||ProductNumberCode||'|'||ValuationMethod||'|'||UOMBase||'|'||Tax FROM NomProducts WHERE FirmID = 5 AND ProductCode = 'P2'"));
@@ -204,6 +210,17 @@ namespace ZalteNor.Tests
                 }
             }
             Assert.DoesNotContain("Грешка", boxes);
+        }
+
+        [Fact]
+        public void ImportLeavesAFieldWithoutAColumnLetterEmpty()
+        {
+            letters = g => g.Rows[0].Cells[g.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).ElementAt(1).Index].Value = "";     // the sheet has no second column
+            foreach (Form window in new Form[] { new NomAccClient(5), new NomAccNRA(), new NomCurrency(5), new NomDocuments(), new NomPaymentMethod(), new NomUOM(5) })
+            {
+                import(shown(window), new[] { "Код" }, new[] { "K1" });
+                Assert.True(shows(window, "K1"), window.Name);
+            }
         }
 
         [Fact]
@@ -290,13 +307,15 @@ namespace ZalteNor.Tests
 
             import(window, new[] { "ИД", "Име" },
                            new[] { "BG111", "Known", "", "", "", "", "", "N", "", "", "I1", "1", "1" },
-                           new[] { "BG222", "Supplier Ltd", "Supplier Latin", "Sofia;BG", "Ivan;Petrov;Mr", "BG222", "BG80BNBG96611020345678", "Y", "2024-01-01", "2024-12-31", "I2", "N", "Y" });
+                           new[] { "BG222", "Supplier's Ltd", "Supplier Latin", "Sofia;BG", "Ivan;Petrov;Mr", "BG222", "BG80BNBG96611020345678", "Y", "2024-01-01", "2024-12-31", "I2", "N", "Y" });
             DataGridView grid = get<DataGridView>(window, "dgv");
             Assert.Equal(new object[] { "BG111", "BG222" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["RegistrationNumber"].Value));
             call(window, "TsmiInsertIfNotExistsToDBClick");
+            import(window, new[] { "ИД", "Име" }, new[] { "BG222", "Supplier's Ltd" });
+            call(window, "TsmiInsertIfNotExistsToDBClick");     // again: the name, stored without its apostrophe, is not added twice
 
             Assert.Equal(2L, sql("SELECT COUNT(*) FROM NomContragents WHERE FirmID = 5"));
-            Assert.Equal(1L, sql("SELECT COUNT(*) FROM NomContragents WHERE RegistrationNumber = 'BG222' AND Name = 'Supplier Ltd' AND ID2 = 'I2' AND type = 2"));
+            Assert.Equal(1L, sql("SELECT COUNT(*) FROM NomContragents WHERE RegistrationNumber = 'BG222' AND Name = 'Suppliers Ltd' AND ID2 = 'I2' AND type = 2"));
             var stored = new ContragentsExt(new Contragents { CompanyStructure = (string)sql("SELECT CompanyStructure FROM NomContragents WHERE RegistrationNumber = 'BG222'") });
             Assert.Equal("Sofia|BG80BNBG96611020345678|2024-12-31", stored.Address[0].City + "|" + stored.BankAccount[0].Items[0] + "|" + stored.RelatedPartyEndDate);
             Assert.Equal(2, grid.Rows.Count);     // reloaded from the database
@@ -332,6 +351,8 @@ namespace ZalteNor.Tests
             Form products = shown(new NomProducts(5, false, parent.Rows[0].Cells[0]));
             call(products, "DgvCellMouseDoubleClick", click);
             Assert.Equal(new object[] { "P1", "01", "G", "Chair", "94017100", "EAN", "FIFO", "H87", "H87", "1", "301001" }, parent.Rows[0].Cells.Cast<DataGridViewCell>().Select(x => x.Value));
+            var tax = Assert.Single((BG.SAFT.Schema.XSD.ProductsProductTax[])parent.Rows[0].Cells[10].Tag);     // what the saved file takes
+            Assert.Equal(("301", "301001"), (tax.TaxType, tax.TaxCode));
             Assert.True(products.IsDisposed);
 
             Form contragents = shown(new NomContragents(5, false, parent.Rows[0].Cells[0]));

@@ -677,6 +677,7 @@ namespace ZalteNor.noms
 				for (int i = 0; i < retArr.Count(); i++)
 				{
 					ord = Util.xlsColNameToNum(retArr[i]) - 1;
+					if (ord < 0) continue;     // a field without a column letter stays empty
 					// A row whose Acc cell is blank is dropped; columns past the row's width leave
 					// the matching field unset.
 					if (i == 0 && row.ItemArray.Count() > ord && string.IsNullOrWhiteSpace(row[ord].ToString().Trim()))

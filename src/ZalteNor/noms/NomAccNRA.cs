@@ -710,6 +710,7 @@ namespace ZalteNor.noms
 					// retArr holds column letters in the order account, name, type; they are
 					// turned into 0-based indexes.
 					idx = Util.xlsColNameToNum(retArr[j]) - 1;
+					if (idx < 0) continue;     // a field without a column letter stays empty
 					// Ако първия елемент ( Ред за главната БД е празен). 
 					if (j == 0 && string.IsNullOrWhiteSpace(rw[idx].ToString().Trim()))
 					{

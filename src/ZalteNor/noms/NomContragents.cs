@@ -863,7 +863,7 @@ namespace ZalteNor.noms
                 }
 
                 // When both name columns are blank, the check looks for an empty Name.
-                sqlArr.Add(" AND Name = '" + cName.Replace("'", "''") + "'");
+                sqlArr.Add(" AND Name = '" + cName.Replace("'", "") + "'");     // stored without apostrophes
             }
             
             var sql = string.Join("", sqlArr.ToArray());

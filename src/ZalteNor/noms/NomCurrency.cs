@@ -743,6 +743,7 @@ namespace ZalteNor.noms
 				{
 					// Minus one turns the column number into a zero-based DataRow index.
 					colNum = Util.xlsColNameToNum(retArr[m]) - 1;
+					if (colNum < 0) continue;     // a field without a column letter stays empty
 					
 					// A row with an empty Code cell is skipped, so flag is set only when Code was
 					// read.

@@ -618,6 +618,7 @@ namespace ZalteNor.noms {
                     // retArr holds sheet column letters: the first gives Code, the second Descr.
                     // The converter's result is made zero-based.
                     i = Util.xlsColNameToNum(retArr[r]) - 1;
+                    if (i < 0) continue;     // a field without a column letter stays empty
 
                     // A blank code cell ends work on that row. hasCode is set only when a code
                     // was read, so such rows are not added.

@@ -574,6 +574,7 @@ namespace ZalteNor.noms
 				for (int j = 0; j < retArr.Count(); j++)
 				{
 					i = Util.xlsColNameToNum(retArr[j]) - 1; // по -малко с 1, защото масиви и броене от 0.
+					if (i < 0) continue;     // a field without a column letter stays empty
 
 					if (j == 0 && row.ItemArray.Count() > i && string.IsNullOrWhiteSpace(row[i].ToString().Trim()))
 					{

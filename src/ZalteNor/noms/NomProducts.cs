@@ -162,6 +162,8 @@ namespace ZalteNor.noms {
                 for (int i = 1; i < dgv.Rows[e.RowIndex].Cells.Count; i++) {
                     parentGrid.Rows[parentGridRow].Cells[i - 1].Value = dgv.Rows[e.RowIndex].Cells[i].Value;
                 }
+                // The taxes go in the Tag: an imported or edited row holds them there, a database page in listTaxArr.
+                parentGrid.Rows[parentGridRow].Cells[dgv.Columns["Tax"].Index - 1].Tag = dgv.Rows[e.RowIndex].Cells["Tax"].Tag ?? (bindingNav.Enabled ? listTaxArr[e.RowIndex] : null);
 
                 Close();
             }
@@ -608,7 +610,7 @@ namespace ZalteNor.noms {
             sqlArr.Add("SELECT COUNT(*) FROM NomProducts WHERE FirmID = " + firmID);
             if (lineArray.ItemArray.Count() > i) {
                 sqlArr.Add(" AND ProductCode = @productCode");
-                productCode = lineArray[i++]?.ToString() ?? "";
+                productCode = (lineArray[i++]?.ToString() ?? "").Replace("'", "");     // stored without apostrophes
             }
             string sql = string.Join("", sqlArr.ToArray());
 

@@ -729,7 +729,7 @@ namespace ZalteNor.noms
 
             if (lineArray.ItemArray.Count() > i)
             {
-                code = lineArray[i++]?.ToString() ?? "";
+                code = (lineArray[i++]?.ToString() ?? "").Replace("'", "");     // stored without apostrophes
                 sql.Add(" AND Code = @code");
             }
 
@@ -799,6 +799,7 @@ namespace ZalteNor.noms
                 for (int i = 0; i < retArr.Count(); i++)
                 {
                     k = Util.xlsColNameToNum(retArr[i]) - 1;
+                    if (k < 0) continue;     // a field without a column letter stays empty
 
                     if (i == 0 && row.ItemArray.Count() > k && string.IsNullOrWhiteSpace(row[k].ToString().Trim()))
                     {
