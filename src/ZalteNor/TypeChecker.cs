@@ -471,8 +471,7 @@ namespace ZalteNor
             else
                 checkGeneralLedgerAccountsAccount(s.GeneralLedgerAccounts);
 
-            // Suppliers are checked only when Customers is absent. An error is added only when
-            // both are missing.
+            // Each list present is checked. An error is added only when both are missing.
             if (s.Customers == null)
             {
                 if (s.Suppliers == null)
@@ -483,7 +482,11 @@ namespace ZalteNor
                     checkSuppliers(s.Suppliers);
             }
             else
+            {
                 checkCustomers(s.Customers);
+                if (s.Suppliers != null)
+                    checkSuppliers(s.Suppliers);
+            }
 
             if (s.TaxTable == null)
                 errList.Add("Данъчната информация(TaxTable) липсва!");

@@ -154,6 +154,7 @@ namespace ZalteNor.Tests
             Expect("D", "SelectionCriteria.SelectionStartDate", af => af.Header.SelectionCriteria.Items[0] = "2024-13-01");
             Expect("M", "401.1", af => mf(af).GeneralLedgerAccounts[0].AccountID = "401.1");
             Expect("M", "(Customers) и доставчици(Suppliers)", af => { mf(af).Customers = null; mf(af).Suppliers = null; });
+            Expect("M", "Suppliers.AccountID", af => mf(af).Suppliers[0].AccountID = "401.1");     // beside the customers
             Expect("M", "CompanyStructure.Населено място", af => mf(af).Customers[0].CompanyStructure.Address[0].City = " ");
             Expect("M", "TaxTable.TaxCodeDetails.TaxCode", af => mf(af).TaxTable[0].TaxCodeDetails[0].TaxCode = "");
             Expect("M", "NumberOfEntries", af => ((GeneralLedgerEntries)af.Items[1]).NumberOfEntries = "-1");

@@ -217,7 +217,10 @@ namespace ZalteNor.Tests
         {
             using (var dir = new TempWorkDir())
             {
-                var (mf, x) = Open(dir);
+                var mf = Firm();
+                // T3's idel matches no contragent, T4 has none.
+                var x = new XlsToData(Workbook(dir.Path, R(26, 0, "T3", 3, "20261203", 6, "Корекция", 10, "123456786", 13, "1", 14, "411", 21, "5", 25, "99"),
+                                                         R(26, 0, "T4", 3, "20261204", 6, "Корекция", 10, "123456786", 13, "1", 14, "411", 21, "5")), mf);
                 Load(x);
                 string shown = string.Join("\n", Dialogs(() => Call(x, "BtnSetTypeToIDClick", null, EventArgs.Empty)));
                 var c = Grid(x, "dgvContragentsData");
@@ -241,6 +244,8 @@ namespace ZalteNor.Tests
                 var t = Grid(x, "dgvTransactionsData");
                 Assert.Equal(new[] { "10123456786", "0" }, new[] { Cell(t, 0, "CustomerID"), Cell(t, 0, "SupplierID") });
                 Assert.Equal("11ABC12", Cell(t, 1, "SupplierID"));
+                Assert.Equal(new[] { "123456786", "123456786" }, new[] { Cell(t, 2, "CustomerID"), Cell(t, 3, "CustomerID") });
+                Assert.Equal("10123456786", ((GeneralLedgerEntriesJournalTransactionTransactionLine[])t.Rows[2].Cells["TransactionLines"].Tag)[0].CustomerID);
             }
         }
 

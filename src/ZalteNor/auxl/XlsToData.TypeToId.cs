@@ -797,9 +797,9 @@ namespace ZalteNor.auxl
 
         /// <summary>
         /// Rewrites CustomerID and SupplierID on each payment line held in the PaymentsLines cell
-        /// Tag. An ID of "0" or blank counts as no partner. A line that has an idel is looked up by
-        /// it, and otherwise its own ID is typed. Blank results become "0". This pass adds nothing
-        /// to the returned list.
+        /// Tag. An ID of "0" or blank counts as no partner. A line whose idel matches a partner takes
+        /// that partner's number, and otherwise its own ID is typed. Blank results become "0". This
+        /// pass adds nothing to the returned list.
         /// </summary>
         private List<string> setTypeToIdPayments()
         {
@@ -823,7 +823,7 @@ namespace ZalteNor.auxl
                                 // typing the raw ID happens only for non-blank IDs that are not
                                 // "0".
                                 if (!string.IsNullOrWhiteSpace(line.CustomerID) && !line.CustomerID.Equals("0"))
-                                    if (!string.IsNullOrWhiteSpace(line.idel))
+                                    if (!string.IsNullOrWhiteSpace(line.idel) && !getRegNumFromIDEl(line.idel).Equals(line.idel))
                                         line.CustomerID = getRegNumFromIDEl(line.idel);
                                     else
                                         line.CustomerID = Util.setTypeToContragentID(line.CustomerID);
@@ -832,7 +832,7 @@ namespace ZalteNor.auxl
                                 if (string.IsNullOrWhiteSpace(line.CustomerID))
                                     line.CustomerID = "0";
                                 if (!string.IsNullOrWhiteSpace(line.SupplierID) && !line.SupplierID.Equals("0"))
-                                    if (!string.IsNullOrWhiteSpace(line.idel))
+                                    if (!string.IsNullOrWhiteSpace(line.idel) && !getRegNumFromIDEl(line.idel).Equals(line.idel))
                                         line.SupplierID = getRegNumFromIDEl(line.idel);
                                     else
                                         line.SupplierID = Util.setTypeToContragentID(line.SupplierID);
@@ -851,8 +851,9 @@ namespace ZalteNor.auxl
         }
 
         /// <summary>
-        /// For each purchase row with both a supplier object and an idel, replaces SupplierID with
-        /// the number found for that idel. Rows missing either one are left unchanged.
+        /// For each purchase row with both a supplier object and a non-blank idel, replaces
+        /// SupplierID with the number found for that idel. Rows missing either one are left
+        /// unchanged.
         /// </summary>
         private List<string> setTypeToIdPurchases()
         {
@@ -862,7 +863,7 @@ namespace ZalteNor.auxl
                 for (int rowIndex = 0; rowIndex < dgvPurchasesData.Rows.Count; rowIndex++)
                 {
                     if (dgvPurchasesData.Rows[rowIndex].Cells["PurchasesSupplierInfo"].Tag != null &&
-                        dgvPurchasesData.Rows[rowIndex].Cells["idel"].Value != null)
+                        !string.IsNullOrWhiteSpace(Convert.ToString(dgvPurchasesData.Rows[rowIndex].Cells["idel"].Value)))
                     {
                         BG.SAFT.Schema.XSD.InvoiceStructureSupplierInfo inv =
                             (BG.SAFT.Schema.XSD.InvoiceStructureSupplierInfo)dgvPurchasesData.Rows[rowIndex].Cells["PurchasesSupplierInfo"].Tag;
@@ -898,7 +899,7 @@ namespace ZalteNor.auxl
                 for (int rowIndex = 0; rowIndex < dgvSalesData.Rows.Count; rowIndex++)
                 {
                     if (dgvSalesData.Rows[rowIndex].Cells["SalesCustomerInfo"].Tag != null &&
-                        dgvSalesData.Rows[rowIndex].Cells["idel"].Value != null)
+                        !string.IsNullOrWhiteSpace(Convert.ToString(dgvSalesData.Rows[rowIndex].Cells["idel"].Value)))
                     {
                         BG.SAFT.Schema.XSD.InvoiceStructureCustomerInfo inv =
                             (BG.SAFT.Schema.XSD.InvoiceStructureCustomerInfo)dgvSalesData.Rows[rowIndex].Cells["SalesCustomerInfo"].Tag;
@@ -930,6 +931,7 @@ namespace ZalteNor.auxl
             {
                 for (int rowIndex = 0; rowIndex < dgvTransactionsData.Rows.Count; rowIndex++)
                 {
+                    string idel = Convert.ToString(dgvTransactionsData.Rows[rowIndex].Cells["idel"].Value);
                     if (dgvTransactionsData.Rows[rowIndex].Cells["CustomerID"].Value != null)
                     {
                         string id = dgvTransactionsData.Rows[rowIndex].Cells["CustomerID"].Value.ToString();
@@ -943,9 +945,10 @@ namespace ZalteNor.auxl
                         {
                             if (!string.IsNullOrWhiteSpace(id) && id != "0")
                             {
-                                // A non-empty ID with no idel in its row keeps its value and is
-                                // not typed. Transaction lines behave differently and do type it.
-                                if (dgvTransactionsData.Rows[rowIndex].Cells["idel"].Value != null)
+                                // A non-empty ID with no idel in its row, or one that matches no
+                                // partner, keeps its value and is not typed. Transaction lines
+                                // behave differently and do type it.
+                                if (!string.IsNullOrWhiteSpace(idel) && !getRegNumFromIDEl(idel).Equals(idel))
                                     dgvTransactionsData.Rows[rowIndex].Cells["CustomerID"].Value = getRegNumFromIDEl(dgvTransactionsData.Rows[rowIndex].Cells["idel"].Value.ToString());
                             }
                             // This also catches a lookup that returned blank. It assumes the cell
@@ -966,7 +969,7 @@ namespace ZalteNor.auxl
                         {
                             if (!string.IsNullOrWhiteSpace(id) && id != "0")
                             {
-                                if (dgvTransactionsData.Rows[rowIndex].Cells["idel"].Value != null)
+                                if (!string.IsNullOrWhiteSpace(idel) && !getRegNumFromIDEl(idel).Equals(idel))
                                     dgvTransactionsData.Rows[rowIndex].Cells["SupplierID"].Value = getRegNumFromIDEl(dgvTransactionsData.Rows[rowIndex].Cells["idel"].Value.ToString());
                             }
 
@@ -988,10 +991,10 @@ namespace ZalteNor.auxl
                         {
                             if (!string.IsNullOrWhiteSpace(line.CustomerID))
                             {
-                                // A line ID of "0", or a line without an idel, goes through
+                                // A line ID of "0", or a line without a partner's idel, goes through
                                 // Util.setTypeToContragentID, including "0" itself. Only a blank
                                 // ID is set straight to "0".
-                                if (line.CustomerID != "0" && !string.IsNullOrWhiteSpace(line.idel))
+                                if (line.CustomerID != "0" && !string.IsNullOrWhiteSpace(line.idel) && !getRegNumFromIDEl(line.idel).Equals(line.idel))
                                 {
                                     line.CustomerID = getRegNumFromIDEl(line.idel);
                                 }
@@ -1001,7 +1004,7 @@ namespace ZalteNor.auxl
                             else line.CustomerID = "0";
                             if (!string.IsNullOrWhiteSpace(line.SupplierID))
                             {
-                                if (line.SupplierID != "0" && !string.IsNullOrWhiteSpace(line.idel))
+                                if (line.SupplierID != "0" && !string.IsNullOrWhiteSpace(line.idel) && !getRegNumFromIDEl(line.idel).Equals(line.idel))
                                 {
                                     line.SupplierID = getRegNumFromIDEl(line.idel);
                                 }
