@@ -471,10 +471,11 @@ namespace ZalteNor.auxl
 
         /// <summary>
         /// Returns the registration number of the first counterparty row whose idel matches. When
-        /// none matches, it returns the idel itself.
+        /// none matches, or the idel is blank, it returns the idel itself.
         /// </summary>
         private string getRegNumFromIDEl(string idel)
         {
+            if (string.IsNullOrWhiteSpace(idel)) return idel;
             for (int i = 0; i < dgvContragentsData.Rows.Count; i++)
             {
                 if (dgvContragentsData.Rows[i].Cells["idel"].Value != null
@@ -483,6 +484,14 @@ namespace ZalteNor.auxl
             }
 
             return idel;
+        }
+
+        /// <summary>
+        /// Whether idel names a counterparty row, so that getRegNumFromIDEl gives its number.
+        /// </summary>
+        private bool isPartnerIDEl(string idel)
+        {
+            return !string.IsNullOrWhiteSpace(idel) && !getRegNumFromIDEl(idel).Equals(idel);
         }
 
         /// <summary>

@@ -823,7 +823,7 @@ namespace ZalteNor.auxl
                                 // typing the raw ID happens only for non-blank IDs that are not
                                 // "0".
                                 if (!string.IsNullOrWhiteSpace(line.CustomerID) && !line.CustomerID.Equals("0"))
-                                    if (!string.IsNullOrWhiteSpace(line.idel) && !getRegNumFromIDEl(line.idel).Equals(line.idel))
+                                    if (isPartnerIDEl(line.idel))
                                         line.CustomerID = getRegNumFromIDEl(line.idel);
                                     else
                                         line.CustomerID = Util.setTypeToContragentID(line.CustomerID);
@@ -832,7 +832,7 @@ namespace ZalteNor.auxl
                                 if (string.IsNullOrWhiteSpace(line.CustomerID))
                                     line.CustomerID = "0";
                                 if (!string.IsNullOrWhiteSpace(line.SupplierID) && !line.SupplierID.Equals("0"))
-                                    if (!string.IsNullOrWhiteSpace(line.idel) && !getRegNumFromIDEl(line.idel).Equals(line.idel))
+                                    if (isPartnerIDEl(line.idel))
                                         line.SupplierID = getRegNumFromIDEl(line.idel);
                                     else
                                         line.SupplierID = Util.setTypeToContragentID(line.SupplierID);
@@ -851,9 +851,8 @@ namespace ZalteNor.auxl
         }
 
         /// <summary>
-        /// For each purchase row with both a supplier object and a non-blank idel, replaces
-        /// SupplierID with the number found for that idel. Rows missing either one are left
-        /// unchanged.
+        /// For each purchase row with both a supplier object and an idel, replaces SupplierID with
+        /// the number found for that idel. Rows missing either one are left unchanged.
         /// </summary>
         private List<string> setTypeToIdPurchases()
         {
@@ -863,7 +862,7 @@ namespace ZalteNor.auxl
                 for (int rowIndex = 0; rowIndex < dgvPurchasesData.Rows.Count; rowIndex++)
                 {
                     if (dgvPurchasesData.Rows[rowIndex].Cells["PurchasesSupplierInfo"].Tag != null &&
-                        !string.IsNullOrWhiteSpace(Convert.ToString(dgvPurchasesData.Rows[rowIndex].Cells["idel"].Value)))
+                        dgvPurchasesData.Rows[rowIndex].Cells["idel"].Value != null)
                     {
                         BG.SAFT.Schema.XSD.InvoiceStructureSupplierInfo inv =
                             (BG.SAFT.Schema.XSD.InvoiceStructureSupplierInfo)dgvPurchasesData.Rows[rowIndex].Cells["PurchasesSupplierInfo"].Tag;
@@ -899,7 +898,7 @@ namespace ZalteNor.auxl
                 for (int rowIndex = 0; rowIndex < dgvSalesData.Rows.Count; rowIndex++)
                 {
                     if (dgvSalesData.Rows[rowIndex].Cells["SalesCustomerInfo"].Tag != null &&
-                        !string.IsNullOrWhiteSpace(Convert.ToString(dgvSalesData.Rows[rowIndex].Cells["idel"].Value)))
+                        dgvSalesData.Rows[rowIndex].Cells["idel"].Value != null)
                     {
                         BG.SAFT.Schema.XSD.InvoiceStructureCustomerInfo inv =
                             (BG.SAFT.Schema.XSD.InvoiceStructureCustomerInfo)dgvSalesData.Rows[rowIndex].Cells["SalesCustomerInfo"].Tag;
@@ -948,8 +947,8 @@ namespace ZalteNor.auxl
                                 // A non-empty ID with no idel in its row, or one that matches no
                                 // partner, keeps its value and is not typed. Transaction lines
                                 // behave differently and do type it.
-                                if (!string.IsNullOrWhiteSpace(idel) && !getRegNumFromIDEl(idel).Equals(idel))
-                                    dgvTransactionsData.Rows[rowIndex].Cells["CustomerID"].Value = getRegNumFromIDEl(dgvTransactionsData.Rows[rowIndex].Cells["idel"].Value.ToString());
+                                if (isPartnerIDEl(idel))
+                                    dgvTransactionsData.Rows[rowIndex].Cells["CustomerID"].Value = getRegNumFromIDEl(idel);
                             }
                             // This also catches a lookup that returned blank. It assumes the cell
                             // value is non-null after the lookup.
@@ -969,8 +968,8 @@ namespace ZalteNor.auxl
                         {
                             if (!string.IsNullOrWhiteSpace(id) && id != "0")
                             {
-                                if (!string.IsNullOrWhiteSpace(idel) && !getRegNumFromIDEl(idel).Equals(idel))
-                                    dgvTransactionsData.Rows[rowIndex].Cells["SupplierID"].Value = getRegNumFromIDEl(dgvTransactionsData.Rows[rowIndex].Cells["idel"].Value.ToString());
+                                if (isPartnerIDEl(idel))
+                                    dgvTransactionsData.Rows[rowIndex].Cells["SupplierID"].Value = getRegNumFromIDEl(idel);
                             }
 
                             if (string.IsNullOrWhiteSpace(dgvTransactionsData.Rows[rowIndex].Cells["SupplierID"].Value.ToString()))
@@ -994,7 +993,7 @@ namespace ZalteNor.auxl
                                 // A line ID of "0", or a line without a partner's idel, goes through
                                 // Util.setTypeToContragentID, including "0" itself. Only a blank
                                 // ID is set straight to "0".
-                                if (line.CustomerID != "0" && !string.IsNullOrWhiteSpace(line.idel) && !getRegNumFromIDEl(line.idel).Equals(line.idel))
+                                if (line.CustomerID != "0" && isPartnerIDEl(line.idel))
                                 {
                                     line.CustomerID = getRegNumFromIDEl(line.idel);
                                 }
@@ -1004,7 +1003,7 @@ namespace ZalteNor.auxl
                             else line.CustomerID = "0";
                             if (!string.IsNullOrWhiteSpace(line.SupplierID))
                             {
-                                if (line.SupplierID != "0" && !string.IsNullOrWhiteSpace(line.idel) && !getRegNumFromIDEl(line.idel).Equals(line.idel))
+                                if (line.SupplierID != "0" && isPartnerIDEl(line.idel))
                                 {
                                     line.SupplierID = getRegNumFromIDEl(line.idel);
                                 }
